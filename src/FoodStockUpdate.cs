@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class FoodStockUpdate : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        UpdateInnerBar();
+    }
+
+    void UpdateInnerBar()
+    {
+        float temp = (float)CafeEvents.FoodStock / (float)CafeEvents.MaxFoodStock;
+        // The bar grows at 0.2 per real second toward the stock ratio, but it drops to a lower
+        // ratio at once; a negative ratio is clamped to 0.
+        if (transform.localScale.x < temp) transform.localScale +=
+                new Vector3(Time.deltaTime / Time.timeScale * 0.2f, 0, 0);
+        else transform.localScale = new Vector3(temp >= 0 ? temp : 0, 1, 1);
+    }
+}
