@@ -597,7 +597,7 @@ public class CafeQuests : MonoBehaviour {
 		if (QuestList [index].RewardType == TypeOfReward.Money) {
 			// Money rewards are 1000 to 4999 and reputation rewards are 50 to 99, because the
 			// upper bound is exclusive.
-			QuestList [index].RewardAmt = (float)Math.Round (UnityEngine.Random.Range (1000, 5000), 0);
+			QuestList [index].RewardAmt = (float)Math.Round ((double)UnityEngine.Random.Range (1000, 5000), 0);
 		
 		}else {
 			QuestList [index].RewardAmt = UnityEngine.Random.Range (50, 100);

@@ -108,6 +108,9 @@ public class CustomerFactory : MonoBehaviour {
         Toilet,     // Using the toilet
     }
 
+    /// <summary>Index into CustomerStats.NeedsStats.</summary>
+    public enum NeedsType { Hunger = 0, Bladder }
+
     #endregion "Customer enums"
 
     #region "Factor enums and fields"
@@ -380,6 +383,8 @@ public class CustomerFactory : MonoBehaviour {
     /// parented under Customerlist.
     /// </summary>
     public void CreateCustomer(int type = 0) {
+        if (!CustomerSpawn())
+            return;
         GameObject customer = null;
         // Random type of Customer.
         CustomerType tmp = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
@@ -387,6 +392,7 @@ public class CustomerFactory : MonoBehaviour {
 
         // Create Customer GameObject.
         customer = ((GameObject)Instantiate(Adult));
+        totalcustomers++;
         if (type == 1)
             tmp = CustomerType.Adult;
 
@@ -406,7 +412,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats();
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(0);
         // Overrides the random type from the constructor so the stats type matches the body built
         // above.
         customer.GetComponent<CustomerInformation>().Info.Type = tmp;
@@ -450,6 +456,7 @@ public class CustomerFactory : MonoBehaviour {
 
         // Create Customer GameObject.
         customer = ((GameObject)Instantiate(Adult));
+        totalcustomers++;
         if (type == 1)
             tmp = CustomerType.Adult;
 
@@ -469,7 +476,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats();
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(0);
         customer.GetComponent<CustomerInformation>().Info.Type = tmp;
         customer.GetComponent<CustomerInformation>().newcus = true;
 

@@ -218,7 +218,7 @@ public class CustomerInfoUI : MonoBehaviour
         foreach (var stat in ComStats)
         {
             // Computers in any other condition are counted in neither total.
-            if (stat.m_condition == GetComStatus.Condition.Broken)
+            if (stat.m_condition == GetComStatus.Condition.Spoiled)
             {
                 BrokenCom += 1;
             }

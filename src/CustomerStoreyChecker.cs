@@ -227,7 +227,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
                             // A toilet can still be chosen while it has a customer, as long as its
                             // state is Normal and no event is on; availability depends on state,
                             // not on who is assigned.
-                            if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Normal)
+                            if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Unoccupied)
                             {
                                 return objlist[index];
                             }
@@ -245,7 +245,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
                             for (var index = 0; index < objlist.Length; index++)
                             {
-                                if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Normal)
+                                if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Unoccupied)
                                 {
                                     return objlist[index];
                                 }
@@ -261,7 +261,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
                             for (var index = 0; index < objlist.Length; index++)
                             {
-                                if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Normal)
+                                if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Unoccupied)
                                 {
                                     return objlist[index];
                                 }

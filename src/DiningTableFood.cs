@@ -125,7 +125,7 @@ public class DiningTableFood : MonoBehaviour {
         if(!ShopStats.tutorial)
             CafeAchievements.AchievementList[7].Current++;
 
-        if (CafeTutorialQuest.ListofQuests[0].Quest == TutorialQuests.TypeOfQuest.ServeFood && CafeTutorialQuest.ListofQuests[0].Accepted)
+        if (CafeTutorialQuest.ListofQuests[0].Quest == TutorialQuests.TypeOfQuest.HungryCustomers && CafeTutorialQuest.ListofQuests[0].Accepted)
             if(CafeTutorialQuest.ListofQuests[0].Objective < CafeTutorialQuest.ListofQuests[0].ObjectiveComplete)
                     CafeTutorialQuest.ListofQuests[0].Objective ++;
     }

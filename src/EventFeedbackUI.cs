@@ -59,7 +59,7 @@ public class EventFeedbackUI : MonoBehaviour
             var main = sys.main;
             // A new random start colour each frame makes each emitted particle flash a different
             // colour; alpha stays 255 so the hover-off clear colour is overwritten.
-            main.startColor = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256),
+            main.startColor = (Color)new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256),
                 (byte)Random.Range(0, 256), 255);
             if (!sys.isPlaying) sys.Play();
         }
@@ -106,7 +106,7 @@ public class EventFeedbackUI : MonoBehaviour
                 }
 
                 var main = sys.main;
-                main.startColor = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256),
+                main.startColor = (Color)new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256),
                     (byte)Random.Range(0, 256), 255);
                 if (!sys.isPlaying) sys.Play();
             }
@@ -116,7 +116,7 @@ public class EventFeedbackUI : MonoBehaviour
                 sys.Clear();
             }
         }
-        else if (sys.isPlaying && GetComponent<FurnitureInfo>().type != FurnitureInfo.FurnitureType.Computer)
+        else if (sys.isPlaying && GetComponent<FurnitureInfo>().type != FurnitureInfo.FurnitureType.Gaming)
         {
             sys.Stop();
             sys.Clear();

@@ -285,7 +285,7 @@ public class NeedsStatusBar : MonoBehaviour {
 					return AllThoughts.GetAThought (AllThoughts.ThoughtType.Game, 0, true, 2, 5);
 				}
 				//if it is rate F, it says the mouse and keyboard is unsanitary
-				else if (this.GetComponent<CustomerInformation> ().Info.Destination.GetComponent<FurnitureInfo> ().rate == FurnitureInfo.Rating.FFLevel) 
+				else if (this.GetComponent<CustomerInformation> ().Info.Destination.GetComponent<FurnitureInfo> ().rate == FurnitureInfo.Rating.Poor) 
 				{
 					return AllThoughts.GetAThought (AllThoughts.ThoughtType.Game, 2, false, 0, 0);
 				}
@@ -306,7 +306,7 @@ public class NeedsStatusBar : MonoBehaviour {
 		else 
 		{
 			// if it is queueing for the chair
-			if (this.GetComponent<CustomerInformation> ().Info.Action == CustomerFactory.StatesOfAction.Queueing) 
+			if (this.GetComponent<CustomerInformation> ().Info.Action == CustomerFactory.StatesOfAction.QGame) 
 			{
 				return AllThoughts.GetAThought (AllThoughts.ThoughtType.Game, 0, true, 6, 9);
 			}
@@ -346,7 +346,7 @@ public class NeedsStatusBar : MonoBehaviour {
 				if (!this.GetComponent<CustomerInformation> ().Info.Destination.GetComponent<FurnitureInfo> ().wait) 
 				{
 					// if it is rate F, it says the chair is unsanitary
-					if (this.GetComponent<CustomerInformation> ().Info.Destination.GetComponent<FurnitureInfo> ().rate == FurnitureInfo.Rating.FFLevel) 
+					if (this.GetComponent<CustomerInformation> ().Info.Destination.GetComponent<FurnitureInfo> ().rate == FurnitureInfo.Rating.Poor) 
 					{
 						return AllThoughts.GetAThought (AllThoughts.ThoughtType.Hunger, 4, false, 0, 0);
 					}

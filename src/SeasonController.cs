@@ -34,7 +34,7 @@ public class SeasonController : MonoBehaviour {
         for(int i = 0; i < Seasons.Length; i++)
         {
             
-            if (ShopStats.StatsofGame.MonthNow == (ShopStats.Month)i)
+            if (ShopStats.StatsofGame.MonthNow == (ShopStats.GameplayTime.Months)i)
             {
                 Seasons[i].GetComponent<RawImage>().enabled = true;
                 if (Seasons[i].GetComponent<RawImage>().color.a < 1)

@@ -20,7 +20,7 @@ public class SpeedControl : MonoBehaviour {
     {
         if (GetComponent<CustomerInformation>())
         {
-            if (GetComponent<CustomerInformation>().Info.Type == CustomerFactory.CustomerType.Children)
+            if (GetComponent<CustomerInformation>().Info.Type == CustomerFactory.CustomerType.Teen)
                 speed = 3;
             else if (GetComponent<CustomerInformation>().Info.Type == CustomerFactory.CustomerType.Adult)
                 speed = 2.5f;
