@@ -55,6 +55,7 @@ public class Player
 			case "release": Input.SetKey(Key(arg), false); Frame(); break;
 			case "mouse":
 				float[] xy = arg.Split(' ').Select(Number).ToArray();
+				EventSystem.PointerLeave();
 				Input.SetMousePosition(new Vector3(xy[0], xy[1], 0));
 				Frame();
 				break;
@@ -110,10 +111,17 @@ public class Player
 	static void Hover(GameObject go)
 	{
 		if (go.GetComponent<RectTransform>() != null) EventSystem.PointerEnter(go);
-		else if (Camera.main != null)
+		else
 		{
-			Vector3 p = Camera.main.WorldToScreenPoint(go.GetComponent<Collider>() ? go.GetComponent<Collider>().bounds.center : go.transform.position);
-			Input.SetMousePosition(new Vector3(p.x, p.y, 0));
+			// The mouse goes to the object's point on the topmost camera that sees it.
+			Vector3 at = go.GetComponent<Collider>() ? go.GetComponent<Collider>().bounds.center : go.transform.position;
+			foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
+			{
+				Vector3 p = cam.WorldToScreenPoint(at);
+				if (p.z <= 0 || !cam.rect.Contains(new Vector2(p.x / Screen.width, p.y / Screen.height))) continue;
+				Input.SetMousePosition(new Vector3(p.x, p.y, 0));
+				break;
+			}
 		}
 		Frame();
 	}

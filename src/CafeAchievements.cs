@@ -55,7 +55,7 @@ public class CafeAchievements : MonoBehaviour
     void Start()
     {
         // In the tutorial, AchievementList is never built. Update returns early under the same
-        // flag, so nothing reads it.
+        // flag, and while it is still unbuilt (the tutorial ending before "Level1" loads).
         if (ShopStats.tutorial)
             return;
 
@@ -73,7 +73,7 @@ public class CafeAchievements : MonoBehaviour
 
     void Update()
     {
-        if(ShopStats.tutorial)
+        if(ShopStats.tutorial || AchievementList == null)
             return;
 
         UpdateList();

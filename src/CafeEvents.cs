@@ -1186,14 +1186,11 @@ public class CafeEvents : MonoBehaviour
         {
             Ordered = true;
 
-            // In auto mode the order tops the stock up to the maximum. Otherwise OrderAmt must
-            // already have been set by the caller.
-            if (auto)
-            {
-                OrderAmt = MaxFoodStock - FoodStock;
-            }
+            // The order tops the stock up to the maximum, from the order button as in auto mode.
+            OrderAmt = MaxFoodStock - FoodStock;
 
-            CafeAchievements.AchievementList[11].Current += OrderAmt;
+            if (!ShopStats.tutorial)
+                CafeAchievements.AchievementList[11].Current += OrderAmt;
 
             DeliveryTime = 0f;
             // Delivery takes 3 to 5 seconds.
@@ -1301,8 +1298,8 @@ public class CafeEvents : MonoBehaviour
                 float temp = (FoodStockBtnEffect) ? Time.deltaTime : -Time.deltaTime;
 
                 // Dividing by timeScale keeps the button pulse at real-time speed when the game is
-                // sped up or slowed down. A timeScale of 0 would divide by zero.
-                temp /= Time.timeScale;
+                // sped up or slowed down, and holds it while paused.
+                temp = Time.timeScale > 0 ? temp / Time.timeScale : 0;
 
                     ExpandFoodStockBtn.GetComponent<Image>().color += new Color(temp, temp, temp, 0);
             }
@@ -1550,7 +1547,7 @@ public class CafeEvents : MonoBehaviour
         {
             // The food effect timer also runs on unscaled time, so one effect is spawned about
             // every 0.1 real seconds until FoodStockEffectToAdd reaches 0.
-            FoodStockEffectTime -= Time.deltaTime / Time.timeScale;
+            FoodStockEffectTime -= Time.timeScale > 0 ? Time.deltaTime / Time.timeScale : 0;
         }
     }
 

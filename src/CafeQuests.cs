@@ -201,7 +201,7 @@ public class CafeQuests : MonoBehaviour {
 
 				//spin the new quest loading logo
 				if (CafeQuests.WaitForQuest)
-					QuestList [i].TimeChange -= Time.deltaTime / Time.timeScale;
+					QuestList [i].TimeChange -= Time.timeScale > 0 ? Time.deltaTime / Time.timeScale : 0;
 				else
 					QuestList [i].TimeChange = 0;
 
@@ -460,7 +460,7 @@ public class CafeQuests : MonoBehaviour {
 				if (FadeTime < FadeTimeEnd) {
 					FadeTime += Time.deltaTime;
 				} else {
-					CompleteQuest.transform.localScale -= new Vector3 (Time.deltaTime/Time.timeScale, 0, 0);
+					CompleteQuest.transform.localScale -= new Vector3 (Time.timeScale > 0 ? Time.deltaTime/Time.timeScale : 0, 0, 0);
 				}
 			} else {
 				CompleteQuest.transform.localScale = new Vector3 (0, 0, 0);

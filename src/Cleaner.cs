@@ -88,7 +88,7 @@ public class Cleaner : Worker
             Trash tmp = go[Random.Range(0, go.Length)].GetComponent<Trash>();
 
             //Do not put in the queue if the trash is already under maintain
-            if (!tmp.IsCleaning() || !tmp.IsCleaned())
+            if (!tmp.IsCleaning() && !tmp.IsCleaned())
                 m_q.AddFirst(tmp);
         }
     }
@@ -108,7 +108,7 @@ public class Cleaner : Worker
 
                 //Do not add the Trash in queue if it is surrounding because the Cleaner has cleaned it already
                 //Or the Trash is being cleaned by other Cleaner
-                if (!tmp.IsCleaning() || !tmp.IsCleaned())
+                if (!tmp.IsCleaning() && !tmp.IsCleaned())
                 {
                     tmp.SetIsSurrounding(true);
                     // AddFirst puts nearby Trash ahead of items the player queued.

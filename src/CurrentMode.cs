@@ -122,8 +122,8 @@ public class CurrentMode : MonoBehaviour
                 if(testMoveObj.CalculatePath(go.transform) == false)
                 {
                     // Errors
-                    errorMessage.GetComponent<Image>().color = new Color(errorMessage.GetComponent<Image>().color.r, errorMessage.GetComponent<Image>().color.g, errorMessage.GetComponent<Image>().color.b, 100f);
-                    errorMessage.GetComponentInChildren<Text>().color = new Color(errorMessage.GetComponentInChildren<Text>().color.r, errorMessage.GetComponentInChildren<Text>().color.g, errorMessage.GetComponentInChildren<Text>().color.b, 255f);
+                    errorMessage.GetComponent<Image>().color = new Color(errorMessage.GetComponent<Image>().color.r, errorMessage.GetComponent<Image>().color.g, errorMessage.GetComponent<Image>().color.b, 1f);
+                    errorMessage.GetComponentInChildren<Text>().color = new Color(errorMessage.GetComponentInChildren<Text>().color.r, errorMessage.GetComponentInChildren<Text>().color.g, errorMessage.GetComponentInChildren<Text>().color.b, 1f);
                     // The marker goes on the current floor, 5 units per level, e.g. level 3 puts
                     // it at y = 10.
                     GameObject obj = Instantiate(go.GetComponentInParent<Details>().notAvailablePrefab, new Vector3(go.transform.position.x, 5.0f * (StoreExpansion.CurrentLevel-1), go.transform.position.z), Quaternion.identity);

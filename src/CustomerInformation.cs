@@ -29,8 +29,9 @@ public class CustomerInformation : MonoBehaviour {
 
     // Seconds a visitor waits for a free computer before leaving, as long as a table wait.
     private const float SeatWaitEnd = 20;
-    // Every unmet need, wait or broken computer costs this much happiness on each decrease tick.
-    private const double Penalty = 1;
+    // Happiness lost per unmet need, wait or broken computer on each decrease tick, and gained on
+    // each increase tick while a need is being met.
+    private const double HappinessStep = 1;
 
     private NavMeshAgent agent;
     private GameObject sentto;
@@ -382,6 +383,8 @@ public class CustomerInformation : MonoBehaviour {
             // Nothing is owed any more: GameTutorial tells Pay from Leaving by this.
             Info.TotalSpent = 0;
         }
+        entered = false;
+        Info.Destination = Exit;
         if (visited)
         {
             ReputationController rep = FindObjectOfType<ReputationController>();
@@ -397,8 +400,6 @@ public class CustomerInformation : MonoBehaviour {
                     : Info.Type == CustomerFactory.CustomerType.Adult ? CafeAchievements.TypeOfAchievement.AdultCustomer : CafeAchievements.TypeOfAchievement.SeniorCustomer)].Current++;
             }
         }
-        entered = false;
-        Info.Destination = Exit;
     }
 
     void Gone()
@@ -447,11 +448,11 @@ public class CustomerInformation : MonoBehaviour {
             Info.dectimer = 0;
             GetComponent<RubbishGenerator>().UpdateTrashEffectsOnHappiness();
             if (Percent(0) < (int)CustomerFactory.CustomerHungerState.Low)
-                Info.Happiness -= Penalty;
+                Info.Happiness -= HappinessStep;
             if (Percent(1) < (int)CustomerFactory.CustomerBladderState.Low)
-                Info.Happiness -= Penalty;
+                Info.Happiness -= HappinessStep;
             if (waiting || broken)
-                Info.Happiness -= Penalty;
+                Info.Happiness -= HappinessStep;
         }
         Info.inctimer += Time.deltaTime;
         if (Info.inctimer >= Info.itimer)
@@ -459,7 +460,7 @@ public class CustomerInformation : MonoBehaviour {
             Info.inctimer = 0;
             if ((Info.Action == CustomerFactory.StatesOfAction.Gaming && !broken) || (Info.Action == CustomerFactory.StatesOfAction.Eating && !waiting)
                 || Info.Action == CustomerFactory.StatesOfAction.Toilet)
-                Info.Happiness += Penalty;
+                Info.Happiness += HappinessStep;
         }
         Info.Happiness = System.Math.Max(0, System.Math.Min(100, Info.Happiness));
     }

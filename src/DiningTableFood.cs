@@ -95,6 +95,7 @@ public class DiningTableFood : MonoBehaviour {
         IceCreamScroop2.GetComponent<MeshRenderer>().enabled = true;
         IceCreamScroop3.GetComponent<MeshRenderer>().enabled = true;
         IceCreamScroop4.GetComponent<MeshRenderer>().enabled = true;
+        IceCreamCherry.GetComponent<MeshRenderer>().enabled = true;
         
         Cake.SetActive(false);
         IceCream.SetActive(false);

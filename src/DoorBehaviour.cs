@@ -33,8 +33,9 @@ public class DoorBehaviour : MonoBehaviour {
             swap = false;
         }
         // Dividing by timeScale keeps the blink rate the same at x2 and x3, about one second per
-        // fade.
-        waterSign.GetComponent<SpriteRenderer>().color += new Color(0, 0, 0, ((swap) ? (Time.deltaTime / Time.timeScale) : -(Time.deltaTime / Time.timeScale)));
+        // fade, and holds still while paused.
+        if (Time.timeScale > 0)
+            waterSign.GetComponent<SpriteRenderer>().color += new Color(0, 0, 0, ((swap) ? (Time.deltaTime / Time.timeScale) : -(Time.deltaTime / Time.timeScale)));
 	}
 
 

@@ -1125,9 +1125,9 @@ public class EditMode : MonoBehaviour {
 									objToMove.GetComponentInChildren<Renderer>().material.DisableKeyword("_EMISSION");
 									objToMove.transform.position = selectObj.transform.position;
 									objToMove.transform.localEulerAngles = selectObj.transform.localEulerAngles;
-									// Moving a one space object also moves its Worker's m_rp
+									// Moving a one space object that has a Worker also moves its m_rp
 									// transform to the new spot, so that point follows the object.
-									objToMove.GetComponent<Worker>().m_rp.transform.position = selectObj.transform.position;
+									if (objToMove.GetComponent<Worker>()) { objToMove.GetComponent<Worker>().m_rp.transform.position = selectObj.transform.position; }
 									showDeleteBar.SetActive(false);
 									Cursor.visible = true;
 									Destroy(selectObj);

@@ -26,6 +26,8 @@ public class FoodStockEffectUI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Holds still while paused, where the unscaled step below would divide by zero.
+        if (Time.timeScale <= 0) return;
         UpdateXposition();
         UpdateYposition();
         UpdateOpacity();

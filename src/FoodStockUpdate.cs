@@ -20,7 +20,7 @@ public class FoodStockUpdate : MonoBehaviour
         // The bar grows at 0.2 per real second toward the stock ratio, but it drops to a lower
         // ratio at once; a negative ratio is clamped to 0.
         if (transform.localScale.x < temp) transform.localScale +=
-                new Vector3(Time.deltaTime / Time.timeScale * 0.2f, 0, 0);
+                new Vector3(Time.timeScale > 0 ? Time.deltaTime / Time.timeScale * 0.2f : 0, 0, 0);
         else transform.localScale = new Vector3(temp >= 0 ? temp : 0, 1, 1);
     }
 }

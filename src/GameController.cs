@@ -113,7 +113,7 @@ public class GameController : MonoBehaviour
         if (ShopStats.OverallInfo.BankuptDays >= 3 || ShopStats.OverallInfo.Reputation <= 0.0f)
         {
             //bankrupt
-            if(!m_playSound)
+            if(!m_playSound && !end)
             {
                 AudioSource gameaudio = GetComponent<AudioSource>();
                 if(!gameaudio)
@@ -317,7 +317,7 @@ public class GameController : MonoBehaviour
         if ((ShopStats.OverallInfo.BankuptDays > 0 ||
             ShopStats.OverallInfo.Reputation < ReputationController.RepMax / 3.0) && !end)
         {
-            if (ShopStats.OverallInfo.BankuptDays > 0 && ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 3.0)
+            if (ShopStats.OverallInfo.BankuptDays > 0 && ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 2.0)
             {
                 if (ShopStats.OverallInfo.BankuptDays < 2)
                 {
@@ -331,7 +331,7 @@ public class GameController : MonoBehaviour
                     Warningtxt.text = "WARNING!\nReputation IS VERY LOW.\nHours to BANKRUPT: " + ((18 - ShopStats.StatsofGame.GetCurrentHrs()).ToString());
                 }
             }
-            else if (ShopStats.OverallInfo.BankuptDays > 0 && ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 2.0)
+            else if (ShopStats.OverallInfo.BankuptDays > 0 && ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 3.0)
             {
                 if (ShopStats.OverallInfo.BankuptDays < 2)
                 {
@@ -353,11 +353,11 @@ public class GameController : MonoBehaviour
                     Warningtxt.text = "WARNING!\nHours TO BANKRUPT: " + ((18 - ShopStats.StatsofGame.GetCurrentHrs()).ToString());
                 }
             }
-            else if (ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 3.0)
+            else if (ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 2.0)
             {
                 Warningtxt.text = "Warning! Reputation IS VERY LOW.";
             }
-            else if (ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 2.0)
+            else if (ShopStats.OverallInfo.Reputation < ReputationController.RepMax - ReputationController.RepMax / 3.0)
             {
                 Warningtxt.text = "Warning! Reputation is low.";
             }

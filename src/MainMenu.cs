@@ -60,6 +60,8 @@ public class MainMenu : MonoBehaviour
 
     public void LoadEmptyScene()
     {
+        ShopStats.tutorial = false;
+        SelectGame.tutorial = false;
         m_load.StartingLoadingBar();
         if (m_obj)
         {
@@ -86,13 +88,15 @@ public class MainMenu : MonoBehaviour
 
     public void NoLoad()
     {
-        // Close the loadpanel
+        // Close the loadpanel; no listed game stays chosen for "Level1" to restore
         loadPanel.SetActive(false);
+        GameSaved.current = null;
     }
 
     public void YesLoad()
     {
-       
+        // The chosen game stays current, and Level1's Serialization restores it
+        LoadDefaultScene();
     }
 
     /// <summary>

@@ -115,7 +115,7 @@ public class MoneyController : MonoBehaviour
             }
             else
             {
-                MoneyEarnTime -= (Time.deltaTime / Time.timeScale);
+                MoneyEarnTime -= (Time.timeScale > 0 ? Time.deltaTime / Time.timeScale : 0);
             }
         }
 

@@ -126,6 +126,7 @@ public class MouseHoverOnCom : MouseHover {
         // m_tmp is a reused buffer and must be emptied after each click.
         m_tmp.Clear ();
         m_called = true;
+        tutorialClicked = true;
     }
 
     // check whether the workers are all busy.

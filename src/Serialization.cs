@@ -21,7 +21,12 @@ public class Serialization : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameSaved.current = new GameSaved("MySavedGame");
+		// A game chosen in the main menu's load list comes in as the current one: restore its layout.
+		int chosen = SaveLoad.savedGames.IndexOf (GameSaved.current);
+		if (chosen >= 0)
+			Deserialize (chosen);
+		else
+			GameSaved.current = new GameSaved("MySavedGame");
 	}
 
 	/*START SAVING*/
@@ -50,8 +55,8 @@ public class Serialization : MonoBehaviour {
 	}
 
 	public void YesLoad() {
-		// Always loads the last entry in savedGames. With no saves the index is -1 and the Count
-		// check in Deserialize skips the load.
+		// Always loads the last entry in savedGames. With no saves the index is -1 and Deserialize
+		// skips the load.
 		Deserialize (SaveLoad.savedGames.Count-1);	//load
 		LoadPanel.SetActive (false);
 		saving = false;
@@ -108,7 +113,7 @@ public class Serialization : MonoBehaviour {
 		saving = true;
 		SaveLoad.Load ();
 		// SaveLoad.Load runs first so the Count check sees the saved games on disk.
-		if (SaveLoad.savedGames.Count > id) {
+		if (id >= 0 && SaveLoad.savedGames.Count > id) {
 			ClearScene ();
 			// 2. Set this var to that savedGame
 			GameSaved.current = SaveLoad.savedGames[id]; //load the game in specific ID

@@ -252,11 +252,11 @@ public class ShopStats : MonoBehaviour
             if (Hrs == (int)CafeTime.Close)
             {
                 UpdateCafeOpenHours((int)CafeTime.Close);
-                // Once Day has reached 7, the DayCount % 7 value is left alone, so UpdateDay can
-                // roll the season over.
+                // Day counts the days of the current season (seven a season, four seasons a year);
+                // once it reaches 7 it is left alone, so UpdateDay can roll the season over.
                 if (Day != 7)
                 {
-                    Day = FinancialInformation.FinancialInfo.DayCount % 7;
+                    Day = FinancialInformation.FinancialInfo.DayCount - 7 * (Year * 4 + Month / 3);
                 }
                 UpdateDay();
             }
@@ -482,6 +482,9 @@ public class ShopStats : MonoBehaviour
         }
         else
         {
+            // After the walk-through the tutorial's cafe takes customers whenever it is open.
+            for (int i = 0; i < CustomerController.Length; i++)
+                CustomerController[i].GetComponent<CustomerFactory>().Create = CafeTutorialQuest.NormalTutorialDone && StatsofGame.IsOpen();
             if (StatsofGame.IsOpen())
             {
                 if (Closed)
@@ -663,7 +666,8 @@ public class ShopStats : MonoBehaviour
         }
 
         GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.Money, (float)(System.Math.Round(amount, 2) + System.Math.Round(tips, 2)));
-        CafeAchievements.AchievementList[1].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
+        if (!tutorial)
+            CafeAchievements.AchievementList[1].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
         OverallInfo.Money += System.Math.Round(amount, 2) + System.Math.Round(tips, 2);
     }
 

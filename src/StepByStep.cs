@@ -148,6 +148,7 @@ public class StepByStep : MonoBehaviour
 	//TypeWriter.questCompleted is automatically by default true, toggle to false after each clearing of QUEST
 	public void Unlock()
 	{
+		CafeTutorialQuest.currtutorial++;
 		if (LockedMove) {
 			//activate boost up amount
 			ShopStats.OverallInfo.Money = 500;
@@ -312,7 +313,7 @@ public class StepByStep : MonoBehaviour
 				}
 					
 				//faster speed but still 20 second in each action, adds 80! (toilet 60)
-				if (LockedCustomerAtDiningTable && HasHovered && !customerObj.GetComponent<CustomerInformation> ().Info.Destination) {
+				if (LockedCustomerAtDiningTable && HasHovered && customerObj.GetComponent<CustomerInformation> ().Info.Destination != myComTable) {
 					TypeWriter.questCompleted = true; //questCompleted is false
 				}
 			}

@@ -100,6 +100,15 @@ public class TutorialQuests : MonoBehaviour
         {
             CafeTutorialQuest.ListofQuests[2].Objective = Tech.m_noOfFix - InitialNumberOfFixs;
         }
+        // Slot 2 starts as DirtySurroundings: each drop in the number of trash objects since the
+        // last frame counts as cleaned, from the count taken when the list was built.
+        if (CafeTutorialQuest.ListofQuests[2].Quest == TypeOfQuest.DirtySurroundings && !CafeTutorialQuest.ListofQuests[2].ObjectiveReached)
+        {
+            int trash = GameObject.FindGameObjectsWithTag("Trash").Length;
+            if (CafeTutorialQuest.ListofQuests[2].Accepted && trash < CafeTutorialQuest.ListofQuests[2].currtrash)
+                CafeTutorialQuest.ListofQuests[2].Objective += CafeTutorialQuest.ListofQuests[2].currtrash - trash;
+            CafeTutorialQuest.ListofQuests[2].currtrash = trash;
+        }
         // Slot 4 becomes HireWorkers after BuyFurniture is turned in. Each worker type counts
         // once, guarded by its flag.
         if (CafeTutorialQuest.ListofQuests[4].Quest == TypeOfQuest.HireWorkers && CafeTutorialQuest.ListofQuests[4].Accepted
@@ -321,6 +330,7 @@ public class TutorialQuests : MonoBehaviour
                     CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 100; //100%
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.ReplenishFood;
+                    CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.ReplenishFood;
 
                 }
                 else if (CafeTutorialQuest.ListofQuests[i].Quest == TypeOfQuest.BuyFurniture)
@@ -330,6 +340,7 @@ public class TutorialQuests : MonoBehaviour
                     CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 3;
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.HireWorkers;
+                    CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.HireWorkers;
                 }
                 else if (CafeTutorialQuest.ListofQuests[i].Quest == TypeOfQuest.DirtySurroundings)
                 {
@@ -338,6 +349,7 @@ public class TutorialQuests : MonoBehaviour
                     CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 5;
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.FixComputers;
+                    CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.FixComputers;
                 }
                 else
                 {

@@ -456,6 +456,7 @@ public class UnlockBuildItems : MonoBehaviour
         }else
         {
             daystounlock = DaysToExpansion.None;
+            gameObject.GetComponent<ShopStats>().Expenses((int)LandPrice, true);
             LandPrice = PriceToExpansion.None;
         }
         gameObject.GetComponent<FinancialInfoPerDay>().HideInfo();   

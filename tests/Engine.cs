@@ -1,5 +1,58 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 // The engine stand-in is one process-wide world: tests that run it take turns.
 [CollectionDefinition("Engine", DisableParallelization = true)]
 public class EngineCollection { }
+
+/// <summary>
+/// Each test starts as a fresh start of the game would: the game's static fields are put back to
+/// what they held when the process began, and time runs at normal speed.
+/// </summary>
+[Collection("Engine")]
+public abstract class EngineTest
+{
+	static List<(FieldInfo Field, object Value)> s_initial;
+
+	protected EngineTest()
+	{
+		if (s_initial == null)
+			s_initial = typeof(ShopStats).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+		else
+			foreach ((FieldInfo field, object value) in s_initial) field.SetValue(null, Copy(value));
+		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f;
+		Host.FrameStep = 0.05f;
+		Host.Exceptions.Clear();
+	}
+
+	static object Copy(object value)
+	{
+		if (value == null || value is UnityEngine.Object || value is string || value is Delegate) return value;
+		Type type = value.GetType();
+		if (type.IsPrimitive || type.IsEnum) return value;
+		if (value is Array a)
+		{
+			Array copy = Array.CreateInstance(type.GetElementType(), a.Length);
+			for (int i = 0; i < a.Length; i++) copy.SetValue(Copy(a.GetValue(i)), i);
+			return copy;
+		}
+		if (value is IList list && type.IsGenericType)
+		{
+			IList copy = (IList)Activator.CreateInstance(type);
+			foreach (object item in list) copy.Add(Copy(item));
+			return copy;
+		}
+		object result = type.IsValueType ? value : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			f.SetValue(result, Copy(f.GetValue(value)));
+		return result;
+	}
+}

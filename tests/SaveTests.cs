@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class SaveTests
+public class SaveTests : EngineTest
 {
 	[Fact]
 	public void SaveWrittenBySaveLoadIsReadBackThroughTheBinder()

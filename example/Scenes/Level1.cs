@@ -10,10 +10,14 @@ public static partial class Scenes
 		B.UI("Canvas", null, typeof(Canvas));
 		B.Obj("EventSystem", null, typeof(EventSystem));
 		Level1Hud();
-		Level1Money();
 		Level1Cafe();
+		// After the cafe: its entries get their NPCFactory here.
+		Level1Money();
 		Level1Staff();
 		Level1Building();
 		if (tutorial) TutorialParts();
+		// References from one part to another.
+		B.Get<ShopStats>("ShopInfo").UIBar = B.Get("SideBar");
+		B.Get<MaintanceController>("ShopInfo").BuildMode = B.Get<UnityEngine.UI.Button>("EnterBuild");
 	}
 }

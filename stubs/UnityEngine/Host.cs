@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly HashSet<Object> s_toDestroy = new HashSet<Object>();
 		static readonly List<KeyValuePair<float, Object>> s_delayedDestroy = new List<KeyValuePair<float, Object>>();
 		static readonly List<Scheduled> s_scheduled = new List<Scheduled>();
-		static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
 		static int s_building;
 		static AsyncOperation s_pendingLoad;
 
@@ -49,6 +49,7 @@ namespace UnityEngine
 		public static GameObject MakeAsset(GameObject go)
 		{
 			go.m_isAsset = true;
+			Version++;
 			if (go.transform.parent != null) go.transform.SetParent(null, false);
 			return go;
 		}
@@ -84,18 +85,28 @@ namespace UnityEngine
 
 		internal static void RequestLoad(AsyncOperation op) { s_pendingLoad = op; }
 
-		internal static void Register(GameObject go) { s_objects.Add(go); }
+		/// <summary>Counts changes to which objects and components are live, for lists kept between them.</summary>
+		internal static int Version;
+		internal static void Changed() { Version++; }
+		internal static void Register(GameObject go) { s_objects.Add(go); Version++; }
 		/// <summary>Every live object, in the scene or a prefab, active or not.</summary>
 		public static GameObject[] Objects() { return s_objects.Where(g => !g.m_destroyed).ToArray(); }
-		internal static IEnumerable<GameObject> SceneObjects()
+		static GameObject[] s_scene;
+		static int s_sceneVersion = -1;
+		internal static GameObject[] SceneObjects()
 		{
-			foreach (GameObject go in s_objects.ToArray())
-				if (!go.m_destroyed && !go.transform.root.gameObject.m_isAsset) yield return go;
+			if (s_sceneVersion != Version)
+			{
+				s_scene = s_objects.Where(InScene).ToArray();
+				s_sceneVersion = Version;
+			}
+			return s_scene;
 		}
 		static bool InScene(GameObject go) { return !go.m_destroyed && !go.transform.root.gameObject.m_isAsset; }
 
 		internal static void ComponentAdded(Component c)
 		{
+			Version++;
 			if (c is MonoBehaviour mb) s_behaviours.Add(mb);
 			if (s_building == 0 && InScene(c.gameObject) && c.gameObject.activeInHierarchy) WakeComponent(c);
 		}
@@ -122,6 +133,7 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
+			Version++;
 			if (s_building > 0 || !InScene(go)) return;
 			foreach (Transform t in Hierarchy(go.transform))
 			{
@@ -157,6 +169,7 @@ namespace UnityEngine
 		internal static void DestroyNow(Object obj)
 		{
 			if (obj.m_destroyed) return;
+			Version++;
 			if (obj is GameObject go)
 			{
 				List<Transform> all = Hierarchy(go.transform);
@@ -187,7 +200,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (s_methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)

@@ -177,7 +177,9 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			List<Component> found = new List<Component>();
-			Collect(transform, type, includeInactive, found);
+			// As in the engine, the object called on is always searched, active or not.
+			found.AddRange(GetComponents(type));
+			foreach (Transform child in transform.m_children.ToArray()) Collect(child, type, includeInactive, found);
 			return found.ToArray();
 		}
 		static void Collect(Transform t, Type type, bool includeInactive, List<Component> found)

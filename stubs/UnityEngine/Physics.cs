@@ -33,10 +33,21 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		bool m_enabled = true;
-		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+		public bool enabled { get { return m_enabled; } set { m_enabled = value; Host.Changed(); } }
 		public bool isTrigger { get; set; }
 		public PhysicMaterial material { get; set; }
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+				{
+					Component rb = t.gameObject.GetComponent(typeof(Rigidbody));
+					if (rb != null) return (Rigidbody)rb;
+				}
+				return null;
+			}
+		}
 		protected virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		protected virtual Vector3 LocalSize { get { return Vector3.one; } }
 		/// <summary>The world box around the collider's local box, through its transform.</summary>
@@ -172,11 +183,17 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
 		static Collider s_mouseOver, s_mouseDown;
 
-		static IEnumerable<Collider> Colliders()
+		static Collider[] s_colliders;
+		static int s_collidersVersion = -1;
+		// The live colliders, listed again only when objects, components or active states changed.
+		static Collider[] Colliders()
 		{
-			foreach (GameObject go in Host.SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) yield return c;
+			if (s_collidersVersion != Host.Version)
+			{
+				s_colliders = Host.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
+				s_collidersVersion = Host.Version;
+			}
+			return s_colliders;
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers); }
@@ -205,7 +222,8 @@ namespace UnityEngine
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				RaycastHit h;
-				if (c.Raycast(ray, out h, maxDistance)) hits.Add(h);
+				// As in the engine, a collider the ray starts inside is not hit.
+				if (!c.bounds.Contains(ray.origin) && c.Raycast(ray, out h, maxDistance)) hits.Add(h);
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
@@ -226,13 +244,15 @@ namespace UnityEngine
 			List<Collider> all = Colliders().ToList();
 			foreach (Rigidbody rb in all.Select(c => c.attachedRigidbody).Where(r => r != null).Distinct()) rb.Integrate(dt);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Collider a in all)
+			Bounds[] bounds = all.Select(c => c.bounds).ToArray();
+			for (int i = 0; i < all.Count; i++)
 			{
+				Collider a = all[i];
 				if (a.attachedRigidbody == null) continue;
-				Bounds ab = a.bounds;
-				foreach (Collider b in all)
+				for (int j = 0; j < all.Count; j++)
 				{
-					if (a == b || b.transform.IsChildOf(a.transform.root) || s_ignored.Contains((a, b)) || !ab.Intersects(b.bounds)) continue;
+					Collider b = all[j];
+					if (i == j || !bounds[i].Intersects(bounds[j]) || b.transform.IsChildOf(a.transform.root) || s_ignored.Contains((a, b))) continue;
 					now.Add((a, b)); now.Add((b, a));
 				}
 			}
@@ -252,13 +272,18 @@ namespace UnityEngine
 				if (mb.isActiveAndEnabled) Host.CallMessage(mb, message, arg);
 		}
 
-		// OnMouseEnter/Over/Exit/Down/Up on the collider under the mouse, seen from the main camera.
+		// OnMouseEnter/Over/Exit/Down/Up on the collider under the mouse: as in the engine, each
+		// enabled camera whose viewport holds the mouse is tried, the highest depth first.
 		internal static void MouseEvents()
 		{
-			Camera cam = Camera.main;
 			Collider over = null;
 			RaycastHit hit;
-			if (cam != null && Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, DefaultRaycastLayers)) over = hit.collider;
+			foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
+			{
+				Vector3 m = Input.mousePosition;
+				if (!cam.rect.Contains(new Vector2(m.x / Screen.width, m.y / Screen.height))) continue;
+				if (Raycast(cam.ScreenPointToRay(m), out hit, cam.farClipPlane, cam.cullingMask & DefaultRaycastLayers)) { over = hit.collider; break; }
+			}
 			if (over != s_mouseOver)
 			{
 				if (s_mouseOver) Mouse(s_mouseOver, "OnMouseExit");

@@ -32,7 +32,8 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return (Camera[])FindObjectsOfType(typeof(Camera)); } }
+		/// <summary>The enabled cameras, as the engine gives them.</summary>
+		public static Camera[] allCameras { get { return System.Array.FindAll((Camera[])FindObjectsOfType(typeof(Camera)), c => c.enabled); } }
 
 		// The point in the camera's own space that a screen point at depth z stands for.
 		Vector3 ViewPoint(Vector3 screen, float z)
@@ -138,6 +139,9 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 	}
 	public class ParticleSystemRenderer : Renderer { }
+
+	/// <summary>A light's halo; scripts reach it by name, GetComponent("Halo").</summary>
+	public sealed class Halo : Behaviour { }
 
 	public enum LightType { Spot, Directional, Point, Area }
 	public class Light : Behaviour

@@ -50,6 +50,7 @@ namespace UnityEngine
 			if (m_parent != null) m_parent.m_children.Remove(this);
 			m_parent = p;
 			if (p != null) p.m_children.Add(this);
+			Host.Changed();
 			if (worldPositionStays)
 			{
 				position = pos; rotation = rot;

@@ -97,6 +97,21 @@ namespace UnityEngine.EventSystems
 
 	public class UIBehaviour : MonoBehaviour { }
 
+	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+	/// <summary>The inspector's per-event listeners on a UI object (hover help and the like).</summary>
+	public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+	{
+		[Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
+		[Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }
+		public List<Entry> triggers = new List<Entry>();
+		void Execute(EventTriggerType id, BaseEventData data) { foreach (Entry e in triggers.ToArray()) if (e.eventID == id) e.callback.Invoke(data); }
+		public virtual void OnPointerEnter(PointerEventData eventData) { Execute(EventTriggerType.PointerEnter, eventData); }
+		public virtual void OnPointerExit(PointerEventData eventData) { Execute(EventTriggerType.PointerExit, eventData); }
+		public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+		public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
+		public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
+	}
+
 	/// <summary>Sends the host's pointer to UI objects: enter, exit and click go to the object's handlers, as the engine's event system does.</summary>
 	public class EventSystem : UIBehaviour
 	{
@@ -131,6 +146,8 @@ namespace UnityEngine.EventSystems
 			if (s_hovered == go) s_hovered = null;
 			foreach (IPointerExitHandler h in Handlers<IPointerExitHandler>(go)) Guard(() => h.OnPointerExit(Data(go)));
 		}
+		/// <summary>The pointer moved off the UI: the object under it gets its exit.</summary>
+		public static void PointerLeave() { if (s_hovered) PointerExit(s_hovered); s_hovered = null; }
 		public static void PointerClick(GameObject go)
 		{
 			foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(go)) Guard(() => h.OnPointerDown(Data(go)));
@@ -175,7 +192,8 @@ namespace UnityEngine.UI
 		public Sprite overrideSprite { get; set; }
 		public Type type { get; set; }
 		public FillMethod fillMethod { get; set; }
-		public float fillAmount { get; set; } = 1f;
+		float m_fillAmount = 1f;
+		public float fillAmount { get { return m_fillAmount; } set { m_fillAmount = Mathf.Clamp01(value); } }
 		public bool preserveAspect { get; set; }
 	}
 

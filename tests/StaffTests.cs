@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[Collection("Engine")]
+public class StaffTests : EngineTest
+{
+	/// <summary>"Level1" from the start, with the cafe opened from its start panel.</summary>
+	static Player Cafe(bool open = true)
+	{
+		Debug.Quiet = true;
+		Player p = new Player(TextWriter.Null);
+		Host.LoadScene("Level1");
+		Time.timeScale = 1;
+		Host.Exceptions.Clear();
+		if (open) p.Do("click OpenCafe");
+		else Host.Frame();
+		return p;
+	}
+
+	/// <summary>Runs until the condition holds, at most that many game seconds, the clock sped up as FastForward does.</summary>
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		Time.timeScale = 4;
+		for (float t = 0; t < seconds && !done(); t += Host.FrameStep * 4) Host.Frame();
+		Time.timeScale = 1;
+		return done();
+	}
+
+	/// <summary>The player stands over the collider looking down at it, and the mouse goes onto it.</summary>
+	static void Aim(Player p, Collider c)
+	{
+		GameObject me = GameObject.Find("Player");
+		me.transform.position = c.bounds.center + new Vector3(0, 5, 0);
+		me.transform.eulerAngles = new Vector3(90, 0, 0);
+		Vector3 s = Camera.allCameras.OrderByDescending(k => k.depth).First().WorldToScreenPoint(c.bounds.center);
+		p.Do(FormattableString.Invariant($"mouse {s.x} {s.y}"));
+	}
+	static void Click(Player p, Collider c) { Aim(p, c); p.Do("mousedown 0"); p.Do("mouseup 0"); }
+
+	[Fact]
+	public void HiringChargesAThousandAndBringsANamedWorkerWithRestPlaceAndLevelOnHover()
+	{
+		Player p = Cafe();
+		double money = ShopStats.OverallInfo.Money;
+		p.Do("click OpenHireProgram");
+		p.Do("click AddWaiter");
+		Assert.Equal(money - 1000, ShopStats.OverallInfo.Money);
+		GameObject waiter = GameObject.Find("Waiter(Clone)");
+		EmployeesStats.TypeOfEmployee row = EmployeesStats.EmployeeList.List.Last();
+		Assert.Equal(waiter, row.Employee);
+		Assert.Contains(row.EmployeeName, NamesGenerator.names);
+		Assert.Equal(2, EmployeesStats.WaiterTotal);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("WorkerRestingPlace"), r => r.transform.position == waiter.transform.position);
+
+		Text level = waiter.GetComponentInChildren<WorkerLevelUI>().GetComponentInChildren<Text>();
+		Assert.False(level.enabled);
+		Aim(p, waiter.GetComponent<Collider>());
+		Assert.True(level.enabled);
+		Assert.Equal("LV. 1", level.text);
+		p.Do("mouse 0 0");
+		Assert.False(level.enabled);
+
+		// Short of 1000, nothing is hired or charged.
+		ShopStats.OverallInfo.Money = 999;
+		p.Do("click AddTechnician");
+		Assert.Equal(999, ShopStats.OverallInfo.Money);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Technician"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void StaffPageListsSalariesAndKeepsTheLastOfAKind()
+	{
+		Player p = Cafe();
+		p.Do("click OpenHireProgram");
+		p.Do("click AddWaiter");
+		// The finance pages are shown at the end of a day.
+		B.Get<FinancialInformation>("ShopInfo").ShowStatistics();
+		p.Do("click p4");
+		Transform rows = GameObject.Find("EmployeeRows").transform;
+		Assert.Equal(4, rows.childCount);
+		Assert.Equal("Waiter(Lv1)", rows.GetChild(1).Find("Job").GetComponent<Text>().text);
+		Assert.Contains("10.00", rows.GetChild(1).Find("Salary").GetComponent<Text>().text);
+		Assert.StartsWith("Total Workers: 4, Total Salary: ", GameObject.Find("EmployeeTotals").GetComponent<Text>().text);
+		Assert.Contains("40.00", GameObject.Find("EmployeeTotals").GetComponent<Text>().text);
+
+		// The only cleaner's button is grey and refuses; of two waiters one can go.
+		Button cleaner = rows.GetChild(0).Find("Button").GetComponent<Button>();
+		Assert.False(cleaner.enabled);
+		Assert.Equal(Color.grey, cleaner.GetComponent<Image>().color);
+		p.Do("click EmployeeRows/EmployeeRow(Clone)/Button");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Cleaner"));
+		Assert.StartsWith("You need at least one employee", B.Get<FinancialInfoPerDay>("ShopInfo").Information.text);
+		B.Get<Dropdown>("EmployeeFilter").value = 3;
+		Host.Frame();
+		Assert.Equal(2, rows.childCount);
+		Assert.StartsWith("Total Waiters: 2", GameObject.Find("EmployeeTotals").GetComponent<Text>().text);
+		GameObject first = EmployeesStats.EmployeeList.List[1].Employee;
+		p.Do("click EmployeeRows/EmployeeRow(Clone)/Button");
+		Assert.False(first);
+		Assert.Equal(1, EmployeesStats.WaiterTotal);
+		Assert.Equal(new[] { 1, 2, 3 }, EmployeesStats.EmployeeList.List.Select(e => e.EmployeeID));
+		Assert.Equal(1, rows.childCount);
+		Assert.False(rows.GetChild(0).Find("Button").GetComponent<Button>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ClickingAWaitingTableSendsAWaiterWhoServesTheFood()
+	{
+		Player p = Cafe();
+		Serving table = null;
+		Assert.True(RunUntil(() => (table = Object.FindObjectsOfType<Serving>().FirstOrDefault(t => t.IsWaiting())) != null, 90));
+		Waiter waiter = GameObject.Find("Waiter").GetComponent<Waiter>();
+		int stock = CafeEvents.FoodStock;
+		Click(p, table.GetComponentInChildren<MouseOverTable>().GetComponent<Collider>());
+		Assert.True(waiter.IsWorkerBusy());
+		Assert.True(table.IsServing());
+		float nearest = float.MaxValue;
+		Assert.True(RunUntil(() => { nearest = Mathf.Min(nearest, Vector3.Distance(waiter.transform.position, table.transform.position)); return !waiter.IsWorkerBusy(); }, 30));
+		Assert.True(nearest < 1.8f);
+		Host.Frame();
+		Assert.False(table.IsWaiting());
+		Assert.Equal(stock - 1, CafeEvents.FoodStock);
+		Assert.Equal(25, waiter.m_experience);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ClickingASmokingComputerSendsATechnicianWhoFixesIt()
+	{
+		Player p = Cafe();
+		Computer com = Object.FindObjectsOfType<Computer>().First(c => c.IsAvailableToFix());
+		com.SmokeCom();
+		Host.Frame();
+		ParticleEffect smoke = com.GetComponentsInChildren<ParticleEffect>().First(e => e.CompareTag("Smoke"));
+		Assert.True(smoke.IsEnabled());
+		Click(p, com.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		Tech tech = GameObject.Find("Technician").GetComponent<Tech>();
+		Assert.True(tech.IsWorkerBusy());
+		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
+		// A level 1 technician brings back a third of the condition: 16 + 16 of 50, past the smoke.
+		Assert.Equal(32, com.GetCondition());
+		Host.Frame();
+		Assert.False(smoke.IsEnabled());
+		Assert.Equal(25, tech.m_experience);
+
+		Assert.Empty(Host.Exceptions);
+	}
+
+	static Trash Litter(Vector3 at)
+	{
+		return Object.Instantiate(Resources.Load<GameObject>("Paper"), at, Quaternion.identity).GetComponent<Trash>();
+	}
+
+	[Fact]
+	public void ClickingLitterSendsACleanerAndTheLitterFadesAway()
+	{
+		Player p = Cafe();
+		Trash paper = Litter(new Vector3(6, 0, 4));
+		Host.Frame();
+		Click(p, paper.GetComponent<Collider>());
+		Cleaner cleaner = GameObject.Find("Cleaner").GetComponent<Cleaner>();
+		Assert.True(cleaner.IsWorkerBusy());
+		Assert.True(RunUntil(() => paper.IsCleaned(), 20));
+		Assert.True(paper);
+		Assert.True(RunUntil(() => !paper, 10));
+
+		// From level 2 a cleaner finds litter by himself.
+		cleaner.m_level = 2;
+		Trash juice = Litter(new Vector3(6, 0, 2));
+		Assert.True(RunUntil(() => !juice, 30));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void LevelThreeCleanerLeavesNearbyLitterThatIsBeingCleanedToItsCleaner()
+	{
+		Cafe();
+		Cleaner cleaner = GameObject.Find("Cleaner").GetComponent<Cleaner>();
+		cleaner.m_level = 3;
+		Trash mine = Litter(new Vector3(6, 0, 4)), theirs = Litter(new Vector3(6.5f, 0, 4));
+		theirs.SetCleaning(true);
+		Host.Frame();
+		cleaner.AddQ(mine);
+		Assert.True(RunUntil(() => mine.IsCleaned(), 20));
+		Host.Frame();
+		Assert.False(theirs.IsSurrounding());
+		Assert.False(cleaner.IsWorkerBusy());
+	}
+
+	[Fact]
+	public void MaintenancePanelReplacesBrokenComputersForTheirPrices()
+	{
+		Player p = Cafe(false);
+		Computer[] coms = Object.FindObjectsOfType<Computer>();
+		coms[0].BurstCom();
+		coms[1].BurstCom();
+		// After the first day the panel's button shows; the day's close counted the broken ones.
+		FinancialInformation.FinancialInfo.DayCount = 1;
+		B.Get<ShopStats>("ShopInfo").GetSpoiltComps();
+		Host.Frame();
+		MaintanceController mc = B.Get<MaintanceController>("ShopInfo");
+		// Level1Building has the build-mode button the panel hides; it doesn't hand it over yet.
+		if (!mc.BuildMode) mc.BuildMode = B.Get<Button>("EnterBuild");
+		p.Do("click Maintainance");
+		Assert.True(GameObject.Find("MaintancePage"));
+		Assert.Equal("2 Spoilt", GameObject.Find("Pinfo").GetComponent<Text>().text);
+		double money = ShopStats.OverallInfo.Money;
+		p.Do("click PR");
+		Assert.Equal(money - 100, ShopStats.OverallInfo.Money);
+		Assert.Equal(1, coms.Count(c => c.GetCondition() == 0));
+		Host.Frame();
+		Assert.Equal("1 Spoilt", GameObject.Find("Pinfo").GetComponent<Text>().text);
+		p.Do("click ReplaceAll");
+		Assert.Equal(money - 200, ShopStats.OverallInfo.Money);
+		Assert.All(coms, c => Assert.Equal(50, c.GetCondition()));
+		Assert.False(GameObject.Find("ReplaceAll").GetComponent<Button>().enabled);
+		p.Do("click Maintainance");
+		Assert.False(GameObject.Find("MaintancePage"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void EquipmentPageListsConditionAndUpkeep()
+	{
+		Player p = Cafe(false);
+		Computer[] coms = Object.FindObjectsOfType<Computer>();
+		coms[0].SmokeCom();
+		B.Get<FinancialInformation>("ShopInfo").ShowStatistics();
+		p.Do("click p3");
+		Transform rows = GameObject.Find("EquipmentRows").transform;
+		Assert.Equal(coms.Length, rows.childCount);
+		Assert.Equal("Poor Computer", rows.GetChild(0).Find("Name").GetComponent<Text>().text);
+		Assert.Equal(new[] { "Bad", "Good" }, rows.Cast<Transform>().Select(r => r.Find("Type").GetComponent<Text>().text).Distinct().OrderBy(t => t));
+		int upkeep = (int)coms[0].GetComponent<FurnitureInfo>().expenses;
+		Assert.Contains(upkeep + ".00", rows.GetChild(0).Find("Maintanance").GetComponent<Text>().text);
+		Assert.StartsWith("Total Computers: " + coms.Length + ", Total Daily Cost: ", GameObject.Find("EquipmentTotals").GetComponent<Text>().text);
+		Assert.Contains(upkeep * coms.Length + ".00", GameObject.Find("EquipmentTotals").GetComponent<Text>().text);
+		B.Get<Dropdown>("EquipmentFilter").value = 1;
+		Host.Frame();
+		Assert.Equal(GameObject.FindGameObjectsWithTag("PoorDineSet").Length, rows.childCount);
+		Assert.Equal("-", rows.GetChild(0).Find("Type").GetComponent<Text>().text);
+
+		// Each piece gets the next equipment number.
+		int[] ids = Object.FindObjectsOfType<FurnitureInfo>().Select(f => f.FurnitureID).OrderBy(i => i).ToArray();
+		Assert.Equal(Enumerable.Range(ids[0], ids.Length), ids);
+		Assert.Empty(Host.Exceptions);
+	}
+}
