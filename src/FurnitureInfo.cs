@@ -416,10 +416,6 @@ public class FurnitureInfo : MonoBehaviour {
     /// </summary>
     public void DecreasingAmount()
     {
-        // No decrease happens during the tutorial until its normal part is done.
-        if (CafeTutorialQuest.Tutorial && !CafeTutorialQuest.NormalTutorialDone)
-            return;
-
         float Decrease1 = 0f;
         float Decrease2 = 0f;
 

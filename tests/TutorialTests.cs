@@ -58,7 +58,7 @@ public class TutorialTests : EngineTest
 	/// stats were rolled as a Teen's (150, so the hunger of 40 is 26%): the seed picks that roll.
 	/// </summary>
 	[Fact]
-	public void WalkThroughRunsFromWalkingToTheCustomerBackAtTheComputer()
+	public void WalkThroughRunsFromWalkingToTheCustomerBackFromTheToilet()
 	{
 		Player p = Load();
 		Time.timeScale = 2;
@@ -98,11 +98,8 @@ public class TutorialTests : EngineTest
 		// Served and fed, the customer goes back to the computer.
 		Until(10, 60);
 		Assert.Equal(steps.myComTable, Customer().Info.Destination);
-		Host.Run(20);
-		Assert.Equal(10, CafeTutorialQuest.currtutorial);
-		Assert.Equal(CustomerFactory.StatesOfAction.Gaming, Customer().Info.Action);
-		Assert.InRange(Customer().Info.NeedsStats[1], 59, 60);
-		Assert.False(CafeTutorialQuest.NormalTutorialDone);
+		// Back at the computer the bladder falls; the customer goes to the toilet and comes back.
+		Until(12, 120);
 		Assert.True(Host.Exceptions.Count == 0, string.Join("\n", Host.Exceptions));
 		Time.timeScale = 1;
 	}

@@ -126,7 +126,8 @@ public static partial class Scenes
 		return B.Prefab("Customer", go =>
 		{
 			B.Tag(go, "Customer");
-			go.AddComponent<CapsuleCollider>();
+			// Standing on the floor: the body's collider rises from the feet, above the furniture's low boxes.
+			go.AddComponent<CapsuleCollider>().center = Vector3.up;
 			go.AddComponent<AudioSource>();
 			// CreateNavMesh adds the agent in its Start, before SpeedControl's sets its speed.
 			foreach (Type t in new[] { typeof(CustomerAnimationList), typeof(CustomerTypes), typeof(CreateNavMesh), typeof(CustomerInformation), typeof(CustomerHunger), typeof(CustomerToliet),
