@@ -126,8 +126,7 @@ public static partial class Scenes
 		return B.Prefab("Customer", go =>
 		{
 			B.Tag(go, "Customer");
-			// Standing on the floor: the body's collider rises from the feet, above the furniture's low boxes.
-			go.AddComponent<CapsuleCollider>().center = Vector3.up;
+			go.AddComponent<CapsuleCollider>();
 			go.AddComponent<AudioSource>();
 			// CreateNavMesh adds the agent in its Start, before SpeedControl's sets its speed.
 			foreach (Type t in new[] { typeof(CustomerAnimationList), typeof(CustomerTypes), typeof(CreateNavMesh), typeof(CustomerInformation), typeof(CustomerHunger), typeof(CustomerToliet),
