@@ -69,6 +69,9 @@ public class BuildTests : EngineTest
 		player.Do("click ExitBuild");
 		Assert.True(CurrentMode.inBuildMode);
 		Assert.True(B.Get<Image>("ErrorMessage").color.a > 0.9f);
+		// The message fades out over about a hundred frames (issue 11 item 8: not thousands).
+		Host.Run(110 * Host.FrameStep);
+		Assert.True(B.Get<Image>("ErrorMessage").color.a <= 0f);
 		GameObject marker = Host.Objects().Single(g => g.name == "Blocked2(Clone)" && g.activeInHierarchy);
 		Assert.Equal(new Vector3(0, 0, 6), marker.transform.position);
 		// One piece picked and sold opens the ring; picking cleared the marker, and now leaving goes through.
