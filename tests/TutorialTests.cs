@@ -47,18 +47,29 @@ public class TutorialTests : EngineTest
 		p.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", s.x, s.y));
 	}
 
+	// Turns the player toward an object with the right mouse button held, as the look-around step taught.
+	static void Turn(Player p, GameObject go)
+	{
+		Vector3 d = go.transform.position - B.Get("Player").transform.position, f = B.Get("Player").transform.forward;
+		float delta = ((Mathf.Atan2(d.x, d.z) - Mathf.Atan2(f.x, f.z)) * Mathf.Rad2Deg + 540) % 360 - 180;
+		p.Do("mousedown 1");
+		p.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "axis \"Mouse X\" {0}", delta * Time.timeScale / 5));
+		p.Do("axis \"Mouse X\" 0");
+		p.Do("mouseup 1");
+	}
+
 	static CustomerInformation Customer() { return GameObject.FindGameObjectWithTag("Customer").GetComponent<CustomerInformation>(); }
 
 	/// <summary>
-	/// The walk-through from its first panel as far as the code lets it go: walking, looking, the
-	/// customer at a computer, selecting them, the table, calling the waiter, eating and going back
-	/// to the computer. It stops at step 10 (the toilet): during the walk-through
-	/// FurnitureInfo.DecreasingAmount lowers no needs, so the bladder StepByStep sets to 60 never
-	/// falls below 30% of the customer's default. Step 5 goes on only because this customer's
-	/// stats were rolled as a Teen's (150, so the hunger of 40 is 26%): the seed picks that roll.
+	/// The walk-through from its first text to the tutorial quests, all sixteen steps: walking,
+	/// looking, the customer at a computer, selecting them, the table, calling the waiter, eating,
+	/// back to the computer, the toilet, the litter cleaned on a click, the customer leaving, the
+	/// smoking computer clicked, its burst and the end of the day. Step 5 goes on only because
+	/// this customer's stats were rolled as a Teen's (150, so the hunger of 40 is 26%): the seed
+	/// picks that roll.
 	/// </summary>
 	[Fact]
-	public void WalkThroughRunsFromWalkingToTheCustomerBackFromTheToilet()
+	public void WalkThroughRunsFromItsFirstTextToTheTutorialQuests()
 	{
 		Player p = Load();
 		Time.timeScale = 2;
@@ -99,7 +110,45 @@ public class TutorialTests : EngineTest
 		Until(10, 60);
 		Assert.Equal(steps.myComTable, Customer().Info.Destination);
 		// Back at the computer the bladder falls; the customer goes to the toilet and comes back.
-		Until(12, 120);
+		for (float t = 0; t < 120 && Customer().Info.Action != CustomerFactory.StatesOfAction.Toilet; t += Time.deltaTime) Host.Frame();
+		for (float t = 0; t < 120 && Customer().Info.Action == CustomerFactory.StatesOfAction.Toilet; t += Time.deltaTime) Host.Frame();
+		// Out of the toilet, the customer drops litter 150 frames later, a frame count. Seated at the
+		// computer they stand inside its low catalogue box, and litter dropped there is out of any
+		// ray's reach: the clock is slowed (as a high frame rate would) to drop it on the walk back.
+		Time.timeScale = 0.1f;
+		for (int i = 0; i < 400 && !GameObject.FindGameObjectWithTag("Trash"); i++) Host.Frame();
+		Time.timeScale = 2;
+		Until(12, 60);
+		// The player turns to the litter and clicks it: the janitor goes to clean it.
+		GameObject litter = GameObject.FindGameObjectWithTag("Trash");
+		Assert.NotNull(litter);
+		Turn(p, litter);
+		Aim(p, litter);
+		p.Do("mousedown 0");
+		p.Do("mouseup 0");
+		Assert.True(litter.GetComponent<Trash>().IsCleaning());
+		Until(13, 60);
+		// Cleaned, the customer leaves; a computer starts smoking and the player clicks it.
+		Until(14, 60);
+		Assert.Null(GameObject.FindGameObjectWithTag("Customer"));
+		GameObject monitor = steps.myComTable.GetComponentInChildren<MouseHoverOnCom>().gameObject;
+		Turn(p, monitor);
+		Aim(p, monitor);
+		p.Do("mousedown 0");
+		p.Do("mouseup 0");
+		Assert.True(MouseHoverOnCom.tutorialClicked);
+		// The computer bursts, then the day ends; Space on the last text ends the walk-through.
+		Until(16, 60);
+		Assert.True(steps.eodStatus.activeSelf);
+		Assert.Equal(0, steps.myComTable.GetComponent<Computer>().GetCondition());
+		// The last text: Space shows it whole, Space again reads it, and the quests open.
+		Assert.True(B.Get("Story17").activeSelf);
+		p.Do("key Space");
+		Assert.False(CafeTutorialQuest.NormalTutorialDone);
+		p.Do("key Space");
+		Assert.True(CafeTutorialQuest.NormalTutorialDone && CafeTutorialQuest.TutorialQuestsOpen);
+		Assert.True(B.Get("TutorialQuest0").activeSelf);
+		Assert.Equal(1, Time.timeScale);
 		Assert.True(Host.Exceptions.Count == 0, string.Join("\n", Host.Exceptions));
 		Time.timeScale = 1;
 	}
