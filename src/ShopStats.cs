@@ -773,13 +773,19 @@ public class ShopStats : MonoBehaviour
         // This converts the remaining timer time into elapsed minutes. For example, with a range
         // of 30 and a time of 15, the result is (30 - 15) / 30 * 60 = 30.
         Mins = (GetComponent<Timer>().m_range - GetComponent<Timer>().m_time) / GetComponent<Timer>().m_range * 60;
-        // When Mins is exactly 60, the hour is advanced once more and the timer restarts, so the
-        // display never shows minute 60.
-        if (Mins == 60)
+        // When Mins is exactly 60 while open, the hour is advanced once more and the timer
+        // restarts; once closed, the clock stops at the hour's last minute. So the display never
+        // shows minute 60, and a closed shop stays closed until OpenCafe.
+        if (Mins == 60 && StatsofGame.IsOpen())
         {
             StatsofGame.UpdateCafeOpenHours(StatsofGame.GetCurrentHrs() + 1);
             GetComponent<Timer>().ResetTimer();
             Mins = 0;
+        }
+        else if (Mins >= 60)
+        {
+            GetComponent<Timer>().StopTimer();
+            Mins = 59;
         }
 
         // This is 12-hour display. Hour 12 stays 12 with PM, and hour 0 shows as 00 AM.

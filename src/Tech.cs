@@ -54,7 +54,7 @@ public class Tech : Worker {
             }
         } else {
             // A computer being fixed by someone else or occupied by a present user is dropped
-            // rather than waited on.
+            // rather than waited on; its click is re-armed so the player can call again.
             if (!m_busy && !val.IsFixing () && val.IsAvailableToFix ())
             {
                 CallWorker(val.gameObject);
@@ -64,7 +64,7 @@ public class Tech : Worker {
             else
             {
                 m_q.RemoveFirst();
-                
+                val.GetComponentInChildren<MouseHoverOnCom>().m_called = false;
             }
         }
     }

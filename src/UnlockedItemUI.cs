@@ -102,10 +102,11 @@ public class UnlockedItemUI : MonoBehaviour
     }
     /// <summary>
     /// Restores the cheat's time scale, not the one saved in currTimeScale, then removes this
-    /// popup.
+    /// popup; it stops freezing the game at once, as Destroy waits for the frame's end.
     /// </summary>
     public void CloseUnlockedBox()
     {
+        unlocked = false;
         Time.timeScale = Cheats.Timetoggle;
         Destroy(this.gameObject);
     }

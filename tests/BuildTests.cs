@@ -331,7 +331,12 @@ public class BuildTests : EngineTest
 		player.Do("click ExitBuild");
 		Assert.True(B.Get("AllObjectImages&Costs3").activeSelf);
 		Assert.True(B.Get("StairsTo3").activeSelf);
-		player.Do("click CloseUnlocked");
+		// Closed, the pop-ups leave the game running at the speed it had.
+		while (Get("CloseUnlocked")) player.Do("click CloseUnlocked");
+		float time = Time.time;
+		player.Do("wait 0.1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Time.time > time);
 		NoExceptions();
 	}
 

@@ -14,12 +14,13 @@ public class CafeTests : EngineTest
 
 	/// <summary>"Level1" from the player, its cafe opened and left running at 4x with no customers yet
 	/// unless spawning is wanted.</summary>
+	static Player s_player;
 	Player Open(bool spawn)
 	{
 		Debug.Quiet = true;
 		Time.timeScale = 1;
 		UnityEngine.Random.InitState(7);
-		Player p = new Player(TextWriter.Null);
+		Player p = s_player = new Player(TextWriter.Null);
 		Host.LoadScene("Level1");
 		Host.Run(0.1f);
 		p.Do("click OpenCafe");
@@ -41,7 +42,7 @@ public class CafeTests : EngineTest
 		while (!done() && Time.time < end && Time.unscaledTime < stop)
 		{
 			// A pop-up (a day's unlock) freezes the game until the player closes it.
-			if (Time.timeScale == 0) Time.timeScale = 4;
+			if (GameObject.Find("CloseUnlocked")) s_player.Do("click CloseUnlocked");
 			Host.Frame();
 			each?.Invoke();
 		}

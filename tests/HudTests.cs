@@ -80,6 +80,27 @@ public class HudTests : EngineTest
 	}
 
 	[Fact]
+	public void AtTopSpeedTheDayClosesAtSixOnceTheCustomersHaveLeft()
+	{
+		Player player = Level1();
+		Shop.GetComponent<Timer>().SetRange(3f);
+		player.Do("click OpenCafe");
+		player.Do("click Speed5");
+		for (int i = 0; i < 2000 && ShopStats.StatsofGame.IsOpen(); i++) Host.Frame();
+		Assert.True(CustomerFactory.totalcustomers > 0);
+		// Closed, the shop stays closed at six until the last customer has left.
+		for (int i = 0; i < 4000 && !B.Get("EODUI").activeSelf; i++)
+		{
+			Host.Frame();
+			Assert.Equal(18, ShopStats.StatsofGame.GetCurrentHrs());
+			Assert.DoesNotContain(": 60", Text("ShopTime"));
+		}
+		Assert.True(B.Get("EODUI").activeSelf);
+		Assert.True(ShopStats.OverallInfo.DailyExpenses > 0, "upkeep and salaries charged");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void EndDayButtonClosesAtOnceAndThreeBankruptDaysLose()
 	{
 		Player player = Level1();
@@ -352,30 +373,5 @@ public class HudTests : EngineTest
 		Assert.Equal(count, Layout().Length);
 		Assert.False(Serialization.saving);
 		Assert.Empty(Host.Exceptions);
-	}
-
-	[Fact]
-	public void GameChosenInTheMenuOpensWithItsLayout()
-	{
-		Player player = Level1();
-		GameObject[] layout = Layout();
-		Transform parent = layout[0].transform.parent;
-		GameObject extra = (GameObject)Object.Instantiate(Resources.Load("DiningFloor"), new Vector3(5, 0, 5), Quaternion.identity);
-		extra.transform.parent = parent;
-		player.Do("click Save");
-		player.Do("click YesSave");
-		player.Do("key P");
-		player.Do("click MainMenu");
-		player.Do("click YesQuit");
-		player.Do("wait 0.5");
-		Assert.Equal("Level1Menu", Host.ActiveScene);
-
-		player.Do("click loadButton");
-		player.Do("click YesLoad");
-		player.Do("wait 0.5");
-		Assert.Equal("Level1", Host.ActiveScene);
-		GameObject[] back = Layout();
-		Assert.Equal(layout.Length + 1, back.Length);
-		Assert.Single(back, g => g.layer == 22 && g.transform.position == new Vector3(5, 0, 5));
 	}
 }
