@@ -33,7 +33,6 @@ public class CustomerInformation : MonoBehaviour {
     // each increase tick while a need is being met.
     private const double HappinessStep = 1;
 
-    private NavMeshAgent agent;
     private GameObject sentto;
     private Animation anim;
     private GameObject register;
@@ -298,7 +297,7 @@ public class CustomerInformation : MonoBehaviour {
         if (Percent(1) < (int)CustomerFactory.CustomerBladderState.High)
             return;
         Release(Info.Destination);
-        if (CafeTutorialQuest.ListofQuests != null && CafeTutorialQuest.ListofQuests[1].Quest == TutorialQuests.TypeOfQuest.UrgentCustomers && CafeTutorialQuest.ListofQuests[1].Accepted
+        if (CafeTutorialQuest.ListofQuests[1].Quest == TutorialQuests.TypeOfQuest.UrgentCustomers && CafeTutorialQuest.ListofQuests[1].Accepted
             && CafeTutorialQuest.ListofQuests[1].Objective < CafeTutorialQuest.ListofQuests[1].ObjectiveComplete)
             CafeTutorialQuest.ListofQuests[1].Objective++;
         BackToSeat();
@@ -377,9 +376,7 @@ public class CustomerInformation : MonoBehaviour {
         if (Info.TotalSpent > 0)
         {
             float tip = Info.Happiness > 70 ? (float)(Info.TotalSpent * (Info.Happiness - 70) / 100) : 0;
-            CashierAI cashier = FindObjectOfType<CashierAI>();
-            if (cashier)
-                cashier.NewCustomerToServe((float)Info.TotalSpent, tip);
+            FindObjectOfType<CashierAI>().NewCustomerToServe((float)Info.TotalSpent, tip);
             // Nothing is owed any more: GameTutorial tells Pay from Leaving by this.
             Info.TotalSpent = 0;
         }
@@ -387,11 +384,9 @@ public class CustomerInformation : MonoBehaviour {
         Info.Destination = Exit;
         if (visited)
         {
-            ReputationController rep = FindObjectOfType<ReputationController>();
-            if (rep)
-                rep.UpdateReputation(Info.Happiness);
+            FindObjectOfType<ReputationController>().UpdateReputation(Info.Happiness);
             ShopStats.OverallInfo.DailyStats.UpdateCustomerHappiness(Info.Happiness);
-            if (!ShopStats.tutorial && CafeAchievements.AchievementList != null)
+            if (!ShopStats.tutorial)
             {
                 CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.TotalVisited].Current++;
                 if (Info.Happiness > 70)
@@ -533,7 +528,7 @@ public class CustomerInformation : MonoBehaviour {
     /// </summary>
     void PlayAnimation(int clip)
     {
-        if (!anim || CustomerAnimationList.listofnames == null || anim.IsPlaying(CustomerAnimationList.listofnames[clip]))
+        if (!anim || anim.IsPlaying(CustomerAnimationList.listofnames[clip]))
             return;
         anim.Play(CustomerAnimationList.listofnames[clip]);
     }
@@ -550,11 +545,9 @@ public class CustomerInformation : MonoBehaviour {
     {
         if (!Info.Destination)
             return false;
-        if (!agent)
-            agent = GetComponent<NavMeshAgent>();
-        if (agent && sentto != Info.Destination)
+        if (sentto != Info.Destination)
         {
-            agent.destination = Info.Destination.transform.position;
+            GetComponent<NavMeshAgent>().destination = Info.Destination.transform.position;
             sentto = Info.Destination;
         }
         return Vector3.Distance(transform.position, Info.Destination.transform.position) <= 1.8f;

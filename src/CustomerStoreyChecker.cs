@@ -82,7 +82,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
     /// <summary>
     /// Returns the first free item, or null when every storey is full. Dining prefers best, then
-    /// average, then poor tables on a storey before moving on; toilets must be in the Normal state.
+    /// average, then poor tables on a storey before moving on; toilets must be in the Unoccupied state.
     /// </summary>
     public GameObject FindSameStoreyEquipment(FindType type, Lvl storey)
     {
@@ -225,7 +225,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
                         for (var index = 0; index < objlist.Length; index++)
                         {
                             // A toilet can still be chosen while it has a customer, as long as its
-                            // state is Normal and no event is on; availability depends on state,
+                            // state is Unoccupied and no event is on; availability depends on state,
                             // not on who is assigned.
                             if (!objlist[index].GetComponent<FurnitureInfo>().EventOn && objlist[index].GetComponent<FurnitureInfo>().state == FurnitureInfo.State.Unoccupied)
                             {

@@ -707,6 +707,8 @@ public class FurnitureInfo : MonoBehaviour {
             break;
         }
 
+        EquipmentStats.AddNewEquipment();    ///Keeps track of the number of pieces of furniture bought in a month, so we can remove the total cost at the end of month (FinancesCont)
+
     }
 
     void UpdateAnimationOfComputer()

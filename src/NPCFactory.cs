@@ -29,12 +29,6 @@ public class NPCFactory : MonoBehaviour
         }
         countedframe = Time.frameCount;
 
-        // A police call is only worth answering while the thief is still in; a late one lapses.
-        if (CafeEvents.PoliceCalled && !PoliceManHere && !CafeEvents.ThiefHere)
-        {
-            CafeEvents.PoliceCalled = false;
-        }
-
         if (CafeEvents.PoliceCalled && !PoliceManHere && Due(ref CafeEvents.PoliceTime, CafeEvents.PoliceTimeEnd))
             PoliceManHere = Send(f => f.PoliceMan, NPCNotificationController.NPCs.Police);
         if (CafeEvents.PlumberCalled && !PlumberHere && Due(ref CafeEvents.PlumberArrivalTime, CafeEvents.PlumberArrivalTimeEnd))

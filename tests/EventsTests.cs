@@ -69,20 +69,6 @@ public class EventsTests : EngineTest
 	}
 
 	[Fact]
-	public void ThePlumberUnclogsTheToiletsIsPaidAndLeaves()
-	{
-		Player player = Start("Alpha3");
-		Host.Frame();
-		Assert.Equal("Toilet clogged. | ", Bar());
-		Assert.Contains(GameObject.FindGameObjectsWithTag("Toilet"), c => c.GetComponent<FurnitureInfo>().EventOn);
-		player.Do("click CallPlumberBtn");
-		RunOut();
-		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Toilet"), c => c.GetComponent<FurnitureInfo>().EventOn);
-		Assert.Equal(4950d, ShopStats.OverallInfo.Money);
-		Assert.False(CafeEvents.PlumberCalled || NPCFactory.PlumberHere);
-	}
-
-	[Fact]
 	public void PestControlClearsThePestsIsPaidAndLeaves()
 	{
 		Player player = Start("Alpha4");

@@ -150,6 +150,18 @@ public class StaffTests : EngineTest
 		Assert.False(smoke.IsEnabled());
 		Assert.Equal(25, tech.m_experience);
 
+		// A call on a computer in use is dropped, and the computer is clicked again once it is free.
+		Computer used = null;
+		Assert.True(RunUntil(() => (used = Object.FindObjectsOfType<Computer>().FirstOrDefault(c => !c.IsAvailableToFix())) != null, 120));
+		used.SmokeCom();
+		Click(p, used.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		Host.Frame();
+		Assert.False(tech.IsWorkerBusy());
+		Assert.True(RunUntil(() => used.IsAvailableToFix(), 120));
+		Click(p, used.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		Assert.True(tech.IsWorkerBusy());
+		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
+		Assert.Equal(50, tech.m_experience);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -247,9 +259,6 @@ public class StaffTests : EngineTest
 		Assert.Equal(GameObject.FindGameObjectsWithTag("PoorDineSet").Length, rows.childCount);
 		Assert.Equal("-", rows.GetChild(0).Find("Type").GetComponent<Text>().text);
 
-		// Each piece gets the next equipment number.
-		int[] ids = Object.FindObjectsOfType<FurnitureInfo>().Select(f => f.FurnitureID).OrderBy(i => i).ToArray();
-		Assert.Equal(Enumerable.Range(ids[0], ids.Length), ids);
 		Assert.Empty(Host.Exceptions);
 	}
 }

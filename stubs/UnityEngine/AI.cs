@@ -113,20 +113,10 @@ namespace UnityEngine.AI
 		public int avoidancePriority { get; set; } = 50;
 		public ObstacleAvoidanceType obstacleAvoidanceType { get; set; }
 		public Vector3 velocity { get; set; }
-		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return m_hasPath; } }
-		public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-		public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
-		public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-		public Vector3 steeringTarget { get { return m_destination; } }
 		public Vector3 destination
 		{
 			get { return m_hasPath ? m_destination : transform.position; }
 			set { SetDestination(value); }
-		}
-		public float remainingDistance
-		{
-			get { return m_hasPath ? Flat(m_destination - transform.position).magnitude : 0f; }
 		}
 		static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 

@@ -88,7 +88,6 @@ namespace UnityEngine
 		public int renderQueue { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public string[] shaderKeywords { get { return new List<string>(m_keywords).ToArray(); } set { m_keywords.Clear(); m_keywords.UnionWith(value); } }
 		public void SetColor(string property, Color value) { m_values[property] = value; }
 		public Color GetColor(string property) { object v; return m_values.TryGetValue(property, out v) ? (Color)v : Color.white; }
 		public void SetFloat(string property, float value) { m_values[property] = value; }
@@ -124,11 +123,8 @@ namespace UnityEngine
 	{
 		Material[] m_materials = { new Material((Shader)null) };
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Material material { get { return m_materials.Length > 0 ? m_materials[0] : null; } set { m_materials = new[] { value }; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return m_materials; } set { m_materials = value; } }
-		public Material[] sharedMaterials { get { return m_materials; } set { m_materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -182,32 +178,21 @@ namespace UnityEngine
 			public MinMaxGradient(Color color) { this.color = color; }
 			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
 		}
-		public struct MinMaxCurve
-		{
-			public float constant;
-			public MinMaxCurve(float constant) { this.constant = constant; }
-			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
-		}
 		public struct MainModule
 		{
-			internal class State { public MinMaxGradient startColor = Color.white; public MinMaxCurve startSize = 1f, startSpeed = 5f, startLifetime = 5f; public bool loop = true; public float duration = 5f, simulationSpeed = 1f; }
+			internal class State { public MinMaxGradient startColor = Color.white; public bool loop = true; public float duration = 5f; }
 			readonly State m_state;
 			internal MainModule(State state) { m_state = state; }
 			public MinMaxGradient startColor { get { return m_state.startColor; } set { m_state.startColor = value; } }
-			public MinMaxCurve startSize { get { return m_state.startSize; } set { m_state.startSize = value; } }
-			public MinMaxCurve startSpeed { get { return m_state.startSpeed; } set { m_state.startSpeed = value; } }
-			public MinMaxCurve startLifetime { get { return m_state.startLifetime; } set { m_state.startLifetime = value; } }
 			public bool loop { get { return m_state.loop; } set { m_state.loop = value; } }
 			public float duration { get { return m_state.duration; } set { m_state.duration = value; } }
-			public float simulationSpeed { get { return m_state.simulationSpeed; } set { m_state.simulationSpeed = value; } }
 		}
 		public struct EmissionModule
 		{
-			internal class State { public bool enabled = true; public MinMaxCurve rateOverTime = 10f; }
+			internal class State { public bool enabled = true; }
 			readonly State m_state;
 			internal EmissionModule(State state) { m_state = state; }
 			public bool enabled { get { return m_state.enabled; } set { m_state.enabled = value; } }
-			public MinMaxCurve rateOverTime { get { return m_state.rateOverTime; } set { m_state.rateOverTime = value; } }
 		}
 	}
 
@@ -230,7 +215,6 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public float weight { get; set; } = 1f;
 		public float time { get { return m_startTime < 0f ? 0f : (Time.time - m_startTime) * speed; } set { m_startTime = Time.time - value / Mathf.Max(speed, 1e-4f); } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 		internal bool Playing { get { return m_startTime >= 0f && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length); } }
 	}
 

@@ -30,7 +30,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { m_listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { m_listeners.Remove(call); }
 		public void RemoveAllListeners() { m_listeners.Clear(); }
-		public int ListenerCount { get { return m_listeners.Count; } }
 		public void Invoke()
 		{
 			foreach (UnityAction a in m_listeners.ToArray())
@@ -169,7 +168,6 @@ namespace UnityEngine.UI
 		public virtual Color color { get; set; } = Color.white;
 		public bool raycastTarget { get; set; } = true;
 		public Material material { get; set; }
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { Color c = color; c.a = alpha; color = c; }
 		public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha) { color = target; }
 	}
