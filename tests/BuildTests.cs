@@ -74,9 +74,9 @@ public class BuildTests : EngineTest
 		Assert.True(B.Get<Image>("ErrorMessage").color.a <= 0f);
 		GameObject marker = Host.Objects().Single(g => g.name == "Blocked2(Clone)" && g.activeInHierarchy);
 		Assert.Equal(new Vector3(0, 0, 6), marker.transform.position);
-		// One piece picked and sold opens the ring; picking cleared the marker, and now leaving goes through.
+		// One piece picked by its body, half a cell behind its pivot, and sold opens the ring; picking cleared the marker, and now leaving goes through.
 		player.Do("unhover ExitBuild");
-		MouseAt(0.3f, 4.5f);
+		MouseAt(0.3f, 3.75f);
 		player.Do("mousedown 0");
 		player.Do("mouseup 0");
 		player.Do("wait 0.1");
@@ -141,6 +141,22 @@ public class BuildTests : EngineTest
 		player.Do("mouseup 0");
 		Assert.Equal(3, B.Get("Wallpapers").transform.childCount);
 		Assert.Equal(940, ShopStats.OverallInfo.Money);
+		// Laid again on itself, the row is refused and not charged; so is a cubicle on a cubicle's cell.
+		player.Do("click BuildWallpaper");
+		MouseAt(9.3f, 9.3f);
+		player.Do("mousedown 0");
+		MouseAt(13.8f, 9.3f);
+		Assert.Equal("Object already exists", Warning());
+		player.Do("mouseup 0");
+		player.Do("key Delete");
+		LayArea("RestroomFloor", 12.3f, 12.3f, 12.3f, 12.3f);
+		player.Do("click BuildWholeCubicle");
+		ClickAt(12.3f, 12.3f);
+		MouseAt(12.3f, 12.3f);
+		Assert.Equal("Object is on top of another object", Warning());
+		player.Do("mousedown 0");
+		player.Do("mouseup 0");
+		Assert.Equal((3, 2, 730d), (B.Get("Wallpapers").transform.childCount, B.Get("WholeCubicles").transform.childCount, ShopStats.OverallInfo.Money));
 		NoExceptions();
 	}
 
@@ -264,10 +280,18 @@ public class BuildTests : EngineTest
 		Assert.Equal(nComs + 1, coms.childCount);
 		Assert.False(Arrangement.isBuilding);
 		ShopStats.OverallInfo.Money = 4440;
+		Transform cubicles = B.Get("WholeCubicles").transform;
+		int nCubicles = cubicles.childCount;
 		player.Do("click OldCubicle");
 		player.Do("unhover OldCubicle");
 		ClickAt(4.8f, 0.3f);
+		// A second cubicle, or a computer, on the cubicle's cell is refused and not charged.
+		ClickAt(4.8f, 0.3f);
 		player.Do("key Delete");
+		player.Do("click OldCom");
+		ClickAt(4.8f, 0.3f);
+		player.Do("key Delete");
+		Assert.Equal((nCubicles + 1, nComs + 1), (cubicles.childCount, coms.childCount));
 		Assert.Equal(4240, ShopStats.OverallInfo.Money);
 		Assert.Equal(new Vector3(4.5f, 0, 0), B.Get("WholeCubicles").transform.Cast<Transform>().Last().position);
 		GameObject com = coms.GetChild(nComs).gameObject;

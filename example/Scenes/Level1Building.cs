@@ -10,7 +10,8 @@ public static partial class Scenes
 {
 	/// <summary>Layers from 9 up, as the build scripts' masks and numbers use them: placed items on 13 to 19, their areas on 20 to 23.</summary>
 	static readonly string[] BuildLayers = { "Build", "Floor", "Wall", "Select", "PoorCom", "AvgCom", "BestCom", "PoorDining", "AvgDining", "BestDining", "Cubicle", "WorkersFloor", "GamingFloor", "DiningFloor", "RestroomFloor" };
-	static int Mask(params string[] names) { return names.Aggregate(0, (m, n) => m | 1 << (9 + Array.IndexOf(BuildLayers, n))); }
+	/// <summary>The mask of those layers; the item "WholeCubicle" stands on the layer "Cubicle".</summary>
+	static int Mask(params string[] names) { return names.Aggregate(0, (m, n) => m | 1 << (9 + Array.IndexOf(BuildLayers, n.Replace("Whole", "")))); }
 	static readonly string[] Items = { "PoorCom", "AvgCom", "BestCom", "PoorDining", "AvgDining", "BestDining", "WholeCubicle" };
 	static readonly string[] Areas = { "WorkersFloor", "GamingFloor", "DiningFloor", "RestroomFloor" };
 

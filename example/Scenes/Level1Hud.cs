@@ -98,7 +98,8 @@ public static partial class Scenes
 			B.Prefab(f.Key, go =>
 			{
 				B.Layer(go, f.Value, f.Key == "Wallpaper" ? "Wall" : f.Key);
-				go.AddComponent<BoxCollider>();
+				// A wall piece's body stands on the cell's edge, half a cell behind its pivot, where BuildWallObject looks for it.
+				go.AddComponent<BoxCollider>().center = f.Key == "Wallpaper" ? new Vector3(0, 0, -0.75f) : Vector3.zero;
 				go.AddComponent<MeshRenderer>();
 				go.AddComponent<SavingObjects>();
 			});
