@@ -16,9 +16,9 @@ public class MoneyTests : EngineTest
 		ShopStats.OverallInfo = default(ShopStats.ShopData);
 		Host.LoadScene("Level1");
 		Host.Exceptions.Clear();
-		// No customers: the jobs here are fed directly, as the customers' own code does.
+		// No customers: the jobs here are fed directly, as the customers' own code does. The special point spawns none of its own.
 		CustomerFactory.totalcustomers = 0;
-		foreach (CustomerFactory f in Object.FindObjectsOfType<CustomerFactory>()) f.enabled = false;
+		foreach (CustomerFactory f in Object.FindObjectsOfType<CustomerFactory>()) f.enabled = f.SpecialCreationPoint;
 		Host.Run(0.2f);
 		player.Do("click OpenCafe");
 		Host.Run(0.2f);
@@ -234,6 +234,15 @@ public class MoneyTests : EngineTest
 		int days = FinancialInformation.FinancialInfo.DayCount;
 		player.Do("key T");
 		Assert.Equal(days + 1, FinancialInformation.FinancialInfo.DayCount);
+		// The next day, C sends one customer in from the special creation point, and the game runs on.
+		player.Do("wait 1");
+		player.Do("click OpenCafe");
+		player.Do("key C");
+		CustomerInformation c = Assert.Single(Object.FindObjectsOfType<CustomerInformation>());
+		Assert.True(Vector3.Distance(B.Get("EntrySpecial").transform.position, c.transform.position) < 1 && !c.Info.PassBy);
+		Host.Run(2);
+		Assert.True(c && Vector3.Distance(B.Get("EntrySpecial").transform.position, c.transform.position) > 2);
+		Assert.Empty(Host.Exceptions);
 		Cheats.CheatOn = false;
 		double money = ShopStats.OverallInfo.Money;
 		player.Do("key M");

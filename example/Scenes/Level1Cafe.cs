@@ -34,13 +34,15 @@ public static partial class Scenes
 		});
 		GameObject customer = CustomerPrefab(trash("Paper"), trash("JuiceBox"));
 
-		// Two entries on the pavement east of the cafe; each is also the other's exit.
-		foreach (float z in new[] { -4f, 10f })
+		// Two entries on the pavement east of the cafe; each is also the other's exit. Between them the
+		// special creation point the customer cheat sends from, which spawns no customers of its own and is no spawned customer's exit.
+		foreach (float z in new[] { -4f, 10f, 3f })
 		{
-			CustomerFactory f = B.Tag(B.Obj("Entry" + (z < 0 ? "South" : "North")), "Entry").AddComponent<CustomerFactory>();
+			CustomerFactory f = B.Tag(B.Obj("Entry" + (z < 0 ? "South" : z > 5 ? "North" : "Special")), "Entry").AddComponent<CustomerFactory>();
 			f.transform.position = new Vector3(20, 0, z);
 			f.Teen = f.Adult = f.Senior = customer;
 			f.Clothes = new Sprite[3];
+			f.SpecialCreationPoint = z == 3f;
 		}
 
 		// The furniture prefabs by the names the saves and the catalogue load, on SavingObjects' layers.
