@@ -96,10 +96,6 @@ public class NPCFactory : MonoBehaviour
     public static NavMeshAgent Walker(GameObject npc, float speed)
     {
         NavMeshAgent agent = npc.GetComponent<NavMeshAgent>();
-        if (!agent)
-        {
-            agent = npc.AddComponent<NavMeshAgent>();
-        }
         agent.speed = speed;
         return agent;
     }

@@ -170,13 +170,13 @@ public static partial class Scenes
 		ev.FoodStockUIEffect.transform.localPosition = new Vector3(0, -120, 0);
 		ev.FoodStockUIEffect.AddComponent<FoodStockEffectUI>().target = B.Img("FoodStockIcon", food).gameObject;
 
-		// The service NPCs NPCFactory sends in, named as its fields, and the pests with their list.
+		// The service NPCs NPCFactory sends in, named as its fields, each with its agent, and the pests with their list.
 		B.Obj("MyPests");
 		foreach (GameObject entry in Host.Objects().Where(g => g.CompareTag("Entry"))) entry.AddComponent<NPCFactory>();
 		ev.Pests = B.Prefab("Pests", go => { B.Tag(go, "Pest"); B.Obj("Rodent", go, typeof(PestAI)); });
 		foreach (var npc in new[] { ("Thief", "Thief", typeof(ThiefAI)), ("PoliceMan", "Police", typeof(PoliceAI)), ("Plumber", "Plumber", typeof(PlumberAI)),
 			("PestControl", "PestControl", typeof(PestControlAI)), ("IT", "IT", typeof(ITAI)), ("DeliveryMan", "DeliveryMan", typeof(DeliveryManAI)) })
-			B.Prefab("NPC/" + npc.Item1, go => B.Tag(go, npc.Item2).AddComponent(npc.Item3));
+			B.Prefab("NPC/" + npc.Item1, go => { B.Tag(go, npc.Item2).AddComponent(npc.Item3); go.AddComponent<NavMeshAgent>(); });
 	}
 
 	static void MoneySet(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
