@@ -291,6 +291,22 @@ public class HudTests : EngineTest
 		Assert.Equal("Save Game.", Shop.GetComponent<FinancialInfoPerDay>().Information.text);
 		player.Do("unhover Save");
 		Assert.False(tip.activeSelf);
+		// The money, reputation, speed, options menu and services, food stock, trophy and customer counts: each shows its own tip and hides it on leaving.
+		OpenCafe(player, 10);
+		player.Do("click MoreOptionsBtn");
+		player.Do("click CallBtn");
+		player.Do("click Infobtn");
+		string last = "Save Game.";
+		foreach (string h in new[] { "Money", "Reputation", "SpeedBtn", "MoreOptionsBtn", "Speed1", "CallBtn", "QuestBtn", "AchievementBtn", "Trophy", "CallPoliceBtn", "CallPlumberBtn", "OrderFoodStockBtn",
+			"CallPestControlBtn", "ExpandFoodStockBtn", "CallITBtn", "FoodStockBar", "SpecialEventUI", "WaitingForFoodTxt", "CompSpoilttxt", "CompSpoilingtxt", "ShowStats" })
+		{
+			player.Do("hover " + h);
+			string now = Shop.GetComponent<FinancialInfoPerDay>().Information.text;
+			Assert.True(tip.activeSelf && now != last, h + ": " + now);
+			player.Do("unhover " + h);
+			Assert.False(tip.activeSelf, h);
+			last = now;
+		}
 
 		player.Do("click HelpBtn");
 		Assert.True(B.Get("HelpPage").activeSelf);

@@ -16,6 +16,7 @@ public static partial class Scenes
 		Level1Staff();
 		Level1Building();
 		if (tutorial) TutorialParts();
+		HelpHovers();
 		// References from one part to another.
 		B.Get<ShopStats>("ShopInfo").UIBar = B.Get("SideBar");
 		B.Get<MaintanceController>("ShopInfo").BuildMode = B.Get<UnityEngine.UI.Button>("EnterBuild");

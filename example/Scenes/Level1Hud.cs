@@ -105,6 +105,21 @@ public static partial class Scenes
 			});
 	}
 
+	/// <summary>UIHelp's other hover help, once every part is built: each tip on what it tells of (the quit tip on the pause menu's button, where the game hides tips while paused); a trophy's by its sprite, shared with CafeAchievements.</summary>
+	static void HelpHovers()
+	{
+		UIHelp ui = B.Get<UIHelp>("ShopInfo");
+		foreach (var (name, tip) in new (string, UnityAction)[] { ("MoneyUI", ui.MoneyInfo), ("Reputation", ui.ReputationInformation), ("SpeedBtn", ui.FastForwardInformation), ("FastForward", ui.FastForwardInformation),
+			("MoreOptionsBtn", ui.MoreOptionsBtnInfo), ("CallBtn", ui.CallOptionBtnInfo), ("QuestBtn", ui.QuestBtnInfo), ("AchievementBtn", ui.AchievementInfo), ("CallPoliceBtn", ui.CallPoliceManBtnInfo),
+			("CallPlumberBtn", ui.CallPlumberBtnInfo), ("CallPestControlBtn", ui.CallPestControlBtnInfo), ("CallITBtn", ui.CallITBtnInfo), ("OrderFoodStockBtn", ui.OrderFoodBtnInfo), ("ExpandFoodStockBtn", ui.UpgradeFoodStorage),
+			("FoodStockInfoUI", ui.FoodStockUIInfo), ("EventUI", ui.CurrentEventState), ("SpecialEventUI", ui.CurrentSpecialEventState), ("WaitingForFoodTxt", ui.TotalWaitingCustomer), ("CompSpoilttxt", ui.TotalSpoiltComps),
+			("CompSpoilingtxt", ui.TotalSpoilingComps), ("ShowStats", ui.ManagementOption), ("MainMenu", ui.QuitOption), ("YesSave", ui.SaveGameInfo) })
+			Hover(B.Get(name), tip);
+		CafeAchievements ach = B.Get<CafeAchievements>("ShopInfo");
+		foreach (string rank in new[] { "Unranked", "Bronze", "Sliver", "Gold", "Platinum", "Diamond" }) { Sprite art = B.Art<Sprite>(rank); MoneySet(ach, rank, art); MoneySet(ui, rank, art); }
+		foreach (GameObject row in ach.AchievementListUI) { GameObject trophy = row.transform.Find("Trophy").gameObject; Hover(trophy, () => ui.AwardInfo(trophy)); }
+	}
+
 	/// <summary>A panel with its buttons, each calling its handler.</summary>
 	static GameObject Panel(string name, GameObject parent, params (string name, UnityAction click)[] buttons)
 	{
@@ -117,7 +132,7 @@ public static partial class Scenes
 	static T Hover<T>(T ui, UnityAction tip) where T : Component { Hover(ui.gameObject, tip); return ui; }
 	static GameObject Hover(GameObject go, UnityAction tip)
 	{
-		EventTrigger trigger = go.AddComponent<EventTrigger>();
+		EventTrigger trigger = go.GetComponent<EventTrigger>() ?? go.AddComponent<EventTrigger>();
 		foreach (EventTriggerType id in new[] { EventTriggerType.PointerEnter, EventTriggerType.PointerExit })
 		{
 			EventTrigger.Entry e = new EventTrigger.Entry { eventID = id };
