@@ -32,7 +32,7 @@ public class Player
 		"scroll AMOUNT     turn the mouse wheel\n" +
 		"axis NAME VALUE   set an input axis (\"Mouse X\", 360_HorizontalDPAD...)\n" +
 		"joystick NAME     connect a controller of that name; joystick with no name disconnects\n" +
-		"type NAME TEXT    type text into an input field\n" +
+		"type NAME TEXT    type text into an input field, or pick the option of that text in a dropdown\n" +
 		"wait SECONDS      run the frames for that many seconds\n" +
 		"show              print the scene, the active panels and the texts on screen\n" +
 		"quit              stop";
@@ -70,7 +70,7 @@ public class Player
 			case "joystick": Input.JoystickNames = arg.Length == 0 ? new string[0] : new[] { arg }; Frame(); break;
 			case "type":
 				string[] parts = arg.Split(new[] { ' ' }, 2);
-				Find(parts[0]).GetComponent<InputField>().text = parts.Length > 1 ? parts[1] : "";
+				TypeIn(Find(parts[0]), parts.Length > 1 ? parts[1] : "");
 				Frame();
 				break;
 			case "wait": Host.Run(Number(arg)); break;
@@ -106,6 +106,16 @@ public class Player
 		Frame();
 		Input.SetKey(KeyCode.Mouse0, false);
 		Frame();
+	}
+
+	static void TypeIn(GameObject go, string text)
+	{
+		Dropdown list = go.GetComponent<Dropdown>();
+		if (list == null) { go.GetComponent<InputField>().text = text; return; }
+		// A click opens the list, a click on the option picks it.
+		int option = list.options.FindIndex(o => o.text == text);
+		if (option < 0) throw new ArgumentException(go.name + " has no option " + text);
+		if (list.interactable) list.value = option;
 	}
 
 	static void Hover(GameObject go)

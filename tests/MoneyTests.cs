@@ -97,6 +97,20 @@ public class MoneyTests : EngineTest
 		Assert.Equal("Day 1", B.Get("CustomerPage").transform.Find("Day1/DayTxt").GetComponent<Text>().text);
 		player.Do("hover HappyImage");
 		Assert.Equal("Happy Customers.", B.Get<Text>("TipText").text);
+
+		// After a second day, the day list picks yesterday's figures.
+		player.Do("click CloseFinance");
+		player.Do("click OpenCafe");
+		player.Do("wait 0.2");
+		Shop.Profit(100, null, 5);
+		player.Do("click EndDayBtn");
+		player.Do("wait 0.2");
+		player.Do("click p2");
+		Assert.StartsWith("Day 2", B.Get<Text>("DayInfo").text);
+		Assert.Contains("Tips: " + 5d.ToString("C"), B.Get<Text>("DayInfo").text);
+		player.Do("type DayList Yesterday");
+		Assert.StartsWith("Day 1", B.Get<Text>("DayInfo").text);
+		Assert.Contains("Tips: " + 20d.ToString("C"), B.Get<Text>("DayInfo").text);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -96,8 +96,7 @@ public class StaffTests : EngineTest
 		p.Do("click EmployeeRows/EmployeeRow(Clone)/Button");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Cleaner"));
 		Assert.StartsWith("You need at least one employee", B.Get<FinancialInfoPerDay>("ShopInfo").Information.text);
-		B.Get<Dropdown>("EmployeeFilter").value = 3;
-		Host.Frame();
+		p.Do("type EmployeeFilter Waiters");
 		Assert.Equal(2, rows.childCount);
 		Assert.StartsWith("Total Waiters: 2", GameObject.Find("EmployeeTotals").GetComponent<Text>().text);
 		GameObject first = EmployeesStats.EmployeeList.List[1].Employee;
@@ -242,10 +241,12 @@ public class StaffTests : EngineTest
 		Assert.Contains(upkeep + ".00", rows.GetChild(0).Find("Maintanance").GetComponent<Text>().text);
 		Assert.StartsWith("Total Computers: " + coms.Length + ", Total Daily Cost: ", GameObject.Find("EquipmentTotals").GetComponent<Text>().text);
 		Assert.Contains(upkeep * coms.Length + ".00", GameObject.Find("EquipmentTotals").GetComponent<Text>().text);
-		B.Get<Dropdown>("EquipmentFilter").value = 1;
-		Host.Frame();
+		p.Do("type EquipmentFilter Tables");
 		Assert.Equal(GameObject.FindGameObjectsWithTag("PoorDineSet").Length, rows.childCount);
 		Assert.Equal("-", rows.GetChild(0).Find("Type").GetComponent<Text>().text);
+		p.Do("type EquipmentFilter Toilets");
+		Assert.Equal(GameObject.FindGameObjectsWithTag("Toilet").Length, rows.childCount);
+		Assert.StartsWith("Total Toliets: " + rows.childCount, GameObject.Find("EquipmentTotals").GetComponent<Text>().text);
 
 		// Each piece gets the next equipment number.
 		int[] ids = Object.FindObjectsOfType<FurnitureInfo>().Select(f => f.FurnitureID).OrderBy(i => i).ToArray();
