@@ -33,6 +33,8 @@ public class Player
 		"axis NAME VALUE   set an input axis (\"Mouse X\", 360_HorizontalDPAD...)\n" +
 		"joystick NAME     connect a controller of that name; joystick with no name disconnects\n" +
 		"type NAME TEXT    type text into an input field, or pick the option of that text in a dropdown\n" +
+		"focus off         the window loses the focus; focus on gives it back\n" +
+		"close             the window's close button: asks the game to quit\n" +
 		"wait SECONDS      run the frames for that many seconds\n" +
 		"show              print the scene, the active panels and the texts on screen\n" +
 		"quit              stop";
@@ -73,6 +75,8 @@ public class Player
 				TypeIn(Find(parts[0]), parts.Length > 1 ? parts[1] : "");
 				Frame();
 				break;
+			case "focus": Host.Broadcast("OnApplicationFocus", arg != "off"); Frame(); break;
+			case "close": Application.Quit(); break;
 			case "wait": Host.Run(Number(arg)); break;
 			case "show": Show(); break;
 			default: m_out.WriteLine("unknown command: " + words[0] + " (help lists them)"); break;

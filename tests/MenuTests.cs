@@ -177,7 +177,7 @@ public class MenuTests : EngineTest
 		Assert.False(Active("QuitMenu") || MainMenuController.m_confirmation);
 		// Unconfirmed, the quit still goes through while the window has focus.
 		player.Do("key Escape");
-		Host.Broadcast("OnApplicationFocus", true);
+		player.Do("focus on");
 		player.Do("click QuitGame");
 		Assert.True(Host.QuitRequested);
 		Host.QuitRequested = false;
@@ -191,15 +191,20 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void AnUnconfirmedQuitWhileUnfocusedIsCancelledAndAsks()
 	{
-		Menu();
-		MainMenuController.m_confirmation = false;
-		Host.Broadcast("OnApplicationFocus", false);
-		Application.Quit();
+		Player player = Menu();
+		player.Do("focus off");
+		player.Do("close");
 		Assert.False(Host.QuitRequested);
 		Assert.True(Active("QuitMenu"));
-		// Once confirmed on the prompt, it quits even unfocused.
-		B.Get<MainMenuController>("Canvas").QuitScreen();
-		Application.Quit();
+		// A click on the window gives it the focus, and QuitGame on the prompt quits.
+		player.Do("focus on");
+		player.Do("click QuitGame");
+		Assert.True(Host.QuitRequested);
+		Host.QuitRequested = false;
+		// Once confirmed on the prompt, closing quits even unfocused.
+		player.Do("click QuitScreen");
+		player.Do("focus off");
+		player.Do("close");
 		Assert.True(Host.QuitRequested);
 		Host.QuitRequested = false;
 	}
