@@ -33,7 +33,7 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		bool m_enabled = true;
-		public bool enabled { get { return m_enabled; } set { m_enabled = value; Host.Changed(); } }
+		public bool enabled { get { return m_enabled; } set { if (m_enabled != value) Host.Changed(); m_enabled = value; } }
 		public bool isTrigger { get; set; }
 		public PhysicMaterial material { get; set; }
 		public Rigidbody attachedRigidbody
