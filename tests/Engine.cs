@@ -29,7 +29,7 @@ public abstract class EngineTest
 			foreach ((FieldInfo field, object value) in s_initial) field.SetValue(null, Copy(value));
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02f;
-		Host.FrameStep = 0.05f;
+		Host.FrameStep = 1f / 60f;
 		Host.Exceptions.Clear();
 	}
 

@@ -24,7 +24,7 @@ public class EventsTests : EngineTest
 	static void RunOut()
 	{
 		Time.timeScale = 5;
-		for (int i = 0; i < 300 && !(CafeEvents.eventnow == CafeEvents.Events.None && NpcsGone()); i++) Host.Frame();
+		for (int i = 0; i < 15 / Host.FrameStep && !(CafeEvents.eventnow == CafeEvents.Events.None && NpcsGone()); i++) Host.Frame();
 		Time.timeScale = 1;
 		Assert.Equal(CafeEvents.Events.None, CafeEvents.eventnow);
 		Assert.True(NpcsGone());

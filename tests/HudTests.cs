@@ -223,7 +223,7 @@ public class HudTests : EngineTest
 		ShopStats.OverallInfo.Reputation = 0;
 		player.Do("wait 0.5");
 		AudioSource sound = Shop.GetComponents<AudioSource>().Single(s => s.clip != null && s.clip == Resources.Load<AudioClip>("Sound/ohnoooo"));
-		Assert.Equal(0.45f, sound.time, 2);
+		Assert.Equal(0.5f - Host.FrameStep, sound.time, 2);
 	}
 
 	[Fact]

@@ -35,19 +35,20 @@ public class MenuTests : EngineTest
 		Assert.Equal(Player.FirstScene, Host.ActiveScene);
 		Material screen = GameObject.Find("Fade/Screen").GetComponent<Renderer>().material;
 		Image digi = B.Get<Image>("DigiLogo"), game = B.Get<Image>("GameLogo");
-		// Frame by frame: the black screen fades out over the first logo and back in, 1 s each.
-		Host.Run(1.05f);
+		// Frame by frame: the black screen fades out over the first logo and back in, 1 s each (and a
+		// frame, as the sixtieths summed in floats stop just short).
+		Host.Run(1.03f);
 		Assert.True(screen.color.a <= 0f);
 		Assert.True(digi.enabled);
-		Host.Run(1f);
+		Host.Run(1.01f);
 		Assert.True(screen.color.a >= 1f);
 		Assert.False(digi.enabled);
 		Assert.True(game.enabled);
 		Assert.Equal(0.5f, game.fillAmount, 3);
-		Host.Run(0.5f);
+		Host.Run(0.51f);
 		Assert.Equal(1f, game.fillAmount);
 		// The black screen fades out over the game logo and back in while the logo drains, then the menu loads.
-		Host.Run(1.4f);
+		Host.Run(1.43f);
 		Assert.Equal(0.05f, game.fillAmount, 3);
 		Assert.False(B.Get<Image>("BarFull").enabled);
 		Host.Run(0.1f);

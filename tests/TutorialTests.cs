@@ -93,7 +93,7 @@ public class TutorialTests : EngineTest
 		// their way to a computer (seated, they stand inside the computer's colliders).
 		Until(3, 10);
 		Assert.True(ShopStats.StatsofGame.IsOpen());
-		for (int i = 0; i < 200 && !NeedsStatusBar.isSelected; i++) Aim(p, Customer().gameObject);
+		for (int i = 0; i < 10 / Host.FrameStep && !NeedsStatusBar.isSelected; i++) Aim(p, Customer().gameObject);
 		Assert.True(NeedsStatusBar.isSelected);
 		Until(5, 20);
 		Assert.True(B.Get("ThirdQuest").activeSelf);

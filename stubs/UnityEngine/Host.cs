@@ -29,8 +29,8 @@ namespace UnityEngine
 		public static readonly string[] Layers = new string[32];
 		/// <summary>Exceptions thrown by scripts: logged and carried on from, as the engine does.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		/// <summary>Seconds of unscaled time a frame takes.</summary>
-		public static float FrameStep = 0.05f;
+		/// <summary>Seconds of unscaled time a frame takes: a player's 60 frames a second.</summary>
+		public static float FrameStep = 1f / 60f;
 		public static string ActiveScene = "";
 		public static bool QuitRequested;
 
