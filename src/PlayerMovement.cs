@@ -192,6 +192,10 @@ public class PlayerMovement : MonoBehaviour
 			}
 		}
 
+		// Go to a set level
+		if (!m_trans)
+			Teleport();
+
 		if (ShowSideUIBar.CCTVMode)
 			return;
 
@@ -278,8 +282,8 @@ public class PlayerMovement : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keyboard version of TeleportUp and TeleportDown. It is polled from FixedUpdate, so
-	/// GetKeyDown presses can be missed on frames with no physics step.
+	/// Keyboard version of TeleportUp and TeleportDown, polled from Update so that each press is
+	/// read once.
 	/// </summary>
 	private void Teleport()
 	{
@@ -340,9 +344,6 @@ public class PlayerMovement : MonoBehaviour
 				m_trans = false;
 			return;
 		}
-
-		// Go to a set level
-		Teleport();
 
 		if (ShowSideUIBar.CCTVMode)
 			return;

@@ -366,6 +366,16 @@ public class BuildTests : EngineTest
 		player.Do("wait 0.2");
 		Assert.Equal(1.35f, me.transform.position.y, 2);
 		Assert.Equal("1", B.Get<Text>("CurrLevel").text);
+		// With three, each press moves one floor: a press and its wait take 13 frames, so the presses
+		// fall in turn on each of the six frames over which 60 frames meet 50 physics steps a second.
+		StoreExpansion.TotalUnlockedLevels = 3;
+		B.Get("AllObjectImages&Costs3").SetActive(true);
+		for (int press = 0; press < 12; press++)
+		{
+			player.Do(press % 4 < 2 ? "key PageUp" : "key PageDown");
+			player.Do("wait 0.18");
+			Assert.True(new[] { "2", "3", "2", "1" }[press % 4] == B.Get<Text>("CurrLevel").text, "press " + press + ": floor " + B.Get<Text>("CurrLevel").text);
+		}
 		NoExceptions();
 	}
 
