@@ -33,6 +33,24 @@ public abstract class EngineTest
 		Host.Exceptions.Clear();
 	}
 
+	/// <summary>Walks the player along the line it faces, W or S held until it is past that x.</summary>
+	protected static void WalkTo(Player p, float x)
+	{
+		Transform me = GameObject.Find("Player").transform;
+		bool on = me.position.x > x;
+		p.Do(on ? "hold W" : "hold S");
+		for (int i = 0; i < 500 && me.position.x > x == on; i++) Host.Frame();
+		p.Do(on ? "release W" : "release S");
+	}
+
+	/// <summary>The mouse onto the middle of the object's collider as the player sees it, and a left click if asked.</summary>
+	protected static void Point(Player p, Component c, bool click = false)
+	{
+		Vector3 s = GameObject.FindGameObjectWithTag("PlayerCam").GetComponent<Camera>().WorldToScreenPoint(c.GetComponent<Collider>().bounds.center);
+		p.Do(FormattableString.Invariant($"mouse {s.x} {s.y}"));
+		if (click) { p.Do("mousedown 0"); p.Do("mouseup 0"); }
+	}
+
 	static object Copy(object value)
 	{
 		if (value == null || value is UnityEngine.Object || value is string || value is Delegate) return value;

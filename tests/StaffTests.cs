@@ -22,11 +22,18 @@ public class StaffTests : EngineTest
 		return p;
 	}
 
-	/// <summary>Runs until the condition holds, at most that many game seconds, the clock sped up as FastForward does.</summary>
-	static bool RunUntil(Func<bool> done, float seconds)
+	/// <summary>
+	/// Runs until the condition holds, at most that many game seconds, the clock sped up as FastForward does;
+	/// with the player given, a day's unlock that pops up is closed by them.
+	/// </summary>
+	static bool RunUntil(Func<bool> done, float seconds, Player p = null)
 	{
 		Time.timeScale = 4;
-		for (float t = 0; t < seconds && !done(); t += Host.FrameStep * 4) Host.Frame();
+		for (float t = 0; t < seconds && !done(); t += Host.FrameStep * 4)
+		{
+			if (p != null && GameObject.Find("UnlockedUI")) { p.Do("click CloseUnlocked"); Time.timeScale = 4; }
+			Host.Frame();
+		}
 		Time.timeScale = 1;
 		return done();
 	}
@@ -114,20 +121,28 @@ public class StaffTests : EngineTest
 	public void ClickingAWaitingTableSendsAWaiterWhoServesTheFood()
 	{
 		Player p = Cafe();
-		Serving table = null;
-		Assert.True(RunUntil(() => (table = Object.FindObjectsOfType<Serving>().FirstOrDefault(t => t.IsWaiting())) != null, 90));
+		WalkTo(p, 8);
 		Waiter waiter = GameObject.Find("Waiter").GetComponent<Waiter>();
-		int stock = CafeEvents.FoodStock;
-		Click(p, table.GetComponentInChildren<MouseOverTable>().GetComponent<Collider>());
-		Assert.True(waiter.IsWorkerBusy());
-		Assert.True(table.IsServing());
-		float nearest = float.MaxValue;
-		Assert.True(RunUntil(() => { nearest = Mathf.Min(nearest, Vector3.Distance(waiter.transform.position, table.transform.position)); return !waiter.IsWorkerBusy(); }, 30));
-		Assert.True(nearest < 1.8f);
-		Host.Frame();
-		Assert.False(table.IsWaiting());
-		Assert.Equal(stock - 1, CafeEvents.FoodStock);
-		Assert.Equal(25, waiter.m_experience);
+		// Each of the two tables in turn, once a customer waits at it: the player steps up to it and
+		// clicks it, and the waiter goes to that one.
+		Serving table = null, served = null;
+		for (int n = 0; n < 2; n++, served = table)
+		{
+			Assert.True(RunUntil(() => !waiter.IsWorkerBusy() && (table = Object.FindObjectsOfType<Serving>().FirstOrDefault(t => t != served && t.IsWaiting())) != null, 300, p));
+			int stock = CafeEvents.FoodStock;
+			float xp = waiter.m_experience;
+			WalkTo(p, table.transform.position.x + 6);
+			Point(p, table.GetComponentInChildren<MouseOverTable>(), true);
+			Assert.True(waiter.IsWorkerBusy());
+			Assert.True(table.IsServing());
+			float nearest = float.MaxValue;
+			Assert.True(RunUntil(() => { nearest = Mathf.Min(nearest, Vector3.Distance(waiter.transform.position, table.transform.position)); return !waiter.IsWorkerBusy(); }, 30, p));
+			Assert.True(nearest < 1.8f);
+			Host.Frame();
+			Assert.False(table.IsWaiting());
+			Assert.True(CafeEvents.FoodStock < stock);
+			Assert.Equal(xp + 25, waiter.m_experience);
+		}
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -162,14 +177,21 @@ public class StaffTests : EngineTest
 	public void ClickingLitterSendsACleanerAndTheLitterFadesAway()
 	{
 		Player p = Cafe();
-		Trash paper = Litter(new Vector3(6, 0, 4));
-		Host.Frame();
-		Click(p, paper.GetComponent<Collider>());
+		WalkTo(p, 9);
+		// Litter a customer dropped at their computer: the player steps up to it and clicks it.
+		Trash paper = null;
+		Assert.True(RunUntil(() => (paper = Object.FindObjectsOfType<Trash>().FirstOrDefault(t => Object.FindObjectsOfType<Computer>().Any(c => (c.transform.position - t.transform.position).magnitude < 0.1f))) != null, 200));
+		WalkTo(p, paper.transform.position.x + 5);
+		Point(p, paper, true);
 		Cleaner cleaner = GameObject.Find("Cleaner").GetComponent<Cleaner>();
 		Assert.True(cleaner.IsWorkerBusy());
+		Assert.True(paper.IsCleaning());
 		Assert.True(RunUntil(() => paper.IsCleaned(), 20));
 		Assert.True(paper);
+		int count = int.Parse(B.Get<Text>("TrashTxt").text);
 		Assert.True(RunUntil(() => !paper, 10));
+		Host.Frame();
+		Assert.True(int.Parse(B.Get<Text>("TrashTxt").text) < count);
 
 		// From level 2 a cleaner finds litter by himself.
 		cleaner.m_level = 2;

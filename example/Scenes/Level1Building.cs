@@ -143,7 +143,7 @@ public static partial class Scenes
 					int x = e < 1 ? 9 : e < 3 ? 14 : 19, z = e < 2 ? 9 : e < 4 ? 19 : 28;
 					GameObject f = Floor(e == 0 ? "Floor1" : "Expansion" + e, level, 0, -8.25f, -2.25f, x * 1.5f + 0.75f, z * 1.5f + 0.75f);
 					if (e > 0) B.Off(f);
-					// The wall each expansion takes down, on the edge it opens.
+					// The wall each expansion takes down, on the edge it opens; the east ones with the door customers and the player come in by.
 					if (e > 0) Wall("E" + e + "Wall", level, e % 2 == 1 ? new Vector3(new[] { 14.25f, 21.75f }[e / 2], 0, 21f) : new Vector3(14f, 0, new[] { 14.25f, 29.25f }[e / 2 - 1]), e % 2 == 1);
 				}
 			else
@@ -190,12 +190,13 @@ public static partial class Scenes
 				if (kind == 4 && l == 0) d.createPrefab.AddComponent<CreateNavMeshObstacles>();
 				B.Tag(d.createPrefab, kind == 3 ? "Floor" : kind == 4 ? "Wall" : d.createPrefab.tag);
 				if (kind < 3)
-					// The prefab and the items the cafe already placed: low, so the mouse still reaches the pieces above it.
+					// The prefab and the items the cafe already placed: a base flat on the floor over their cells, for the
+					// build tools' rays from above; the item's body is its hover part, its user's place above the floor stays clear.
 					foreach (GameObject g in dgo.transform.Cast<Transform>().Select(t => t.gameObject).Append(d.createPrefab))
 					{
 						BoxCollider box = g.GetComponent<BoxCollider>() ?? g.AddComponent<BoxCollider>();
-						box.center = new Vector3(kind == 2 ? 0.75f : 0, 0.25f, 0);
-						box.size = new Vector3(kind == 2 ? 2.8f : 1.3f, 0.5f, 1.3f);
+						box.center = new Vector3(kind == 2 ? 0.75f : 0, -0.05f, 0);
+						box.size = new Vector3(kind == 2 ? 2.8f : 1.3f, 0.1f, 1.3f);
 					}
 				else d.createPrefab.GetComponent<BoxCollider>().size = kind == 3 ? new Vector3(1.4f, 1f, 1.4f) : new Vector3(1.5f, 1f, 0.2f);
 				Button b = B.Btn("Build" + n, btns, kind == 1 ? () => one.BuildObject(d.gameObject) : kind == 2 ? () => two.BuildObject(d.gameObject) : kind == 3 ? (UnityAction)(() => area.BuildFloor(d.gameObject)) : () => wall.BuildWall(d.gameObject));
@@ -372,12 +373,18 @@ public static partial class Scenes
 		return B.Layer(B.Tag(B.Solid(name, parent, new Vector3((x0 + x1) / 2, y - 0.5f, (z0 + z1) / 2), new Vector3(x1 - x0, 1f, z1 - z0)), "Floor"), 10);
 	}
 
-	/// <summary>A wall on the saved wall layer: two levels deep with SavingObjects, as Serialization saves every wall.</summary>
+	/// <summary>
+	/// A wall on the saved wall layer: two levels deep with SavingObjects, as Serialization saves every wall.
+	/// One along z is cut by a door 4 wide at z 1 to 5, on the way from the entries and the player's start.
+	/// </summary>
 	static GameObject Wall(string name, GameObject parent, Vector3 at, bool alongZ)
 	{
 		GameObject walls = parent.transform.Find("Walls") ? parent.transform.Find("Walls").gameObject : B.Obj("Walls", parent);
 		GameObject wall = B.Layer(B.Tag(B.Solid(name, walls, at + Vector3.up * 1.5f, alongZ ? new Vector3(0.2f, 3f, 60f) : new Vector3(60f, 3f, 0.2f)), "Wall"), 11);
 		wall.AddComponent<SavingObjects>();
+		if (alongZ)
+			foreach ((BoxCollider box, float z0, float z1) in new[] { (wall.GetComponent<BoxCollider>(), at.z - 30, 1f), (wall.AddComponent<BoxCollider>(), 5f, at.z + 30) })
+				(box.center, box.size) = (new Vector3(0, 0, (z0 + z1) / 2 - at.z), new Vector3(0.2f, 3f, z1 - z0));
 		return wall;
 	}
 

@@ -126,7 +126,9 @@ public static partial class Scenes
 		return B.Prefab("Customer", go =>
 		{
 			B.Tag(go, "Customer");
-			go.AddComponent<CapsuleCollider>();
+			// The body from the knees up: litter dropped at its feet stays in sight from a few steps away.
+			CapsuleCollider capsule = go.AddComponent<CapsuleCollider>();
+			(capsule.center, capsule.height) = (new Vector3(0, 1.2f, 0), 1.6f);
 			go.AddComponent<AudioSource>();
 			// CreateNavMesh adds the agent in its Start, before SpeedControl's sets its speed.
 			foreach (Type t in new[] { typeof(CustomerAnimationList), typeof(CustomerTypes), typeof(CreateNavMesh), typeof(CustomerInformation), typeof(CustomerHunger), typeof(CustomerToliet),
@@ -178,9 +180,9 @@ public static partial class Scenes
 	/// <summary>The part the mouse hovers to call a worker: collider, light for the glow, and the call particle.</summary>
 	static void CafeHover(GameObject parent, string name, Type hover, Vector3 size)
 	{
-		// Above the low box the build catalogue gives the item, so the mouse reaches it.
+		// The item's body, on the floor of its second cell: the first is its user's place.
 		GameObject go = B.Obj(name, parent, typeof(Light));
-		go.transform.localPosition = Vector3.up;
+		go.transform.localPosition = new Vector3(1.5f, size.y / 2, 0);
 		go.AddComponent<BoxCollider>().size = size;
 		go.AddComponent(hover);
 		CafeFx("CallParticle", go, true);
@@ -190,7 +192,7 @@ public static partial class Scenes
 	{
 		root.AddComponent<SavingObjects>();
 		GameObject com = CafePiece("ComSet", root, tag, typeof(AudioSource), typeof(Timer), typeof(FadeGameObjects), typeof(Computer));
-		CafeHover(com, "Monitor", typeof(MouseHoverOnCom), new Vector3(1, 1, 1));
+		CafeHover(com, "Monitor", typeof(MouseHoverOnCom), new Vector3(1, 1.5f, 1));
 		B.Obj("Glow", com, typeof(Halo), typeof(Glow));
 		CafeFx("Smoke", com, true);
 		CafeFx("Explosion", com, true);
@@ -203,8 +205,9 @@ public static partial class Scenes
 	{
 		root.AddComponent<SavingObjects>();
 		GameObject set = CafePiece("DineSet", root, tag, typeof(Serving), typeof(DiningTableFood));
-		set.AddComponent<BoxCollider>().size = new Vector3(2, 0.2f, 2);
-		CafeHover(set, "Table", typeof(MouseOverTable), new Vector3(1.5f, 1, 1.5f));
+		BoxCollider foot = set.AddComponent<BoxCollider>();
+		(foot.center, foot.size) = (new Vector3(1.5f, 0.1f, 0), new Vector3(1, 0.2f, 1));
+		CafeHover(set, "Table", typeof(MouseOverTable), new Vector3(1.3f, 1, 1.3f));
 		DiningTableFood food = set.GetComponent<DiningTableFood>();
 		food.Cake = B.Off(B.Obj("Cake", set));
 		food.IceCream = B.Off(B.Obj("IceCream", set));

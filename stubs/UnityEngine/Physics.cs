@@ -243,6 +243,20 @@ namespace UnityEngine
 		{
 			List<Collider> all = Colliders().ToList();
 			foreach (Rigidbody rb in all.Select(c => c.attachedRigidbody).Where(r => r != null).Distinct()) rb.Integrate(dt);
+			// A body is pushed back out of the solid colliders it moved into, along the axis of least
+			// overlap unless that axis is frozen: walls stop it, floors hold it up.
+			foreach (Collider a in all.Where(c => !c.isTrigger && c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic))
+				foreach (Collider b in all)
+				{
+					if (b.isTrigger || b.transform.IsChildOf(a.transform.root) || s_ignored.Contains((a, b))) continue;
+					Bounds p = a.bounds, q = b.bounds;
+					Vector3 over = Vector3.Min(p.max - q.min, q.max - p.min);
+					int axis = over.x < over.y ? (over.x < over.z ? 0 : 2) : (over.y < over.z ? 1 : 2);
+					if (over[axis] <= 0 || (a.attachedRigidbody.constraints & (RigidbodyConstraints)(2 << axis)) != 0) continue;
+					Vector3 push = Vector3.zero;
+					push[axis] = p.center[axis] < q.center[axis] ? -over[axis] : over[axis];
+					a.attachedRigidbody.transform.position += push;
+				}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			Bounds[] bounds = all.Select(c => c.bounds).ToArray();
 			for (int i = 0; i < all.Count; i++)
