@@ -342,9 +342,17 @@ public class BuildTests : EngineTest
 		player.Do("click OpenCafe");
 		player.Do("wait 0.2");
 		GameObject me = B.Get("Player");
+		// Off the door's line, the wall ahead stops the player; back on it, the player walks in onto the cafe's floor.
+		foreach (string k in new[] { "D", "W" }) { player.Do("hold " + k); player.Do("wait 1.5"); player.Do("release " + k); }
+		Assert.True(me.transform.position.z > 6f, "walked " + me.transform.position);
+		Assert.InRange(me.transform.position.x, 22.3f, 22.6f);
+		Assert.Equal(1.5f, me.transform.position.y, 2);
+		player.Do("hold A");
+		player.Do("wait 1.5");
+		player.Do("release A");
 		Vector3 at = me.transform.position;
 		player.Do("hold W");
-		player.Do("wait 1");
+		player.Do("wait 2");
 		player.Do("release W");
 		Assert.True(me.transform.position.x < at.x - 3f, "walked " + me.transform.position);
 		float yaw = me.transform.eulerAngles.y;
@@ -364,7 +372,8 @@ public class BuildTests : EngineTest
 		Assert.Equal(6.25f, me.transform.position.y, 2);
 		player.Do("click FloorDown");
 		player.Do("wait 0.2");
-		Assert.Equal(1.35f, me.transform.position.y, 2);
+		// Put down at 1.35, the body stands up out of the floor.
+		Assert.Equal(1.5f, me.transform.position.y, 2);
 		Assert.Equal("1", B.Get<Text>("CurrLevel").text);
 		NoExceptions();
 	}

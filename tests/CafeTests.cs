@@ -195,24 +195,6 @@ public class CafeTests : EngineTest
 		Host.Frame();
 		CustomerInformation c = Assert.Single(Customers());
 
-		// Hovering the customer on its way in, from the player standing by the entry: its type, needs
-		// bars and a thought of coming to play.
-		Time.timeScale = 1;
-		GameObject.Find("Player").transform.position = new Vector3(17, 1.5f, -4);
-		GameObject.Find("Player").transform.eulerAngles = new Vector3(0, 90, 0);
-		p.Do("hover " + c.name);
-		// The mouse message as the engine sends it over the customer.
-		if (!c.GetComponent<NeedsStatusBar>().isNotAvailable) c.GetComponent<NeedsStatusBar>().SendMessage("OnMouseEnter");
-		Host.Frame();
-		CustomerNeedsScript needs = GameObject.FindGameObjectWithTag("CustomerInfo").GetComponent<CustomerNeedsScript>();
-		Assert.True(needs.TextInfo.activeSelf);
-		Assert.Equal(c.Info.Type.ToString(), needs.Customertypetxt.text);
-		Assert.Equal((float)(c.Info.NeedsStats[0] / (int)c.Info.StatsDefault), needs.Food.transform.localScale.x, 1);
-		Assert.Contains(needs.Information.text.Trim(), new[] { 6, 7, 8 }.Select(i => AllThoughts.GetAThought(AllThoughts.ThoughtType.Game, i)));
-		c.GetComponent<NeedsStatusBar>().SendMessage("OnMouseExit");
-		Assert.False(needs.TextInfo.activeSelf);
-		Time.timeScale = 4;
-
 		// The count of customers in over computers; the info button opens the panel with the
 		// computers' state, and its close button folds it away.
 		RunUntil(() => c.Info.Action == CustomerFactory.StatesOfAction.Gaming, 30);
@@ -227,6 +209,20 @@ public class CafeTests : EngineTest
 		p.Do("click HideAllInfo");
 		Host.Run(1f);
 		Assert.False(info.CustomerInfo.activeSelf);
+
+		// Seated at the computer, hovered from a few steps off in the cafe: its type, needs bars and a
+		// thought of the computer.
+		RunUntil(() => c.transform.position == c.Info.Destination.transform.position, 10);
+		(Time.timeScale, Time.fixedDeltaTime) = (1, 0.02f);
+		WalkTo(p, c.transform.position.x + 5);
+		Point(p, c);
+		CustomerNeedsScript needs = GameObject.FindGameObjectWithTag("CustomerInfo").GetComponent<CustomerNeedsScript>();
+		Assert.True(needs.TextInfo.activeSelf);
+		Assert.Equal(c.Info.Type.ToString(), needs.Customertypetxt.text);
+		Assert.Equal((float)(c.Info.NeedsStats[0] / (int)c.Info.StatsDefault), needs.Food.transform.localScale.x, 1);
+		Assert.Equal(AllThoughts.GetAThought(AllThoughts.ThoughtType.Game, 2, false, 0, 0), needs.Information.text.Trim());
+		p.Do("mouse 0 0");
+		Assert.False(needs.TextInfo.activeSelf);
 		NoExceptions();
 	}
 

@@ -64,15 +64,12 @@ public class TutorialTests : EngineTest
 	/// The walk-through from its first text to the tutorial quests, all sixteen steps: walking,
 	/// looking, the customer at a computer, selecting them, the table, calling the waiter, eating,
 	/// back to the computer, the toilet, the litter cleaned on a click, the customer leaving, the
-	/// smoking computer clicked, its burst and the end of the day. Step 5 goes on only because
-	/// this customer's stats were rolled as a Teen's (150, so the hunger of 40 is 26%): the seed
-	/// picks that roll.
+	/// smoking computer clicked, its burst and the end of the day.
 	/// </summary>
 	[Fact]
 	public void WalkThroughRunsFromItsFirstTextToTheTutorialQuests()
 	{
 		Player p = Load();
-		Time.timeScale = 2;
 		p.Do("key Space");
 		Assert.True(ShopStats.tutorial && SelectGame.tutorial);
 		p.Do("key Space");
@@ -86,18 +83,16 @@ public class TutorialTests : EngineTest
 		foreach (string k in new[] { "A", "S", "D" }) p.Do("key " + k);
 		Until(2, 6);
 		Assert.True(B.Get("SecondQuest").activeSelf);
-		UnityEngine.Random.InitState(2);
 		p.Do("mousedown 1");
 		p.Do("mouseup 1");
 		// The customer step opens the cafe and sends one customer in; the player points at them on
-		// their way to a computer (seated, they stand inside the computer's colliders).
+		// their way to a computer.
 		Until(3, 10);
 		Assert.True(ShopStats.StatsofGame.IsOpen());
 		for (int i = 0; i < 200 && !NeedsStatusBar.isSelected; i++) Aim(p, Customer().gameObject);
 		Assert.True(NeedsStatusBar.isSelected);
 		Until(5, 20);
 		Assert.True(B.Get("ThirdQuest").activeSelf);
-		Assert.Equal(CustomerFactory.DefaultStatsPercent.Teen, Customer().Info.StatsDefault);
 		// Hungry, the customer leaves the computer for a table; seated, they wait for the waiter.
 		Until(7, 20);
 		StepByStep steps = B.Get<StepByStep>("Player");
@@ -112,16 +107,12 @@ public class TutorialTests : EngineTest
 		// Back at the computer the bladder falls; the customer goes to the toilet and comes back.
 		for (float t = 0; t < 120 && Customer().Info.Action != CustomerFactory.StatesOfAction.Toilet; t += Time.deltaTime) Host.Frame();
 		for (float t = 0; t < 120 && Customer().Info.Action == CustomerFactory.StatesOfAction.Toilet; t += Time.deltaTime) Host.Frame();
-		// Out of the toilet, the customer drops litter 150 frames later, a frame count. Seated at the
-		// computer they stand inside its low catalogue box, and litter dropped there is out of any
-		// ray's reach: the clock is slowed (as a high frame rate would) to drop it on the walk back.
-		Time.timeScale = 0.1f;
-		for (int i = 0; i < 400 && !GameObject.FindGameObjectWithTag("Trash"); i++) Host.Frame();
-		Time.timeScale = 2;
+		// Out of the toilet, the customer drops litter; the player steps up to it, turns to it and
+		// clicks it: the janitor goes to clean it.
 		Until(12, 60);
-		// The player turns to the litter and clicks it: the janitor goes to clean it.
 		GameObject litter = GameObject.FindGameObjectWithTag("Trash");
 		Assert.NotNull(litter);
+		WalkTo(p, Mathf.Min(litter.transform.position.x + 5, 13));
 		Turn(p, litter);
 		Aim(p, litter);
 		p.Do("mousedown 0");
