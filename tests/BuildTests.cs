@@ -393,15 +393,15 @@ public class BuildTests : EngineTest
 		// With a second storey open, PageUp and PageDown move between the floors.
 		StoreExpansion.TotalUnlockedLevels = 2;
 		B.Get("AllObjectImages&Costs2").SetActive(true);
+		// Put down at 6.25 and 1.35, the body stands up out of the floor.
 		player.Do("key PageUp");
 		player.Do("wait 0.2");
-		Assert.Equal(6.25f, me.transform.position.y, 2);
+		Assert.Equal(6.5f, me.transform.position.y, 2);
 		Assert.Equal("2", B.Get<Text>("CurrLevel").text);
 		player.Do("key PageUp");
-		Assert.Equal(6.25f, me.transform.position.y, 2);
+		Assert.Equal(6.5f, me.transform.position.y, 2);
 		player.Do("click FloorDown");
 		player.Do("wait 0.2");
-		// Put down at 1.35, the body stands up out of the floor.
 		Assert.Equal(1.5f, me.transform.position.y, 2);
 		Assert.Equal("1", B.Get<Text>("CurrLevel").text);
 		// With three, each press moves one floor: a press and its wait take 13 frames, so the presses
