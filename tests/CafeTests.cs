@@ -19,16 +19,13 @@ public class CafeTests : EngineTest
 	{
 		Debug.Quiet = true;
 		Time.timeScale = 1;
-		UnityEngine.Random.InitState(7);
 		Player p = s_player = new Player(TextWriter.Null);
 		Host.LoadScene("Level1");
 		Host.Run(0.1f);
 		p.Do("click OpenCafe");
 		if (!spawn) foreach (CustomerFactory f in Factories()) f.Create = false;
 		Host.Exceptions.Clear();
-		// Fewer frames for the same play: a fixed step a frame.
 		Time.timeScale = 4;
-		Time.fixedDeltaTime = 0.2f;
 		return p;
 	}
 
@@ -214,7 +211,7 @@ public class CafeTests : EngineTest
 		// Seated at the computer, hovered from a few steps off in the cafe: its type, needs bars and a
 		// thought of the computer.
 		RunUntil(() => c.transform.position == c.Info.Destination.transform.position, 10);
-		(Time.timeScale, Time.fixedDeltaTime) = (1, 0.02f);
+		Time.timeScale = 1;
 		WalkTo(p, c.transform.position.x + 5);
 		Point(p, c);
 		CustomerNeedsScript needs = GameObject.FindGameObjectWithTag("CustomerInfo").GetComponent<CustomerNeedsScript>();
