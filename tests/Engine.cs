@@ -43,6 +43,17 @@ public abstract class EngineTest
 		p.Do(on ? "release W" : "release S");
 	}
 
+	/// <summary>Turns the player toward a point with the right mouse button held, as the tutorial's look-around step teaches: 10 degrees a unit of "Mouse X" in a frame.</summary>
+	protected static void Turn(Player p, Vector3 at)
+	{
+		Vector3 d = at - B.Get("Player").transform.position, f = B.Get("Player").transform.forward;
+		float delta = ((Mathf.Atan2(d.x, d.z) - Mathf.Atan2(f.x, f.z)) * Mathf.Rad2Deg + 540) % 360 - 180;
+		p.Do("mousedown 1");
+		p.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "axis \"Mouse X\" {0}", delta / 10));
+		p.Do("axis \"Mouse X\" 0");
+		p.Do("mouseup 1");
+	}
+
 	/// <summary>The mouse onto the middle of the object's collider as the player sees it, and a left click if asked.</summary>
 	protected static void Point(Player p, Component c, bool click = false)
 	{

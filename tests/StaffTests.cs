@@ -47,7 +47,6 @@ public class StaffTests : EngineTest
 		Vector3 s = Camera.allCameras.OrderByDescending(k => k.depth).First().WorldToScreenPoint(c.bounds.center);
 		p.Do(FormattableString.Invariant($"mouse {s.x} {s.y}"));
 	}
-	static void Click(Player p, Collider c) { Aim(p, c); p.Do("mousedown 0"); p.Do("mouseup 0"); }
 
 	[Fact]
 	public void HiringChargesAThousandAndBringsANamedWorkerWithRestPlaceAndLevelOnHover()
@@ -154,7 +153,16 @@ public class StaffTests : EngineTest
 		Host.Frame();
 		ParticleEffect smoke = com.GetComponentsInChildren<ParticleEffect>().First(e => e.CompareTag("Smoke"));
 		Assert.True(smoke.IsEnabled());
-		Click(p, com.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		// The player walks up to a computer, turns to its monitor, clicks it and turns back.
+		Action<Computer> click = c =>
+		{
+			Transform monitor = c.GetComponentInChildren<MouseHoverOnCom>().transform, me = GameObject.Find("Player").transform;
+			WalkTo(p, monitor.position.x + 2);
+			Turn(p, monitor.position);
+			Point(p, monitor, true);
+			Turn(p, me.position + Vector3.left);
+		};
+		click(com);
 		Tech tech = GameObject.Find("Technician").GetComponent<Tech>();
 		Assert.True(tech.IsWorkerBusy());
 		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
@@ -166,13 +174,16 @@ public class StaffTests : EngineTest
 
 		// A call on a computer in use is dropped, and the computer is clicked again once it is free.
 		Computer used = null;
-		Assert.True(RunUntil(() => (used = Object.FindObjectsOfType<Computer>().FirstOrDefault(c => !c.IsAvailableToFix())) != null, 120));
+		Assert.True(RunUntil(() => (used = Object.FindObjectsOfType<Computer>().FirstOrDefault(c => !c.IsAvailableToFix() && c.GetComponent<FurnitureInfo>().customer
+			&& c.GetComponent<FurnitureInfo>().customer.transform.position == c.transform.position)) != null, 120));
 		used.SmokeCom();
-		Click(p, used.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		MouseHoverOnCom.tutorialClicked = false;
+		click(used);
+		Assert.True(MouseHoverOnCom.tutorialClicked);
 		Host.Frame();
 		Assert.False(tech.IsWorkerBusy());
 		Assert.True(RunUntil(() => used.IsAvailableToFix(), 120));
-		Click(p, used.GetComponentInChildren<MouseHoverOnCom>().GetComponent<Collider>());
+		click(used);
 		Assert.True(tech.IsWorkerBusy());
 		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
 		Assert.Equal(50, tech.m_experience);

@@ -47,17 +47,6 @@ public class TutorialTests : EngineTest
 		p.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", s.x, s.y));
 	}
 
-	// Turns the player toward an object with the right mouse button held, as the look-around step taught.
-	static void Turn(Player p, GameObject go)
-	{
-		Vector3 d = go.transform.position - B.Get("Player").transform.position, f = B.Get("Player").transform.forward;
-		float delta = ((Mathf.Atan2(d.x, d.z) - Mathf.Atan2(f.x, f.z)) * Mathf.Rad2Deg + 540) % 360 - 180;
-		p.Do("mousedown 1");
-		p.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "axis \"Mouse X\" {0}", delta * Time.timeScale / 5));
-		p.Do("axis \"Mouse X\" 0");
-		p.Do("mouseup 1");
-	}
-
 	static CustomerInformation Customer() { return GameObject.FindGameObjectWithTag("Customer").GetComponent<CustomerInformation>(); }
 
 	/// <summary>
@@ -113,7 +102,7 @@ public class TutorialTests : EngineTest
 		GameObject litter = GameObject.FindGameObjectWithTag("Trash");
 		Assert.NotNull(litter);
 		WalkTo(p, Mathf.Min(litter.transform.position.x + 5, 13));
-		Turn(p, litter);
+		Turn(p, litter.transform.position);
 		Aim(p, litter);
 		p.Do("mousedown 0");
 		p.Do("mouseup 0");
@@ -123,7 +112,7 @@ public class TutorialTests : EngineTest
 		Until(14, 60);
 		Assert.Null(GameObject.FindGameObjectWithTag("Customer"));
 		GameObject monitor = steps.myComTable.GetComponentInChildren<MouseHoverOnCom>().gameObject;
-		Turn(p, monitor);
+		Turn(p, monitor.transform.position);
 		Aim(p, monitor);
 		p.Do("mousedown 0");
 		p.Do("mouseup 0");
