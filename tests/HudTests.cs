@@ -319,7 +319,7 @@ public class HudTests : EngineTest
 		player.Do("click Infobtn");
 		string last = "Save Game.";
 		foreach (string h in new[] { "Money", "Reputation", "SpeedBtn", "MoreOptionsBtn", "Speed1", "CallBtn", "QuestBtn", "AchievementBtn", "Trophy", "CallPoliceBtn", "CallPlumberBtn", "OrderFoodStockBtn",
-			"CallPestControlBtn", "ExpandFoodStockBtn", "CallITBtn", "FoodStockBar", "SpecialEventUI", "WaitingForFoodTxt", "CompSpoilttxt", "CompSpoilingtxt", "ShowStats" })
+			"CallPestControlBtn", "ExpandFoodStockBtn", "CallITBtn", "FoodStockBar", "SpecialEventUI", "WaitingForFoodTxt", "CompSpoilttxt", "CompSpoilingtxt", "ShowStats", "CustomerCount", "Infobtn" })
 		{
 			player.Do("hover " + h);
 			string now = Shop.GetComponent<FinancialInfoPerDay>().Information.text;

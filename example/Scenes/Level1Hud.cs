@@ -113,7 +113,8 @@ public static partial class Scenes
 			("MoreOptionsBtn", ui.MoreOptionsBtnInfo), ("CallBtn", ui.CallOptionBtnInfo), ("QuestBtn", ui.QuestBtnInfo), ("AchievementBtn", ui.AchievementInfo), ("CallPoliceBtn", ui.CallPoliceManBtnInfo),
 			("CallPlumberBtn", ui.CallPlumberBtnInfo), ("CallPestControlBtn", ui.CallPestControlBtnInfo), ("CallITBtn", ui.CallITBtnInfo), ("OrderFoodStockBtn", ui.OrderFoodBtnInfo), ("ExpandFoodStockBtn", ui.UpgradeFoodStorage),
 			("FoodStockInfoUI", ui.FoodStockUIInfo), ("EventUI", ui.CurrentEventState), ("SpecialEventUI", ui.CurrentSpecialEventState), ("WaitingForFoodTxt", ui.TotalWaitingCustomer), ("CompSpoilttxt", ui.TotalSpoiltComps),
-			("CompSpoilingtxt", ui.TotalSpoilingComps), ("ShowStats", ui.ManagementOption), ("MainMenu", ui.QuitOption), ("YesSave", ui.SaveGameInfo) })
+			("CompSpoilingtxt", ui.TotalSpoilingComps), ("ShowStats", ui.ManagementOption), ("MainMenu", ui.QuitOption), ("YesSave", ui.SaveGameInfo),
+			("CustomerCount", ui.CustomerInfo), ("Infobtn", ui.MoreInfo) })
 			Hover(B.Get(name), tip);
 		CafeAchievements ach = B.Get<CafeAchievements>("ShopInfo");
 		foreach (string rank in new[] { "Unranked", "Bronze", "Sliver", "Gold", "Platinum", "Diamond" }) { Sprite art = B.Art<Sprite>(rank); MoneySet(ach, rank, art); MoneySet(ui, rank, art); }
