@@ -294,6 +294,9 @@ public class CafeEvents : MonoBehaviour
                             Destroy(Pests[i].gameObject);
                         }
                     }
+                    // The event's own flags go too, so the next such event sets itself up afresh;
+                    // each piece drops its EventOn once it is free (FurnitureInfo).
+                    Hackers = CloggedToilet = LowFood = RodentInfestion = false;
                     eventnow = Events.None;
                 }
             }

@@ -96,6 +96,18 @@ public class EventsTests : EngineTest
 		Assert.False(CafeEvents.Ordered || NPCFactory.DeliveryManHere);
 	}
 
+	// E turns events off and on again mid-hack: the next hack sets itself up afresh.
+	[Fact]
+	public void EventsTurnedOffEndAHackThatComesBackAfresh()
+	{
+		Player player = Start("Alpha2");
+		Host.Frame();
+		foreach (string step in new[] { "key E", "key E", "hold LeftShift", "key Alpha2", "release LeftShift" })
+			player.Do(step);
+		Assert.Equal(CafeEvents.Events.Hackers, CafeEvents.eventnow);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("PoorComSet"), c => c.GetComponent<FurnitureInfo>().EventOn);
+	}
+
 	[Fact]
 	public void OutagesEndOnTheirOwn()
 	{
