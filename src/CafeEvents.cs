@@ -226,13 +226,15 @@ public class CafeEvents : MonoBehaviour
             }
             else
             {
-                // Closing the shop drops the special event flag, but Famous, FamousTotal and the
-                // particle systems stay as they are. UpdateSpecialEventState clears the particles
-                // and UI while closed.
+                // Closing the shop ends the Famous event: its scale goes back to normal and the
+                // next one starts its own timer. FamousTotal stays as it is.
+                // UpdateSpecialEventState clears the particles and UI while closed.
                 if(specialeventnow != Events.None)
                 {
                     SpecialEventUIEffect.SetActive(false);
                     specialeventnow = Events.None;
+                    Famous = false;
+                    FamousScale = 1f;
                 }
 
                 // In build mode the pest and trash containers are hidden. Outside it they are

@@ -205,7 +205,7 @@ public class MoneyTests : EngineTest
 	[Fact]
 	public void TenHappyCustomersMakeTheCafeFamousFor30Seconds()
 	{
-		Open();
+		Player player = Open();
 		CafeQuests.QuestList[0].QuestType = CafeQuests.TypeOfQuest.SpecialEvent;
 		CafeQuests.QuestList[0].Accepted = true;
 		CafeQuests.QuestList[0].ObjectiveComplete = 5;
@@ -220,6 +220,11 @@ public class MoneyTests : EngineTest
 		Host.Run(6.2f);
 		Assert.Equal((CafeEvents.Events.None, 1f), (CafeEvents.specialeventnow, CafeEvents.FamousScale));
 		Assert.False(B.Get("SpecialEventUIEffect").activeSelf);
+		// Closing the shop ends a running Famous: customers come at the normal pace again.
+		for (int i = 0; i < 10; i++) { Object.FindObjectOfType<ReputationController>().UpdateReputation(100); Host.Frame(); }
+		Assert.Equal(0.5f, CafeEvents.FamousScale);
+		player.Do("click EndDayBtn");
+		Assert.Equal((CafeEvents.Events.None, 1f), (CafeEvents.specialeventnow, CafeEvents.FamousScale));
 	}
 
 	[Fact]
