@@ -54,7 +54,8 @@ public class CoinUIEffect : MonoBehaviour {
 
     void Destroy()
     {
-        // Exact equality works because each axis snaps to the target's value once within one unit.
+        // Exact equality works because each axis snaps to the target's value once within one unit
+        // or one step.
         if (transform.position.x == target.transform.position.x)
         {
             if(transform.position.y == target.transform.position.y)
@@ -66,13 +67,13 @@ public class CoinUIEffect : MonoBehaviour {
 
     /// <summary>
     /// Each axis moves separately, so paths run diagonally first and then straight. Snapping within
-    /// one unit stops overshoot and jitter.
+    /// one unit, or one step when a step is longer, stops overshoot and jitter.
     /// </summary>
     void UpdateXposition()
     {
         if(transform.position.x < target.transform.position.x)
         {
-            if(target.transform.position.x - transform.position.x < 1f)
+            if(target.transform.position.x - transform.position.x < Mathf.Max(1f, Time.deltaTime / Time.timeScale * speed))
             {
                 transform.position = new Vector3(target.transform.position.x, transform.position.y, transform.position.z) ;
             }
@@ -86,7 +87,7 @@ public class CoinUIEffect : MonoBehaviour {
         }
         else if(transform.position.x > target.transform.position.x)
         {
-             if (transform.position.x - target.transform.position.x < 1f)
+             if (transform.position.x - target.transform.position.x < Mathf.Max(1f, Time.deltaTime / Time.timeScale * speed))
             {
                 transform.position = new Vector3(target.transform.position.x, transform.position.y, transform.position.z);
             }
@@ -101,7 +102,7 @@ public class CoinUIEffect : MonoBehaviour {
     {
         if (transform.position.y < target.transform.position.y)
         {
-            if (target.transform.position.y - transform.position.y < 1f)
+            if (target.transform.position.y - transform.position.y < Mathf.Max(1f, Time.deltaTime / Time.timeScale * speed))
             {
                 transform.position = new Vector3(transform.position.x ,target.transform.position.y, transform.position.z);
             }
@@ -113,7 +114,7 @@ public class CoinUIEffect : MonoBehaviour {
         }
         else if (transform.position.y > target.transform.position.y)
         {
-            if (transform.position.y - target.transform.position.y < 1f)
+            if (transform.position.y - target.transform.position.y < Mathf.Max(1f, Time.deltaTime / Time.timeScale * speed))
             {
                 transform.position = new Vector3(transform.position.x, target.transform.position.y, transform.position.z);
             }

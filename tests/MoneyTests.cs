@@ -48,6 +48,11 @@ public class MoneyTests : EngineTest
 		Assert.Equal(50d, ShopStats.OverallInfo.DailyStats.OtherCost);
 		Host.Run(4);
 		Assert.Equal(0, Count("MoneyTextEffect(Clone)") + Count("MoneyEffectUI(Clone)"));
+		// At 33 frames a second a coin's step of 3 passes its one-unit snap: the coins still land and go.
+		Host.FrameStep = 0.03f;
+		Shop.Profit(100, GameObject.FindGameObjectWithTag("Register"), 0);
+		Host.Run(4);
+		Assert.Equal(0, Count("MoneyEffectUI(Clone)"));
 		Assert.Empty(Host.Exceptions);
 	}
 
