@@ -30,9 +30,9 @@ public class StarsEffect : MonoBehaviour {
         RectTransform star = Star.GetComponent<RectTransform>();
         if (g1.localPosition.x < star.localPosition.x)
         {
-            // Snaps to the target once within 1 unit so the exact equality check below can succeed
-            // instead of overshooting back and forth.
-            if (star.localPosition.x - g1.localPosition.x <= 1)
+            // Snaps to the target once within 1 unit, or one step when a step is longer, so the
+            // exact equality check below can succeed instead of overshooting back and forth.
+            if (star.localPosition.x - g1.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
             {
                 g1.localPosition = new Vector3(star.localPosition.x, g1.localPosition.y, g1.localPosition.z);
             }
@@ -45,7 +45,7 @@ public class StarsEffect : MonoBehaviour {
         }
         else if (g1.localPosition.x > star.localPosition.x)
         {
-            if (g1.localPosition.x - star.localPosition.x <= 1)
+            if (g1.localPosition.x - star.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
             {
                 g1.localPosition = new Vector3(star.localPosition.x, g1.localPosition.y, g1.localPosition.z);
             }
@@ -57,7 +57,7 @@ public class StarsEffect : MonoBehaviour {
 
         if (g1.localPosition.y < star.localPosition.y)
         {
-            if (star.localPosition.y - g1.localPosition.y <= 1)
+            if (star.localPosition.y - g1.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
             {
                 g1.localPosition = new Vector3(g1.localPosition.x, star.localPosition.y, g1.localPosition.z);
             }
@@ -68,7 +68,7 @@ public class StarsEffect : MonoBehaviour {
         }
         else if (g1.localPosition.y > star.localPosition.y)
         {
-            if (g1.localPosition.y - star.localPosition.y <= 1)
+            if (g1.localPosition.y - star.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
             {
                 g1.localPosition = new Vector3(g1.localPosition.x, star.localPosition.y, g1.localPosition.z);
             }
