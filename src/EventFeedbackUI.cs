@@ -47,12 +47,11 @@ public class EventFeedbackUI : MonoBehaviour
         // for dining
         if (GetComponent<FurnitureInfo>().EventOn)
         {
-            // Renderer.material returns a per-object instance, so this comparison with the shared
-            // asset is true after the first assignment too; the swap and Clear then repeat every
-            // frame.
-            if (sys.GetComponent<Renderer>().material != eventmat)
+            // Compared and set as the shared asset: Renderer.material would return a per-object
+            // instance, never equal to the asset, so the swap and Clear would repeat every frame.
+            if (sys.GetComponent<Renderer>().sharedMaterial != eventmat)
             {
-                sys.GetComponent<Renderer>().material = eventmat;
+                sys.GetComponent<Renderer>().sharedMaterial = eventmat;
                 sys.Clear();
             }
 
@@ -66,8 +65,8 @@ public class EventFeedbackUI : MonoBehaviour
         // for seat
         else if (GetComponent<FurnitureInfo>().cusseat)
         {
-            if (sys.GetComponent<Renderer>().material != initmat)
-                sys.GetComponent<Renderer>().material = initmat;
+            if (sys.GetComponent<Renderer>().sharedMaterial != initmat)
+                sys.GetComponent<Renderer>().sharedMaterial = initmat;
 
             // Only clears when the colour actually changes, so the glow does not restart each
             // frame.
@@ -85,8 +84,8 @@ public class EventFeedbackUI : MonoBehaviour
         {
             if (GetComponent<FurnitureInfo>().wait)
             {
-                if (sys.GetComponent<Renderer>().material != initmat)
-                    sys.GetComponent<Renderer>().material = initmat;
+                if (sys.GetComponent<Renderer>().sharedMaterial != initmat)
+                    sys.GetComponent<Renderer>().sharedMaterial = initmat;
 
                 if (sys.main.startColor.color != Color.white)
                 {
@@ -99,9 +98,9 @@ public class EventFeedbackUI : MonoBehaviour
             }
             else if (CafeEvents.FoodStock == 0)
             {
-                if (sys.GetComponent<Renderer>().material != eventmat)
+                if (sys.GetComponent<Renderer>().sharedMaterial != eventmat)
                 {
-                    sys.GetComponent<Renderer>().material = eventmat;
+                    sys.GetComponent<Renderer>().sharedMaterial = eventmat;
                     sys.Clear();
                 }
 
@@ -134,8 +133,8 @@ public class EventFeedbackUI : MonoBehaviour
     // book pc
     public void BookedComputer()
     {
-        if (sys.GetComponent<Renderer>().material != bookedmat)
-            sys.GetComponent<Renderer>().material = bookedmat;
+        if (sys.GetComponent<Renderer>().sharedMaterial != bookedmat)
+            sys.GetComponent<Renderer>().sharedMaterial = bookedmat;
         // Without hover the start colour is left as is, which the per-frame hover check sets to
         // clear anyway.
         if (isHover)

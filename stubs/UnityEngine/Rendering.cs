@@ -124,6 +124,7 @@ namespace UnityEngine
 		Material[] m_materials = { new Material((Shader)null) };
 		public bool enabled { get; set; } = true;
 		public Material material { get { return m_materials.Length > 0 ? m_materials[0] : null; } set { m_materials = new[] { value }; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return m_materials; } set { m_materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
