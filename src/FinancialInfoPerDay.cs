@@ -93,8 +93,8 @@ public class FinancialInfoPerDay : MonoBehaviour
 
     public void First()
     {
-        // These indices must stay inside Week, which WeekInfo sizes to three; Week[3] to Week[6]
-        // are outside it.
+        // These indices must stay inside Week, which WeekInfo sizes to three; the fourth to seventh
+        // elements have no stored day, so they show an empty one.
         UpdateInfo(FinancialInformation.FinancialInfo.Week[0]);
     }
     public void FirstExp()
@@ -115,22 +115,22 @@ public class FinancialInfoPerDay : MonoBehaviour
 
     public void Fourth()
     {
-        UpdateInfo(FinancialInformation.FinancialInfo.Week[3]);
+        UpdateInfo(new FinancialInformation.DayInfo());
     }
 
     public void Fifth()
     {
-        UpdateInfo(FinancialInformation.FinancialInfo.Week[4]);
+        UpdateInfo(new FinancialInformation.DayInfo());
     }
 
     public void Six()
     {
-        UpdateInfo(FinancialInformation.FinancialInfo.Week[5]);
+        UpdateInfo(new FinancialInformation.DayInfo());
     }
 
     public void Seven()
     {
-        UpdateInfo(FinancialInformation.FinancialInfo.Week[6]);
+        UpdateInfo(new FinancialInformation.DayInfo());
     }
 
     public void InfoOnMoneyColorCode()
