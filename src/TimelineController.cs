@@ -15,8 +15,8 @@ public class TimelineController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Days run in 28-day cycles: day 28 shows "Day 1", and day 29 also shows "Day 1" because 29 %
-    /// 28 is 1. Days up to zero show only the year.
+    /// Days run in 28-day cycles: day 28 shows "Day 28", and day 29 shows "Day 1" because 29 % 28
+    /// is 1. Days up to zero show only the year.
     /// </summary>
     public void UpdateDate()
     {
@@ -25,7 +25,7 @@ public class TimelineController : MonoBehaviour {
         {
             if(FinancialInformation.FinancialInfo.DayCount / 28 > 0 && FinancialInformation.FinancialInfo.DayCount % 28 == 0)
             {
-                Date.text += ", Day 1";
+                Date.text += ", Day 28";
             }
             else
             Date.text += ", Day " + (FinancialInformation.FinancialInfo.DayCount % 28).ToString();

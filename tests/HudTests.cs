@@ -160,6 +160,8 @@ public class HudTests : EngineTest
 		CloseDay(27);
 		Assert.Equal(ShopStats.GameplayTime.Months.Spring, ShopStats.StatsofGame.MonthNow);
 		Assert.Equal(1, ShopStats.StatsofGame.Year);
+		Assert.Equal("Yr 1, Day 28", Text("Date"));
+		CloseDay(28);
 		Assert.Equal("Yr 1, Day 1", Text("Date"));
 	}
 
