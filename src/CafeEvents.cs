@@ -600,9 +600,8 @@ public class CafeEvents : MonoBehaviour
                     break;
  
                 case Events.LowFood:
-                    // Below 10 it shows the low-food icon. The no-food icon is used only at
-                    // exactly 0, and only when the first condition fails.
-                    if (EventUI.GetComponent<RawImage>().texture != LowFoodImg.texture && FoodStock<10)
+                    // From 1 to 9 it shows the low-food icon, and at 0 the no-food icon.
+                    if (EventUI.GetComponent<RawImage>().texture != LowFoodImg.texture && FoodStock<10 && FoodStock>0)
                     {
                         EventUI.GetComponent<RawImage>().texture = LowFoodImg.texture;
                     }
