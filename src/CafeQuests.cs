@@ -150,6 +150,7 @@ public class CafeQuests : MonoBehaviour {
 				if (!CafeQuests.WaitForQuest)
 					QuestList [i].TimeChange = 0;
 				QuestList [i].Rejected = true;
+				QuestList [i].Accepted = false;
 
 				IncompletedObjectives++;
 
@@ -228,12 +229,11 @@ public class CafeQuests : MonoBehaviour {
 					ProgressingObj.transform.localEulerAngles += new Vector3 (0, 0, 10);
 				}
 
-				if (QuestList [i].ObjectiveReached && !DoneObj.activeSelf)
+				if (!DoneObj.activeSelf && Array.Exists (QuestList, q => q.Accepted && q.ObjectiveReached))
 					DoneObj.SetActive (true);
 
-				// This returns at the first accepted quest, so DoneObj is turned on only when that
-				// first accepted slot is done. Both indicators hide only when no quest is
-				// accepted.
+				// This returns at the first accepted quest; DoneObj is turned on when any accepted
+				// quest is done. Both indicators hide only when no quest is accepted.
 				return;
 			}
 		}
