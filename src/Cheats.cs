@@ -258,7 +258,7 @@ public class Cheats : MonoBehaviour {
                 ShopStats.OverallInfo.Reputation -= (ShopStats.OverallInfo.Reputation - 50 < 0) ? ShopStats.OverallInfo.Reputation : 50;
 
             else
-              ShopStats.OverallInfo.Reputation -=  (ShopStats.OverallInfo.Reputation - 50 < 0) ? ShopStats.OverallInfo.Reputation-1 : 50;
+              ShopStats.OverallInfo.Reputation -=  (ShopStats.OverallInfo.Reputation - 50 < 1) ? ShopStats.OverallInfo.Reputation-1 : 50;
         }
     }
     void ChangeAllCustomerHappiness()
