@@ -319,7 +319,7 @@ public class FinancialInformation : MonoBehaviour
 
             // Bars are fractions of the best value; negative results are clamped to zero height. A
             // max of zero gives a division result that is not a finite number.
-            value = (float)(FinancialInfo.Week[i].Earn / max);
+            value = (float)(FinancialInfo.Week[i].Income / max);
             Income.GetComponent<RectTransform>().localScale = new Vector3(1, value < 0 ? 0 : value, 1);
 
 
