@@ -78,11 +78,11 @@ public class MoneyController : MonoBehaviour
             MoneyEffectTime -= Time.deltaTime;
             if (MoneyText.transform.localScale.x > 0)
             {
-                MoneyText.transform.localScale = MoneySize;
+                MoneyText.transform.localScale = Vector3.zero;
             }
             else
             {
-                MoneyText.transform.localScale = Vector3.zero;
+                MoneyText.transform.localScale = MoneySize;
             }
         }
         else
