@@ -145,13 +145,10 @@ public class CustomerFactory : MonoBehaviour {
 
 
         /// <summary>
-        /// The parameter is unused; it only gives the struct a callable constructor that runs this
-        /// setup.
+        /// Sets up a visitor of the given type, the one its body is built as.
         /// </summary>
-        public CustomerStats(int value = 0) {
-            // Float Range excludes 3.0, so the truncated cast yields 0, 1 or 2 (Teen, Adult,
-            // Senior).
-            Type = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
+        public CustomerStats(CustomerType type) {
+            Type = type;
             Destination = null;
             // Goal is always Gaming here, so Objective has one slot and Action starts at QGame.
             Goal = CustomerObjective.Gaming;
@@ -189,8 +186,6 @@ public class CustomerFactory : MonoBehaviour {
             dectimer = inctimer = 0f;
             TotalSpent = 0f;
 
-            // Type is random here; CreateCustomer overwrites Type afterwards but not these
-            // type-based values.
             switch (Type) {
                 case CustomerType.Adult:
                     for (int i = 0; i < NeedsStats.Length; i++)//Set up the stats (needs) of customer.
@@ -412,10 +407,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(0);
-        // Overrides the random type from the constructor so the stats type matches the body built
-        // above.
-        customer.GetComponent<CustomerInformation>().Info.Type = tmp;
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.
@@ -476,8 +468,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(0);
-        customer.GetComponent<CustomerInformation>().Info.Type = tmp;
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.

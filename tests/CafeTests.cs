@@ -77,6 +77,8 @@ public class CafeTests : EngineTest
 			Assert.Single(shown);
 			Assert.Contains(heads, h => c.transform.Find(h).GetComponent<MeshRenderer>().enabled);
 			Assert.StartsWith("Clothes", c.transform.Find("Customer/Body").GetComponent<Renderer>().material.mainTexture.name);
+			// Needs and timers of the same type as the body.
+			Assert.Equal(c.Info.Type.ToString(), c.Info.StatsDefault.ToString());
 			// Walking speed by type, faster for those who come in.
 			float speed = c.Info.Type == CustomerFactory.CustomerType.Teen ? 3 : c.Info.Type == CustomerFactory.CustomerType.Adult ? 2.5f : 2;
 			Assert.Equal(c.Info.PassBy ? speed : speed * 1.5f, c.GetComponent<UnityEngine.AI.NavMeshAgent>().speed, 3);

@@ -202,23 +202,23 @@ public class StaffTests : EngineTest
 		WalkTo(p, 9);
 		// Litter a customer dropped at their computer: the player steps up to it and clicks it.
 		Trash paper = null;
-		Assert.True(RunUntil(() => (paper = Object.FindObjectsOfType<Trash>().FirstOrDefault(t => Object.FindObjectsOfType<Computer>().Any(c => (c.transform.position - t.transform.position).magnitude < 0.1f))) != null, 200));
+		Assert.True(RunUntil(() => (paper = Object.FindObjectsOfType<Trash>().FirstOrDefault(t => Object.FindObjectsOfType<Computer>().Any(c => (c.transform.position - t.transform.position).magnitude < 0.1f))) != null, 200, p));
 		WalkTo(p, paper.transform.position.x + 5);
 		Point(p, paper, true);
 		Cleaner cleaner = GameObject.Find("Cleaner").GetComponent<Cleaner>();
 		Assert.True(cleaner.IsWorkerBusy());
 		Assert.True(paper.IsCleaning());
-		Assert.True(RunUntil(() => paper.IsCleaned(), 20));
+		Assert.True(RunUntil(() => paper.IsCleaned(), 20, p));
 		Assert.True(paper);
 		int count = int.Parse(B.Get<Text>("TrashTxt").text);
-		Assert.True(RunUntil(() => !paper, 10));
+		Assert.True(RunUntil(() => !paper, 10, p));
 		Host.Frame();
 		Assert.True(int.Parse(B.Get<Text>("TrashTxt").text) < count);
 
-		// From level 2 a cleaner finds litter by himself.
+		// From level 2 a cleaner finds litter by himself, one piece after another of what lies about.
 		cleaner.m_level = 2;
 		Trash juice = Litter(new Vector3(6, 0, 2));
-		Assert.True(RunUntil(() => !juice, 30));
+		Assert.True(RunUntil(() => !juice, 30 * Object.FindObjectsOfType<Trash>().Length, p));
 		Assert.Empty(Host.Exceptions);
 	}
 
