@@ -230,15 +230,13 @@ public class NeedsStatusBar : MonoBehaviour {
             // for bladder, we only account the bladder
             double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[1] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
             d2 = h2;
-            // The sanitary value is set to the bladder ratio in this path. The per-frame update
-            // replaces it with the shop-wide value on the next frame.
-            d3 = h2;
+            // the sanitary bar shows the shop's rubbish, as the per-frame update does
+            d3 = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
 
-            line += "\n" + GetComment();
+            string comment = GetComment();
+            line += "\n" + comment;
 
-            // GetComment is called twice, so the line text and the separate thought argument can
-            // come from two different random picks.
-            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3, GetComment(), true, null);
+            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3, comment, true, null);
         }
 
 
@@ -402,10 +400,6 @@ public class NeedsStatusBar : MonoBehaviour {
     // this avoids the all objects in the back to get detected due to colliders
     void OnMouseEnter()
     {
-        // isHover is set before the raycast. Update then keeps refreshing the panel even when the
-        // ray did not hit.
-        isHover = true;
-
         Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 
         // will return information about the object being collided
@@ -417,6 +411,8 @@ public class NeedsStatusBar : MonoBehaviour {
         // means a collision had occurred
         if (isHit)
         {
+            // Update refreshes the panel only while the ray hits.
+            isHover = true;
             isSelected = true;
 
             // call the function to display infor on UI to stay on screen
@@ -452,7 +448,8 @@ public class NeedsStatusBar : MonoBehaviour {
 
     void OnMouseHover()
     {
-        if (!GameController.IsGamePause())
+        // As on entry, no panel for a customer that is unavailable or walking past.
+        if (!GameController.IsGamePause() && !isNotAvailable && !this.GetComponent<CustomerInformation>().Info.PassBy)
         {
             this.UpdateTextInBox();
         }

@@ -55,7 +55,7 @@ public class CafeTests : EngineTest
 	[Fact]
 	public void OpeningTheCafeSpawnsCustomersOfEachTypeWithTheirLooksAndSomeWalkPast()
 	{
-		Open(true);
+		Player p = Open(true);
 		// The Famous scale shortens every factory's spawn interval, as doubled arrivals do.
 		CafeEvents.FamousScale = 0.05f;
 		// Walk-pasts head straight for their exit and are counted out there.
@@ -69,6 +69,14 @@ public class CafeTests : EngineTest
 		Assert.Equal(CustomerFactory.totalcustomers, all.Length);
 		Assert.Equal(3, all.Select(c => c.Info.Type).Distinct().Count());
 		RunUntil(() => passing.All(c => !c), 20);
+		// A walk-past pointed at in the doorway shows no needs panel, on entering it or on the frames after.
+		Camera cam = GameObject.FindGameObjectWithTag("PlayerCam").GetComponent<Camera>();
+		CustomerInformation by = null;
+		RaycastHit hit;
+		RunUntil(() => (by = Customers().FirstOrDefault(c => c.Info.PassBy && Physics.Raycast(cam.ScreenPointToRay(cam.WorldToScreenPoint(c.GetComponent<Collider>().bounds.center)), out hit) && hit.collider.gameObject == c.gameObject)) != null, 20);
+		Point(p, by);
+		Host.Frame();
+		Assert.False(GameObject.FindGameObjectWithTag("CustomerInfo").GetComponent<CustomerNeedsScript>().TextInfo.activeSelf);
 		foreach (CustomerInformation c in all.Where(c => c))
 		{
 			// One head shown, of the customer's type; clothes from the factory's sprites.
