@@ -44,9 +44,8 @@ public class CustomerNeedsScript : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         UpdateSize();
-        // Grows by a fixed step per frame, so the delay depends on frame rate; about 34 frames
-        // reach 1.
-        if (!TextInfo.activeSelf)   showstattime += 0.03f;
+        // Grows by the real time passed, so the delay is showstattimeend seconds at any frame rate.
+        if (!TextInfo.activeSelf)   showstattime += Time.unscaledDeltaTime;
         else showstattime = 0;
     }
 
@@ -83,7 +82,7 @@ public class CustomerNeedsScript : MonoBehaviour {
         if (pos != Input.mousePosition && !first) {
             // Flips the panel left of the cursor past three quarters of the screen, and up when it
             // would fall below the bottom.
-            if (TextInfo.GetComponent<RectTransform>().position.x + area.GetComponent<RectTransform>().sizeDelta.x < Screen.width * 3f / 4f)
+            if (Input.mousePosition.x + area.GetComponent<RectTransform>().sizeDelta.x < Screen.width * 3f / 4f)
                 TextInfo.GetComponent<RectTransform>().position = Input.mousePosition;
             else {
                 TextInfo.GetComponent<RectTransform>().position = new Vector3(Input.mousePosition.x - area.GetComponent<RectTransform>().sizeDelta.x, Input.mousePosition.y, Input.mousePosition.z);
@@ -107,24 +106,24 @@ public class CustomerNeedsScript : MonoBehaviour {
             Customertypetxt.text = "Senior";
         }
 
-        // Bars clamp to 0 and 1, yet values from 0 to 100 are used as scale directly, so 50 draws
-        // 50 wide.
-        if (hunger < 0 || hunger > 100) {
+        // Needs come as fractions of full and are used as scale directly, clamped to 0 and 1.
+        if (hunger < 0 || hunger > 1) {
             if (hunger < 0) Food.transform.localScale = new Vector3(0, 1, 1);
             else Food.transform.localScale = new Vector3(1, 1, 1);
         } else {
             Food.transform.localScale = new Vector3((float)hunger, 1, 1);
         }
 
-        if (urgent < 0 || urgent > 100) {
+        if (urgent < 0 || urgent > 1) {
             if (urgent < 0) Toilet.transform.localScale = new Vector3(0, 1, 1);
             else Toilet.transform.localScale = new Vector3(1, 1, 1);
         } else {
             Toilet.transform.localScale = new Vector3((float)urgent, 1, 1);
         }
 
-        // Trash is not clamped below zero, unlike the other bars.
-        if (trash > 100) {
+        if (trash < 0) {
+            Environment.transform.localScale = new Vector3(0, 1, 1);
+        } else if (trash > 1) {
             Environment.transform.localScale = new Vector3(1, 1, 1);
         } else {
             Environment.transform.localScale = new Vector3((float)trash, 1, 1);
