@@ -293,12 +293,11 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
     /// <summary>
     /// Dining sets sit three parents below their storey object and toilets sit five. Returns empty
-    /// when the toilet chain is too short. For dining, only the grandparent is checked, so a
-    /// missing third parent still throws.
+    /// when the chain is too short.
     /// </summary>
     public string LvlOfComp(GameObject obj, bool toilet = false)
     {
-        if (!obj.transform.parent.parent)
+        if (!obj.transform.parent.parent || !obj.transform.parent.parent.parent)
         {
             if (!toilet)
                 return string.Empty;
