@@ -123,7 +123,7 @@ public class Computer : MonoBehaviour {
                     break;
                 }
             }
-            m_p.SetEnable(true);
+            m_p.SetEnable(!m_fo.IsFaded());
         }
         else if (IsBursting())
         {

@@ -81,13 +81,13 @@ public class CustomerInfoUI : MonoBehaviour
         if (ShowTime > 0 || !hideinfo)
         {
             ShowTime -= Time.deltaTime;
-            if (CustomerInfo.transform.localScale.y < 0)
+            if (CustomerInfo.transform.localScale.y < 1)
             {
                 CustomerInfo.transform.localScale = new Vector3(1, CustomerInfo.transform.localScale.y + (Timing * 5), 1);
             }
             else
             {
-                // Once the scale is at or above zero it snaps to full size; the panel is marked
+                // Grown to full height, the scale settles at exactly one; the panel is marked
                 // active before the scale changes, so both paths start from a valid state.
                 CustomerInfo.transform.localScale = Vector3.one;
             }
@@ -104,9 +104,9 @@ public class CustomerInfoUI : MonoBehaviour
             }
             else if (CustomerInfo.activeSelf)
             {
-                // The scale is reset to one before deactivating, so the panel will not reopen
-                // collapsed.
-                CustomerInfo.transform.localScale = Vector3.one;
+                // The scale is reset to zero height before deactivating, so the panel grows again
+                // when it reopens.
+                CustomerInfo.transform.localScale = new Vector3(1, 0, 1);
                 CustomerInfo.SetActive(false);
             }
             if (!NotificationInfo.activeSelf && totalinfo > 0)

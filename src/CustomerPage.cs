@@ -53,6 +53,7 @@ public class CustomerPage : MonoBehaviour
             // Blanks every cell, so a new game shows dashes rather than leftover values.
             Days[i].transform.Find("DayTxt").GetComponent<Text>().text = "-";
             happy.GetComponent<Text>().text = total.GetComponent<Text>().text = unhappy.GetComponent<Text>().text = content.GetComponent<Text>().text = "-";
+            Days[i].transform.Find("HungryTxt").GetComponent<Text>().text = Days[i].transform.Find("UrgentTxt").GetComponent<Text>().text = Days[i].transform.Find("NoSeatTxt").GetComponent<Text>().text = "-";
 			
 			
 

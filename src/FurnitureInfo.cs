@@ -412,9 +412,9 @@ public class FurnitureInfo : MonoBehaviour {
 
     /// <summary>
     /// Useful function that handles the decreasing amount for the hunger(Decrease1) and bladder(Decrease2) stats, works out the amounts based off the
-    /// customer type, creates the decrease values and removes them off the customer`s stats, nice and simple.
+    /// customer type, creates the decrease values and removes the one for the given stat off the customer`s stats, nice and simple.
     /// </summary>
-    public void DecreasingAmount()
+    public void DecreasingAmount(int index)
     {
         float Decrease1 = 0f;
         float Decrease2 = 0f;
@@ -438,8 +438,7 @@ public class FurnitureInfo : MonoBehaviour {
         // Multiplying by 50 turns the ranges into points; a Senior hunger roll of 0.06 removes 3.
         Decrease1 = Decrease1 * 50;
         Decrease2 = Decrease2 * 50;
-        customer.GetComponent<CustomerInformation>().Info.NeedsStats[0] -= Decrease1;
-        customer.GetComponent<CustomerInformation>().Info.NeedsStats[1] -= Decrease2;
+        customer.GetComponent<CustomerInformation>().Info.NeedsStats[index] -= index == 0 ? Decrease1 : Decrease2;
     }
     /// <summary>
     /// Stop decreasing the customers needs.<para>This is a helper function for decreasing the stats twice.</para>
@@ -525,10 +524,9 @@ public class FurnitureInfo : MonoBehaviour {
                 DecStats[i] -= Time.deltaTime;
                 if (DecStats[i] <= 0)
                 {
-                    // Both timers call DecreasingAmount, which lowers hunger and bladder together,
-                    // so each timer expiry costs the customer both stats.
+                    // Each timer lowers its own stat: 0 hunger, 1 bladder.
                     DecStats[i] = 1;
-                    DecreasingAmount();
+                    DecreasingAmount(i);
                 }
             }
         }
@@ -596,8 +594,7 @@ public class FurnitureInfo : MonoBehaviour {
             objname = "Best Computer";
         }
 
-        // Runs even when no computer tag matched, so a table's min and max are scaled again by
-        // UpdateTableInfo.
+        // Runs even when no computer tag matched; a table sets and scales its own in UpdateTableInfo.
         min *= .1f;
         max *= .1f;
 
@@ -642,8 +639,12 @@ public class FurnitureInfo : MonoBehaviour {
             rate = Rating.Best;
             objname = "Best Table";
         }
-        min *= .1f;
-        max *= .1f;
+        // Only a table's own values; a computer's were scaled in UpdateComInfo.
+        if (type == FurnitureType.Dining)
+        {
+            min *= .1f;
+            max *= .1f;
+        }
     }
 
     /// <summary>

@@ -119,11 +119,11 @@ public class MouseOverTable : MouseHover
 
         /*
          * Final step is to assign the Waiter to the table
-         * Assign the table to the first Waiter that is not currently busy
+         * With no free Waiter in the same layer, assign the table to the first Waiter that is not currently busy
          * If none is free, add the table to the last Waiter and it will Q
          */
 
-        for (int i = 0; i < m_go.Length; i++)
+        for (int i = 0; i < m_go.Length && m_tmp.Count == 0; i++)
         {
             m_waiter = m_go[i].GetComponent<Waiter>();
             if (!m_waiter.IsWorkerBusy())
@@ -133,8 +133,8 @@ public class MouseOverTable : MouseHover
             }
         }
         m_waiter.AddQ(m_ser);//Add to the server queue
-        // This clear is skipped on the early return above, so same-storey candidates can carry
-        // over into the next click.
+        // The early return above comes only with no same-storey candidate, so the list is empty
+        // for the next click either way.
         m_tmp.Clear();
 
 

@@ -271,9 +271,10 @@ public abstract class Worker : MonoBehaviour {
             return;
         }
 
-        // Experience resets to 0 on level-up; any overshoot past 100 is discarded.
+        // Experience resets to 0 on level-up, or stays full on reaching level 3; any overshoot past
+        // 100 is discarded.
         if (m_experience >= 100f) {
-            m_experience = 0;
+            m_experience = m_level == 2 ? 100f : 0;
             m_level++;
             if (m_pLvl) {
                 m_pLvl.SetEnable (true);
