@@ -251,10 +251,11 @@ public class Build1SpaceObject : MonoBehaviour
                                                               #endregion
 
             // clicking once creates an object at the mouse's current position (and is added to the store)
-            if (Input.GetMouseButtonDown(0) && !EditMode.hovering && !unavailable)
+            if (Input.GetMouseButtonDown(0) && !EditMode.hovering && !unavailable && !notCollidedWithFloor)
             {
-                // unavailable comes from this frame's tests, so a click is accepted only when the
-                // preview has just been judged placeable.
+                // unavailable comes from this frame's object and money tests and the floor flag
+                // from this frame's floor test, so a click is accepted only when the preview has
+                // just been judged placeable.
                 createObj = Instantiate(info.createPrefab, new Vector3(selectObj.transform.position.x, selectObj.transform.position.y, selectObj.transform.position.z), Quaternion.identity);
                 createObj.transform.localEulerAngles = selectObj.transform.localEulerAngles;
                 // The new item is parented under the Details object that was chosen, which groups

@@ -241,7 +241,7 @@ public class Build2SpacesObject : MonoBehaviour
 
             Vector3 rot = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
-            if (currAngle.y > -45f && currAngle.y < 45f)
+            if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
                 // A 1.5 offset is one grid cell, so this ray tests the centre of the second cell.
                 rot = new Vector3(1.5f, 0);
@@ -312,7 +312,7 @@ public class Build2SpacesObject : MonoBehaviour
             RaycastHit wall_middle_ray_;
             Vector3 rot_ = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
-            if (currAngle.y > -45f && currAngle.y < 45f)
+            if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
                 // The wall test uses half a cell, 0.75, so it checks the seam between the two
                 // cells, not the far cell.
@@ -360,7 +360,7 @@ public class Build2SpacesObject : MonoBehaviour
             RaycastHit hit, hit2;
             Vector3 _ = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
-            if (currAngle.y > -45f && currAngle.y < 45f)
+            if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
                 _ = new Vector3(1.5f, 0);
             }
@@ -415,7 +415,8 @@ public class Build2SpacesObject : MonoBehaviour
             #endregion
 
             // clicking once creates an object at the mouse's current position (and is added to the store)
-            if (Input.GetMouseButtonDown(0) && !EditMode.hovering && !unavailable)
+            // unavailable was judged on the previous frame's wall and floor flags, so this frame's are tested too
+            if (Input.GetMouseButtonDown(0) && !EditMode.hovering && !unavailable && !isCollidedWithWall && !notCollidedWithFloor)
             {
                 createObj = Instantiate(info.createPrefab, new Vector3(selectObj.transform.position.x, selectObj.transform.position.y, selectObj.transform.position.z), Quaternion.identity);
                 createObj.transform.localEulerAngles = selectObj.transform.localEulerAngles;

@@ -185,10 +185,10 @@ public class BuildAreaObject : MonoBehaviour
 
 
             costBox.transform.position = new Vector3(Input.mousePosition.x, Input.mousePosition.y + 50);
-            // The ray is built from the tile's previous position, before it moves, so this frame's
-            // check applies to the cell from the last frame. It starts 1 unit above the current
+            // The ray is built at the cell under the mouse, where the tile moves next, so this
+            // frame's check applies to this frame's cell. It starts 1 unit above the current
             // level and points down.
-            Ray ray = new Ray(new Vector3(selectObj.transform.position.x, 1 + 5 * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -2, 0));
+            Ray ray = new Ray(new Vector3(tempVector.x, 1 + 5 * (StoreExpansion.CurrentLevel - 1), tempVector.z), new Vector3(0, -2, 0));
             selectObj.transform.position = new Vector3(tempVector.x, 5 * (StoreExpansion.CurrentLevel - 1), tempVector.z);
 
             RaycastHit rayHit;
