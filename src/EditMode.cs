@@ -271,7 +271,7 @@ public class EditMode : MonoBehaviour {
 			currObj = ObjType.none;
 
 			// Get money back for selling the object
-			if (objToMove) { shopStats.GetComponent<ShopStats>().Profit(objToMove.GetComponentInParent<Details>().costOfObj); }
+			if (objToMove) { shopStats.GetComponent<ShopStats>().Profit(objToMove.GetComponentInParent<Details>().costOfObj); Destroy(objToMove); }
 
 			showDeleteBar.SetActive(false);
 			if (selectObj)
@@ -528,7 +528,7 @@ public class EditMode : MonoBehaviour {
 						unavailable = true;
 					}
 					// If it's a wall move it on top of each other regardless of whether or not it's available because the wall prefab has holes put in for it to be available anyways
-					if (go.layer == wallMask)
+					if ((wallMask & 1 << go.layer) != 0)
 					{
 						unavailable = false;
 					}
@@ -792,9 +792,8 @@ public class EditMode : MonoBehaviour {
 							// For one space objects the sell button is turned off, so DeleteObject
 							// does nothing for them.
 							showDeleteBar.GetComponentInChildren<Button>().enabled = false;
-							// Unlike the other types, the one space preview is not given the
-							// object's angle, yet originalAngle is read from this preview.
 							selectObj = Instantiate(objToMove.GetComponentInParent<Details>().selectPrefab, new Vector3(objToMove.transform.position.x, 5 * (StoreExpansion.CurrentLevel - 1), objToMove.transform.position.z), Quaternion.identity);
+							selectObj.transform.localEulerAngles = objToMove.transform.localEulerAngles;
 							hasObjectSelected = true;
 							originalAngle = selectObj.transform.localEulerAngles;
 							originalPos = selectObj.transform.position;
@@ -925,7 +924,7 @@ public class EditMode : MonoBehaviour {
 								// units along the facing axis. For example, a yaw of 90 puts it at
 								// z - 1.5. Angles that fall exactly on 45, 135 or 225 go to the
 								// final branch.
-								if ((-45 < currAngle.y && currAngle.y < 45))
+								if ((-45 < currAngle.y && currAngle.y < 45) || currAngle.y > 315)
 								{
 									centerCollider = new Vector3(1.5f, 0);
 								}
@@ -947,7 +946,7 @@ public class EditMode : MonoBehaviour {
 								{
 									// The wall and floor flags used here come from the previous
 									// frame, because they are computed further down. A change
-									// shows one frame late.
+									// shows one frame late; the click below tests them again.
 									if (isCollidedWithWall || notCollidedWithFloor) { unavailable = true; ChangeSprite(false); }
 									else { unavailable = false; ChangeSprite(true); }
 								}
@@ -974,7 +973,7 @@ public class EditMode : MonoBehaviour {
 								Ray wallDown = new Ray(new Vector3(selectObj.transform.position.x, 10 + 5 * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -12f, 0));
 								RaycastHit wallHit;
 								Vector3 wallCenterCollider = new Vector3(0, 0, 0);
-								if ((-45 < currAngle.y && currAngle.y < 45))
+								if ((-45 < currAngle.y && currAngle.y < 45) || currAngle.y > 315)
 								{
 									wallCenterCollider = new Vector3(0.75f, 0);
 								}
@@ -1017,7 +1016,7 @@ public class EditMode : MonoBehaviour {
 								Ray floorDown = new Ray(new Vector3(selectObj.transform.position.x, 10 + 5 * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -12f, 0));
 								RaycastHit floorHit, floorHitSide;
 								Vector3 floorCenterCollider = new Vector3(0, 0, 0);
-								if ((-45 < currAngle.y && currAngle.y < 45))
+								if ((-45 < currAngle.y && currAngle.y < 45) || currAngle.y > 315)
 								{
 									floorCenterCollider = new Vector3(1.5f, 0);
 								}
@@ -1062,8 +1061,8 @@ public class EditMode : MonoBehaviour {
 								// Store current angle for future scrolls
 								currAngle = selectObj.transform.localEulerAngles;
 
-								// If clicking
-								if (Input.GetMouseButtonUp(0) && hovering == false && unavailable == false)
+								// If clicking (unavailable came from the previous frame's wall and floor flags, so this frame's are tested too)
+								if (Input.GetMouseButtonUp(0) && hovering == false && unavailable == false && !isCollidedWithWall && !notCollidedWithFloor)
 								{
 									// Show selected then destroy selected
 									objToMove.SetActive(true);
@@ -1117,8 +1116,8 @@ public class EditMode : MonoBehaviour {
 								// Store current angle for future scrolls
 								currAngle = selectObj.transform.localEulerAngles;
 
-								// Click to place if it's available
-								if (Input.GetMouseButtonUp(0) && hovering == false && unavailable == false)
+								// Click to place if it's available (by this frame's floor flag too)
+								if (Input.GetMouseButtonUp(0) && hovering == false && unavailable == false && !notCollidedWithFloor)
 								{
 									// Show selected then destroy selected
 									objToMove.SetActive(true);
