@@ -97,12 +97,10 @@ public class BuildCom : MonoBehaviour {
                 convertedMousePosition.x = (int)(worldPos.x / 1.5f) * 1.5f;
                 convertedMousePosition.z = (int)(worldPos.z / 1.5f) * 1.5f;
                 showNewObj.transform.position = new Vector3(convertedMousePosition.x, 0, convertedMousePosition.z);
-                // Rotation step is scroll * 90, so a right-click with no scroll this frame adds 0
-                // degrees.
-                float scroll = Input.GetAxis("Mouse ScrollWheel");
+                // A right-click turns the preview a quarter.
                 if (Input.GetMouseButtonUp(1))
                 {
-                    showNewObj.transform.localEulerAngles += new Vector3(0, scroll * 90, 0);
+                    showNewObj.transform.localEulerAngles += new Vector3(0, 90f, 0);
                     currAngle = showNewObj.transform.localEulerAngles;
                 }
                 if (Input.GetMouseButtonDown(0))

@@ -65,9 +65,12 @@ public class BuildMode : MonoBehaviour {
     public void OnClickDelete()
     {
         // Destroy is deferred to the end of the frame, so the parent can still be read on the next
-        // line. Nothing is destroyed if selectedObject is null, and the parent lookup then throws.
-        Destroy(selectedObject);
-        Destroy(selectedObject.transform.parent.gameObject);
+        // line. With nothing selected (placed or already deleted) there is nothing to destroy.
+        if (selectedObject)
+        {
+            Destroy(selectedObject);
+            Destroy(selectedObject.transform.parent.gameObject);
+        }
         isHovering = false;
     }
 
@@ -166,13 +169,14 @@ public class BuildMode : MonoBehaviour {
                 selectedObject.transform.parent.gameObject.transform.localEulerAngles += new Vector3(0, 90f, 0);
             }
 
-            if (Input.GetMouseButtonDown(0))
+            // A press over a button (Delete, the toolbar) is left to the button.
+            if (Input.GetMouseButtonDown(0) && !EventSystem.current.IsPointerOverGameObject())
             {
                 if (objHovered)
                 {
                     objHovered.GetComponentInChildren<Renderer>().material.SetFloat("_Shininess", 0.1f);
                 }
-                // A left click drops the object where it stands with no overlap check.
+                // A left click elsewhere drops the object where it stands with no overlap check.
                 selectedObject = null;
             }
         }

@@ -61,9 +61,10 @@ public class BuildMode3DCam : MonoBehaviour
 
             //Y axis
             rotationY = Input.GetAxis("Mouse Y") * 5f;
-            // The clamp limits how far the camera can pitch in a single frame, not the total
-            // pitch, so repeated movement can still tip the camera past vertical.
-            rotationY = Mathf.Clamp(rotationY, -viewRange, viewRange);
+            // The step is clamped so that the camera's total pitch stays within viewRange of
+            // level, so repeated movement stops at vertical and never tips past it.
+            float pitch = Mathf.DeltaAngle(0f, GetComponentInChildren<Camera>().transform.localEulerAngles.x);
+            rotationY = Mathf.Clamp(rotationY, pitch - viewRange, pitch + viewRange);
             // Vertical mouse movement pitches only the child camera, so the rig and its movement
             // stay level.
             GetComponentInChildren<Camera>().transform.Rotate(-rotationY, 0, 0);
