@@ -27,9 +27,9 @@ public static class SaveLoad
             // The binder rejects any type it does not allow, so Deserialize throws rather than
             // build it.
             bFormatter.Binder = new SavedGamesBinder();
-            FileStream saveFile = File.Open("savedGames.gd", FileMode.Open);
-            savedGames = (List<GameSaved>)bFormatter.Deserialize(saveFile);
-            saveFile.Close();
+            // The file is closed even when Deserialize throws.
+            using (FileStream saveFile = File.Open("savedGames.gd", FileMode.Open))
+                savedGames = (List<GameSaved>)bFormatter.Deserialize(saveFile);
             return true;
         }
         else

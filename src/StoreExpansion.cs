@@ -521,7 +521,7 @@ public class StoreExpansion : MonoBehaviour
         //Cast a vector backwards to find the sample glass wall
         Ray ray = new Ray(pos, new Vector3(0f, 0f, -1.5f));
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, Mathf.Infinity, 11))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << 11))
         {
             //Destroys the glass wall
             GameObject hitObj = hit.transform.parent.gameObject;
@@ -714,7 +714,9 @@ public class StoreExpansion : MonoBehaviour
             notBuild = false;
 
             // Build mode always starts on level 1 with the stairs hidden, whatever storey was
-            // shown before.
+            // shown before; the cameras come down from that storey with it.
+            cam2d.transform.position = cam2d.transform.position - new Vector3(0, 5 * (CurrentLevel - 1), 0);
+            cam3d.transform.position = cam3d.transform.position - new Vector3(0, 5 * (CurrentLevel - 1), 0);
             CurrentLevel = 1;
             LevelNum.text = "1";
             if (TotalUnlockedLevels >= 2)
