@@ -32,6 +32,8 @@ public class BuildTests : EngineTest
 	static Vector3 Screen(Vector3 world) { return B.Get<Camera>("Build2DCam").WorldToScreenPoint(world); }
 	// The mouse to a ground point, then a frame more: the builders judge a spot partly from the frame before.
 	void MouseAt(float x, float z) { Vector3 p = Screen(new Vector3(x, 0, z)); player.Do("mouse " + p.x + " " + p.y); Host.Frame(); }
+	// A quick click: the mouse comes onto a ground point in the very frame the left button goes down.
+	void PressAt(float x, float z) { Vector3 p = Screen(new Vector3(x, 0, z)); Input.SetMousePosition(new Vector3(p.x, p.y, 0)); player.Do("mousedown 0"); player.Do("mouseup 0"); }
 	static string Warning() { GameObject w = B.Get("Warning"); return w.activeSelf ? w.GetComponent<Text>().text : ""; }
 	static void NoExceptions() { Assert.True(Host.Exceptions.Count == 0, string.Join("\n", Host.Exceptions.Select(e => e.ToString()).Distinct().Take(3))); }
 
@@ -52,6 +54,12 @@ public class BuildTests : EngineTest
 		player.Do("wait 1");
 		player.Do("release W");
 		Assert.True(B.Get("Build3DCam").transform.position.z > z + 4f);
+		// The right button held and the mouse pushed up frame after frame: the view tips up to the vertical and no further.
+		player.Do("mouse 640 100");
+		player.Do("mousedown 1");
+		foreach (int y in new[] { 300, 500, 700 }) player.Do("mouse 640 " + y);
+		player.Do("mouseup 1");
+		Assert.True(B.Get("Cam3D").transform.up.y > -0.01f, "upside down: " + B.Get("Cam3D").transform.up);
 		player.Do("click Build2D");
 		Assert.True(B.Get<Camera>("Build2DCam").enabled);
 		Vector3 at = B.Get("Build2DCam").transform.position;
@@ -109,6 +117,12 @@ public class BuildTests : EngineTest
 		LayArea("GamingFloor", 0.3f, 0.3f, 6.3f, 3.3f);
 		Assert.Equal(15, B.Get("GamingFloors").transform.childCount);
 		Assert.Equal(4850, ShopStats.OverallInfo.Money);
+		// Pressed in the frame the mouse comes onto a laid tile, no tile is laid on it.
+		player.Do("click BuildGamingFloor");
+		MouseAt(7.8f, 0.3f);
+		PressAt(4.8f, 0.3f);
+		player.Do("key Delete");
+		Assert.Equal((15, 4850d), (B.Get("GamingFloors").transform.childCount, ShopStats.OverallInfo.Money));
 
 		int coms = B.Get("PoorComs").transform.childCount;
 		player.Do("click BuildPoorCom");
@@ -124,6 +138,13 @@ public class BuildTests : EngineTest
 		Assert.Equal("Object is on top of another object", Warning());
 		MouseAt(10.8f, 10.8f);
 		Assert.Equal("Object is not in correct area", Warning());
+		// Turned a little short of a full turn, its second cell is still the one beside it: next to the placed one, taken.
+		player.Do("scroll -0.02");
+		MouseAt(0.3f, 1.8f);
+		Assert.Equal("Object is on top of another object", Warning());
+		// Pressed in the frame the mouse leaves the area, it isn't put down there (the count below).
+		MouseAt(4.8f, 1.8f);
+		PressAt(10.8f, 10.8f);
 		ShopStats.OverallInfo.Money = 100;
 		MouseAt(4.8f, 1.8f);
 		Assert.Equal("You do not have enough money.", Warning());
@@ -248,9 +269,16 @@ public class BuildTests : EngineTest
 		// Off the restroom floor it isn't put down; on it, it is.
 		ClickAt(6.3f, 6.3f);
 		Assert.True(EditMode.hasObjectSelected && !cubicle.activeSelf);
+		player.Do("scroll 0.1");
 		ClickAt(13.8f, 12.3f);
 		Assert.True(cubicle.activeSelf && !EditMode.hasObjectSelected);
 		Assert.Equal(new Vector3(13.5f, 0, 12f), cubicle.transform.position);
+		// Picked again and the move given up by taking another tool, it is back as it was, turned a quarter.
+		ClickAt(13.8f, 12.3f);
+		player.Do("click BuildWholeCubicle");
+		player.Do("key Delete");
+		Assert.True(cubicle.activeSelf);
+		Assert.Equal(90f, cubicle.transform.eulerAngles.y, 1);
 		NoExceptions();
 	}
 
@@ -273,7 +301,11 @@ public class BuildTests : EngineTest
 		// A computer and a cubicle, each bought where it is put.
 		player.Do("click OldCom");
 		player.Do("unhover OldCom");
+		// A right click turns the computer a quarter before it is put down.
+		player.Do("mousedown 1");
+		player.Do("mouseup 1");
 		ClickAt(1.8f, 1.8f);
+		Assert.Equal(90f, coms.GetChild(nComs).eulerAngles.y, 1);
 		// The tool carries on with the next, but short of money it puts nothing down and stops.
 		ShopStats.OverallInfo.Money = 100;
 		ClickAt(6.3f, 6.3f);
@@ -296,14 +328,14 @@ public class BuildTests : EngineTest
 		Assert.Equal(new Vector3(4.5f, 0, 0), B.Get("WholeCubicles").transform.Cast<Transform>().Last().position);
 		GameObject com = coms.GetChild(nComs).gameObject;
 		Assert.Equal(new Vector3(1.5f, 0, 1.5f), com.transform.position);
-		// The mover picks it up, turns it with the right button and drops it on a free cell; picked again, Delete sells it.
+		// The mover picks it up, turns it a quarter more with the right button and drops it on a free cell; picked again, Delete sells it.
 		ClickAt(1.8f, 1.8f);
 		MouseAt(4.8f, 3.3f);
 		player.Do("mousedown 1");
 		player.Do("mouseup 1");
 		ClickAt(4.8f, 3.3f);
 		Assert.Equal(new Vector3(4.5f, 0, 3f), com.transform.position);
-		Assert.Equal(90f, com.transform.eulerAngles.y, 1);
+		Assert.Equal(180f, com.transform.eulerAngles.y, 1);
 		ClickAt(4.8f, 3.3f);
 		player.Do("key Delete");
 		Assert.Equal(4740, ShopStats.OverallInfo.Money);
@@ -318,7 +350,11 @@ public class BuildTests : EngineTest
 		Assert.Equal(new Vector3(9f, 0, 9f), piece.position);
 		Assert.Equal(90f, piece.eulerAngles.y, 1);
 		player.Do("click AddCom");
+		// The press on Delete doesn't put the piece down before the button takes it away.
+		player.Do("hover Delete");
+		player.Do("mousedown 0");
 		player.Do("click Delete");
+		player.Do("mouseup 0");
 		Assert.Single(Host.Objects(), g => g.name == "ComSection(Clone)");
 		player.Do("click NextDay");
 		Assert.True(B.Get<Camera>("PlayerCam").enabled && !B.Get<Camera>("OldBuildCam").enabled && !B.Get("Floors").activeSelf);
@@ -330,6 +366,7 @@ public class BuildTests : EngineTest
 	{
 		Begin();
 		player.Do("click EnterBuild");
+		float y2d = B.Get("Build2DCam").transform.position.y, y3d = B.Get("Build3DCam").transform.position.y;
 		FinancialInformation.FinancialInfo.DayCount = 48;
 		ShopStats.OverallInfo.Money = 100000;
 		player.Do("wait 0.1");
@@ -361,6 +398,9 @@ public class BuildTests : EngineTest
 		player.Do("wait 0.1");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Time.time > time);
+		// Build mode opens again on the ground floor, its cameras at the ground floor's height.
+		player.Do("click EnterBuild");
+		Assert.Equal((1, y2d, y3d), (StoreExpansion.CurrentLevel, B.Get("Build2DCam").transform.position.y, B.Get("Build3DCam").transform.position.y));
 		NoExceptions();
 	}
 
