@@ -123,6 +123,14 @@ public class PlayerMovement : MonoBehaviour
 		}
 	}
 
+	// A wall or shelf bumped clears m_onFloor in OnCollisionEnter; the floor still under the player
+	// sets it again.
+	void OnCollisionStay(Collision collision)
+	{
+		if (collision.gameObject.tag == "Floor" || collision.gameObject.tag == "Pavement")
+			m_onFloor = true;
+	}
+
     void OnCollisionExit(Collision collision)
     {
         if (collision.gameObject.tag == "StepSide")
@@ -146,6 +154,7 @@ public class PlayerMovement : MonoBehaviour
 			{
 				transform.localPosition = m_iPos;
 				transform.localEulerAngles = m_iRot;
+				m_level = 0;
 				GetComponentInChildren<Camera>().gameObject.transform.localEulerAngles = Vector3.zero;
 				GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
@@ -204,6 +213,7 @@ public class PlayerMovement : MonoBehaviour
 		{
 			transform.localPosition = m_iPos;
 			transform.localEulerAngles = m_iRot;
+			m_level = 0;
 			GetComponentInChildren<Camera>().gameObject.transform.localEulerAngles = Vector3.zero;
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 		}

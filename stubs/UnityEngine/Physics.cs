@@ -235,8 +235,8 @@ namespace UnityEngine
 			else { s_ignored.Remove((a, b)); s_ignored.Remove((b, a)); }
 		}
 
-		// Moves the bodies, then sends OnCollisionEnter/Exit (or the trigger messages) between
-		// overlapping colliders where at least one has a Rigidbody.
+		// Moves the bodies, then sends OnCollisionEnter/Stay/Exit (or the trigger messages) between
+		// overlapping colliders where at least one has a Rigidbody; Stay on each later step they touch.
 		internal static void Step(float dt)
 		{
 			List<Collider> all = Colliders().ToList();
@@ -270,15 +270,16 @@ namespace UnityEngine
 			}
 			foreach ((Collider, Collider) pair in now)
 				if (!s_touching.Contains(pair)) Send(pair.Item1, pair.Item2, true);
+				else Send(pair.Item1, pair.Item2, true, true);
 			foreach ((Collider, Collider) pair in s_touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2) Send(pair.Item1, pair.Item2, false);
 			s_touching.Clear();
 			s_touching.UnionWith(now);
 		}
-		static void Send(Collider self, Collider other, bool enter)
+		static void Send(Collider self, Collider other, bool enter, bool stay = false)
 		{
 			bool trigger = self.isTrigger || other.isTrigger;
-			string message = trigger ? (enter ? "OnTriggerEnter" : "OnTriggerExit") : (enter ? "OnCollisionEnter" : "OnCollisionExit");
+			string message = (trigger ? "OnTrigger" : "OnCollision") + (stay ? "Stay" : enter ? "Enter" : "Exit");
 			object arg = trigger ? (object)other : new Collision { collider = other };
 			foreach (MonoBehaviour mb in self.gameObject.GetComponents<MonoBehaviour>())
 				if (mb.isActiveAndEnabled) Host.CallMessage(mb, message, arg);
