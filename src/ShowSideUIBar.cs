@@ -38,8 +38,8 @@ public class ShowSideUIBar : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns on the four CCTV cameras of the given level the first time it is unlocked, and leaves
-    /// AllCams pointing at that level.
+    /// Turns on the four CCTV cameras of the given level the first time it is unlocked. AllCams,
+    /// which the paging buttons move, is read again from the shown floor's cameras in CCTV mode.
     /// </summary>
     public void UnlockCCTV(int level)
     {
@@ -124,6 +124,7 @@ public class ShowSideUIBar : MonoBehaviour
                 {
                     cctvCamsL3.SetActive(false);
                 }
+                AllCams = new GameObject[] { cctvCamsL1, cctvCamsL2, cctvCamsL3 }[PlayerMoveCam.GetComponentInParent<PlayerMovement>().m_level].GetComponentsInChildren<Camera>();
             }
         }
         else
@@ -215,15 +216,18 @@ public class ShowSideUIBar : MonoBehaviour
         {
             cctvCamsL3.SetActive(false);
         }
+        AllCams = new GameObject[] { cctvCamsL1, cctvCamsL2, cctvCamsL3 }[PlayerMoveCam.GetComponentInParent<PlayerMovement>().m_level].GetComponentsInChildren<Camera>();
 
         PlayerMoveCam.enabled = false;
     }
     /// <summary>
     /// Shifts the row of views left by one slot of 0.475; views outside 0 to 1 are disabled so only
-    /// on-screen ones render.
+    /// on-screen ones render. A floor whose cameras are not unlocked yet has none to move.
     /// </summary>
     public void nextTwoCams()
     {
+        if (AllCams.Length < 1)
+            return;
         Rect temp = AllCams[0].rect;
         AllCams[0].rect = new Rect(temp.x - 0.475f, temp.y, temp.width, temp.height);
         temp = AllCams[0].rect;
