@@ -414,6 +414,23 @@ public class BuildTests : EngineTest
 			player.Do("wait 0.18");
 			Assert.True(new[] { "2", "3", "2", "1" }[press % 4] == B.Get<Text>("CurrLevel").text, "press " + press + ": floor " + B.Get<Text>("CurrLevel").text);
 		}
+		// Walked into a wall, the player still stands on the floor: PageUp takes it up (the wall had
+		// cleared its footing for good).
+		player.Do("hold W");
+		player.Do("wait 2.5");
+		player.Do("release W");
+		player.Do("key PageUp");
+		player.Do("wait 0.2");
+		Assert.Equal("2", B.Get<Text>("CurrLevel").text);
+		// The day ended up there puts the player back at its start on the first floor: the next day
+		// PageUp goes to the second (it went to the third).
+		player.Do("click EndDayBtn");
+		while (!B.Get("EODUI").activeSelf) player.Do("wait 1");
+		player.Do("click OpenCafe");
+		player.Do("wait 0.2");
+		player.Do("key PageUp");
+		player.Do("wait 0.2");
+		Assert.Equal("2", B.Get<Text>("CurrLevel").text);
 		NoExceptions();
 	}
 
@@ -439,6 +456,19 @@ public class BuildTests : EngineTest
 		player.Do("click MaximizeCam");
 		Assert.True(B.Get<Camera>("CCTV1_0").enabled && B.Get<Camera>("CCTV1_1").rect.width < 1);
 		Assert.Equal("+", B.Get("MaximizeCam").GetComponentInChildren<Text>().text);
+		// The paging buttons move the shown floor's views, on the second floor too (they threw, then
+		// moved the last unlocked floor's).
+		player.Do("click NextTwoCams");
+		Assert.True(B.Get<Camera>("CCTV1_1").rect.x < 0.1f && !B.Get<Camera>("CCTV1_0").enabled);
+		player.Do("click PrevTwoCams");
+		Assert.Equal(0.05f, B.Get<Camera>("CCTV1_0").rect.x, 3);
+		StoreExpansion.TotalUnlockedLevels = 2;
+		B.Get("AllObjectImages&Costs2").SetActive(true);
+		player.Do("key PageUp");
+		player.Do("wait 0.2");
+		Assert.True(B.Get("CCTVCamsL2").activeSelf && !B.Get("CCTVCamsL1").activeSelf);
+		player.Do("click NextTwoCams");
+		Assert.True(B.Get<Camera>("CCTV2_1").rect.x < 0.1f && B.Get<Camera>("CCTV1_1").rect.x > 0.5f);
 		player.Do("click CCTVToggle");
 		player.Do("wait 0.1");
 		Assert.True(B.Get<Camera>("PlayerCam").enabled);
