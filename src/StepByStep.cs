@@ -252,13 +252,13 @@ public class StepByStep : MonoBehaviour
 			
 		//LOCKED LOOKAROUND and completed LOCKED SpawnCustomer
 		if (!LockedLookAround && Input.GetMouseButton (1)) { //The player clicks the right mouse button
-			// Mouse rotation uses the same timeScale compensation as movement. The Y value is
-			// clamped per frame, not as a total pitch.
+			// Mouse rotation uses the same timeScale compensation as movement. The total pitch is
+			// clamped to plus or minus viewRange.
 			float rotationX = Input.GetAxis ("Mouse X") * (5f/Time.timeScale);
 			transform.Rotate (0, rotationX, 0);
-			rotationY = Input.GetAxis("Mouse Y") * (5f/Time.timeScale);
+			rotationY += Input.GetAxis("Mouse Y") * (5f/Time.timeScale);
 			rotationY = Mathf.Clamp(rotationY, -viewRange, viewRange);
-			GetComponentInChildren<Camera>().transform.Rotate(-rotationY, 0, 0);
+			GetComponentInChildren<Camera>().transform.localRotation = Quaternion.AngleAxis(-rotationY, Vector3.right);
 
 			//Boolean part
 			//if they press any key, go into next typewriter, which is look around text

@@ -73,6 +73,14 @@ public class TutorialTests : EngineTest
 		Until(2, 6);
 		Assert.True(B.Get("SecondQuest").activeSelf);
 		p.Do("mousedown 1");
+		// Looking up stops straight up, and looking down again comes back level (the view flipped over).
+		Transform eyes = B.Get("PlayerCam").transform;
+		p.Do("axis \"Mouse Y\" 18");
+		p.Do("axis \"Mouse Y\" 18");
+		Assert.Equal(1f, eyes.forward.y, 2);
+		p.Do("axis \"Mouse Y\" -18");
+		p.Do("axis \"Mouse Y\" 0");
+		Assert.Equal(0f, eyes.forward.y, 2);
 		p.Do("mouseup 1");
 		// The customer step opens the cafe and sends one customer in; the player points at them on
 		// their way to a computer.
