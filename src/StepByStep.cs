@@ -215,7 +215,7 @@ public class StepByStep : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-		if (!Input.GetKey ("w") || !Input.GetKey ("a") || !Input.GetKeyUp ("s") || !Input.GetKeyUp ("d")) {
+		if (!Input.GetKey ("w") && !Input.GetKey ("a") && !Input.GetKey ("s") && !Input.GetKey ("d")) {
 			GetComponent<Rigidbody> ().velocity = Vector3.zero;
 		}
 
