@@ -351,11 +351,18 @@ public class FadeGameObjects : MonoBehaviour
 		{
 			foreach(Material mat in rend.materials)
 			{
-				// Mode 2 is set on each material that has that property, before the opacity is
-				// forced to full.
+				// Mode 2 (fade) is set on each material that has that property, with the blending,
+				// depth write, keywords and queue the mode needs, before the opacity is forced to full.
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
+					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+					mat.SetInt("_ZWrite", 0);
+					mat.DisableKeyword("_ALPHATEST_ON");
+					mat.EnableKeyword("_ALPHABLEND_ON");
+					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+					mat.renderQueue = 3000;
 				}
 			}
 		}
@@ -367,6 +374,13 @@ public class FadeGameObjects : MonoBehaviour
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
+					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+					mat.SetInt("_ZWrite", 0);
+					mat.DisableKeyword("_ALPHATEST_ON");
+					mat.EnableKeyword("_ALPHABLEND_ON");
+					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+					mat.renderQueue = 3000;
 				}
 			}
 		}

@@ -35,6 +35,8 @@ public class MenuTests : EngineTest
 		Assert.Equal(Player.FirstScene, Host.ActiveScene);
 		Material screen = GameObject.Find("Fade/Screen").GetComponent<Renderer>().material;
 		Image digi = B.Get<Image>("DigiLogo"), game = B.Get<Image>("GameLogo");
+		// The screen's material blends, so its fades show (only its mode was set: it drew opaque).
+		Assert.True(screen.renderQueue == 3000 && screen.IsKeywordEnabled("_ALPHABLEND_ON") && screen.GetFloat("_ZWrite") == 0 && screen.GetFloat("_DstBlend") == (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
 		// Frame by frame: the black screen fades out over the first logo and back in, 1 s each (and a
 		// frame, as the sixtieths summed in floats stop just short).
 		Host.Run(1.03f);

@@ -301,3 +301,8 @@ namespace UnityEngine
 		public static bool pause { get; set; }
 	}
 }
+
+namespace UnityEngine.Rendering
+{
+	public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
+}
