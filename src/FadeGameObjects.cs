@@ -89,8 +89,7 @@ public class FadeGameObjects : MonoBehaviour
         // this is for debugging
         if(m_debug)
         {
-            // Debug only: rebuilds the colour list each frame. It adds rend.material.color once
-            // per matching material, so there is one entry per material.
+            // Debug only: rebuilds the colour list each frame, one entry per matching material.
             m_colour.Clear();
 
             foreach (Renderer rend in m_rendC)
@@ -99,7 +98,7 @@ public class FadeGameObjects : MonoBehaviour
                 {
                     if (mat.HasProperty("_Color"))
                     {
-                        m_colour.Add(rend.material.color);
+                        m_colour.Add(mat.color);
                     }
                 }
             }
