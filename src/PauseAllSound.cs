@@ -12,7 +12,7 @@ public class PauseAllSound : MonoBehaviour
 	{
 		AudioSource[] list = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
 		for (int i = 0; i < list.Length; ++i)
-			list[i].volume = 0.60f;
+			list[i].volume = m_vol;
 	}
 	
 	// Update is called once per frame

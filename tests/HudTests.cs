@@ -298,6 +298,16 @@ public class HudTests : EngineTest
 		Assert.True(bgm.isPlaying);
 		Assert.True(bgm.time < 1f, "the next clip started");
 		Assert.Contains(bgm.clip, B.Get<PlayBGM>("BGM").m_audio);
+
+		// Restarted, the level's sounds keep the volume last chosen (they were all put back to 0.6).
+		player.Do("key P");
+		player.Do("click Options");
+		player.Do("click SoundUp");
+		player.Do("key Escape");
+		player.Do("click Restart");
+		player.Do("click YesRestart");
+		player.Do("wait 0.5");
+		Assert.Equal(0.2f, B.Get<AudioSource>("UnlockSound").volume, 3);
 	}
 
 	[Fact]
