@@ -32,7 +32,10 @@ public class DoorTrigger : MonoBehaviour {
         }
         else
         {
-            transform.parent.transform.localEulerAngles = new Vector3(0, (transform.parent.GetComponent<DoorBehaviour>().direction) ? 90 : -90, 0);
+            // A door is swung to its set side only as it opens; standing open, it keeps the swing a
+            // player gives it.
+            if (transform.parent.transform.localPosition != new Vector3(0, 0, -1.5f))
+                transform.parent.transform.localEulerAngles = new Vector3(0, (transform.parent.GetComponent<DoorBehaviour>().direction) ? 90 : -90, 0);
             // The open door is moved 1.5 units back along local z to clear the doorway.
             transform.parent.transform.localPosition = new Vector3(0, 0, -1.5f);
         }
