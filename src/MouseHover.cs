@@ -39,13 +39,13 @@ public class MouseHover : MonoBehaviour {
 	}
 	
 	void Update () {
-        if (GameController.IsGamePause())
+        if (ShopStats.Closed || GameController.IsGamePause())
         {
             m_glow.SetEnable(false);
             return;
         }
-        // Re-lights the glow after a pause ends while the pointer is still inside, since
-        // OnMouseEnter will not fire again.
+        // Re-lights the glow after a pause ends or the shop opens while the pointer is still
+        // inside, since OnMouseEnter will not fire again.
         if (m_inside) {
             m_glow.SetEnable(true);
         }
