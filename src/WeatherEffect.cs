@@ -22,6 +22,7 @@ public class WeatherEffect : MonoBehaviour {
         switch (ShopStats.StatsofGame.DayType)
         {
             case ShopStats.GameplayTime.TypeOfDays.Rainy:
+                GetComponent<ParticleSystemRenderer>().material = Rain;
                 // Play is only called when stopped, so an already running system is not restarted
                 // each frame.
                 if (GetComponent<ParticleSystem>().isStopped)
@@ -31,6 +32,7 @@ public class WeatherEffect : MonoBehaviour {
 
                 break;
             case ShopStats.GameplayTime.TypeOfDays.Snowing:
+                GetComponent<ParticleSystemRenderer>().material = Snow;
                 if (GetComponent<ParticleSystem>().isStopped)
                 {
                     GetComponent<ParticleSystem>().Play();

@@ -91,7 +91,7 @@ public static partial class Scenes
 		B.Obj("SoundManager", null, typeof(PauseAllSound));
 		foreach (string clip in new[] { "Sound/ohnoooo", "Sound/MONEY" }) Host.RegisterAsset(clip, B.Art<AudioClip>(clip));
 		B.Obj("UnlockSound", null, typeof(PlaySound));
-		B.Obj("WeatherEffect", null, typeof(ParticleSystem), typeof(WeatherEffect));
+		B.Obj("WeatherEffect", null, typeof(ParticleSystem), typeof(ParticleSystemRenderer), typeof(WeatherEffect));
 
 		// The prefabs Serialization.Deserialize loads by name, on the layers SavingObjects saves them by.
 		foreach (KeyValuePair<string, int> f in new Dictionary<string, int> { { "Wallpaper", 11 }, { "WorkersFloor", 20 }, { "GamingFloor", 21 }, { "DiningFloor", 22 }, { "RestroomFloor", 23 } })
