@@ -220,12 +220,13 @@ public class StepByStep : MonoBehaviour
 		}
 
 		//LOCKED MOVE and completed LOCKED LOOK AROUND
-		if (!LockedMove) {
+		if (!LockedMove && Time.timeScale > 0) {
 			
 			if (Input.GetKey ("w")) {
 				wImg.SetActive (false);
 				// Dividing speed by timeScale keeps walking at 5 units per real second when the
-				// game clock is sped up or slowed. At timeScale 0 this divides by zero.
+				// game clock is sped up or slowed. With the clock stopped (paused) the player holds
+				// still, as this would divide by zero.
 				transform.Translate (-Vector3.forward * -(5f/Time.timeScale) * Time.deltaTime);
 			}
 				
@@ -251,7 +252,7 @@ public class StepByStep : MonoBehaviour
 		}
 			
 		//LOCKED LOOKAROUND and completed LOCKED SpawnCustomer
-		if (!LockedLookAround && Input.GetMouseButton (1)) { //The player clicks the right mouse button
+		if (!LockedLookAround && Input.GetMouseButton (1) && Time.timeScale > 0) { //The player clicks the right mouse button
 			// Mouse rotation uses the same timeScale compensation as movement. The total pitch is
 			// clamped to plus or minus viewRange.
 			float rotationX = Input.GetAxis ("Mouse X") * (5f/Time.timeScale);

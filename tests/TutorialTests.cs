@@ -82,6 +82,15 @@ public class TutorialTests : EngineTest
 		p.Do("axis \"Mouse Y\" 0");
 		Assert.Equal(0f, eyes.forward.y, 2);
 		p.Do("mouseup 1");
+		// Paused, W and the right button leave the player and the view as they were (both became NaN).
+		Vector3 at = B.Get("Player").transform.position;
+		p.Do("key P");
+		p.Do("mousedown 1");
+		p.Do("hold W");
+		p.Do("release W");
+		p.Do("mouseup 1");
+		p.Do("key P");
+		Assert.True(B.Get("Player").transform.position == at && eyes.forward.y == 0f);
 		// The customer step opens the cafe and sends one customer in; the player points at them on
 		// their way to a computer.
 		Until(3, 10);
