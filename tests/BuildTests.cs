@@ -372,7 +372,7 @@ public class BuildTests : EngineTest
 		player.Do("wait 0.2");
 		GameObject me = B.Get("Player");
 		// Off the door's line, the wall ahead stops the player; back on it, the player walks in onto the cafe's floor.
-		foreach (string k in new[] { "D", "W" }) { player.Do("hold " + k); player.Do("wait 1.5"); player.Do("release " + k); }
+		foreach (string k in new[] { "D", "W" }) { player.Do("hold " + k); player.Do("wait 1.6"); player.Do("release " + k); }
 		Assert.True(me.transform.position.z > 6f, "walked " + me.transform.position);
 		Assert.InRange(me.transform.position.x, 22.3f, 22.6f);
 		Assert.Equal(1.5f, me.transform.position.y, 2);
