@@ -165,7 +165,7 @@ public class StaffTests : EngineTest
 		click(com);
 		Tech tech = GameObject.Find("Technician").GetComponent<Tech>();
 		Assert.True(tech.IsWorkerBusy());
-		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
+		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40, p));
 		// A level 1 technician brings back a third of the condition: 16 + 16 of 50, past the smoke.
 		Assert.Equal(32, com.GetCondition());
 		Host.Frame();
@@ -175,17 +175,17 @@ public class StaffTests : EngineTest
 		// A call on a computer in use is dropped, and the computer is clicked again once it is free.
 		Computer used = null;
 		Assert.True(RunUntil(() => (used = Object.FindObjectsOfType<Computer>().FirstOrDefault(c => !c.IsAvailableToFix() && c.GetComponent<FurnitureInfo>().customer
-			&& c.GetComponent<FurnitureInfo>().customer.transform.position == c.transform.position)) != null, 120));
+			&& c.GetComponent<FurnitureInfo>().customer.transform.position == c.transform.position)) != null, 120, p));
 		used.SmokeCom();
 		MouseHoverOnCom.tutorialClicked = false;
 		click(used);
 		Assert.True(MouseHoverOnCom.tutorialClicked);
 		Host.Frame();
 		Assert.False(tech.IsWorkerBusy());
-		Assert.True(RunUntil(() => used.IsAvailableToFix(), 120));
+		Assert.True(RunUntil(() => used.IsAvailableToFix(), 120, p));
 		click(used);
 		Assert.True(tech.IsWorkerBusy());
-		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40));
+		Assert.True(RunUntil(() => !tech.IsWorkerBusy(), 40, p));
 		Assert.Equal(50, tech.m_experience);
 		Assert.Empty(Host.Exceptions);
 	}
