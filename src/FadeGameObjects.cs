@@ -89,8 +89,7 @@ public class FadeGameObjects : MonoBehaviour
         // this is for debugging
         if(m_debug)
         {
-            // Debug only: rebuilds the colour list each frame. It adds rend.material.color once
-            // per matching material, so there is one entry per material.
+            // Debug only: rebuilds the colour list each frame, one entry per matching material.
             m_colour.Clear();
 
             foreach (Renderer rend in m_rendC)
@@ -99,7 +98,7 @@ public class FadeGameObjects : MonoBehaviour
                 {
                     if (mat.HasProperty("_Color"))
                     {
-                        m_colour.Add(rend.material.color);
+                        m_colour.Add(mat.color);
                     }
                 }
             }
@@ -351,11 +350,18 @@ public class FadeGameObjects : MonoBehaviour
 		{
 			foreach(Material mat in rend.materials)
 			{
-				// Mode 2 is set on each material that has that property, before the opacity is
-				// forced to full.
+				// Mode 2 (fade) is set on each material that has that property, with the blending,
+				// depth write, keywords and queue the mode needs, before the opacity is forced to full.
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
+					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+					mat.SetInt("_ZWrite", 0);
+					mat.DisableKeyword("_ALPHATEST_ON");
+					mat.EnableKeyword("_ALPHABLEND_ON");
+					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+					mat.renderQueue = 3000;
 				}
 			}
 		}
@@ -367,6 +373,13 @@ public class FadeGameObjects : MonoBehaviour
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
+					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+					mat.SetInt("_ZWrite", 0);
+					mat.DisableKeyword("_ALPHATEST_ON");
+					mat.EnableKeyword("_ALPHABLEND_ON");
+					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+					mat.renderQueue = 3000;
 				}
 			}
 		}

@@ -215,17 +215,18 @@ public class StepByStep : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-		if (!Input.GetKey ("w") || !Input.GetKey ("a") || !Input.GetKeyUp ("s") || !Input.GetKeyUp ("d")) {
+		if (!Input.GetKey ("w") && !Input.GetKey ("a") && !Input.GetKey ("s") && !Input.GetKey ("d")) {
 			GetComponent<Rigidbody> ().velocity = Vector3.zero;
 		}
 
 		//LOCKED MOVE and completed LOCKED LOOK AROUND
-		if (!LockedMove) {
+		if (!LockedMove && Time.timeScale > 0) {
 			
 			if (Input.GetKey ("w")) {
 				wImg.SetActive (false);
 				// Dividing speed by timeScale keeps walking at 5 units per real second when the
-				// game clock is sped up or slowed. At timeScale 0 this divides by zero.
+				// game clock is sped up or slowed. With the clock stopped (paused) the player holds
+				// still, as this would divide by zero.
 				transform.Translate (-Vector3.forward * -(5f/Time.timeScale) * Time.deltaTime);
 			}
 				
@@ -251,14 +252,14 @@ public class StepByStep : MonoBehaviour
 		}
 			
 		//LOCKED LOOKAROUND and completed LOCKED SpawnCustomer
-		if (!LockedLookAround && Input.GetMouseButton (1)) { //The player clicks the right mouse button
-			// Mouse rotation uses the same timeScale compensation as movement. The Y value is
-			// clamped per frame, not as a total pitch.
+		if (!LockedLookAround && Input.GetMouseButton (1) && Time.timeScale > 0) { //The player clicks the right mouse button
+			// Mouse rotation uses the same timeScale compensation as movement. The total pitch is
+			// clamped to plus or minus viewRange.
 			float rotationX = Input.GetAxis ("Mouse X") * (5f/Time.timeScale);
 			transform.Rotate (0, rotationX, 0);
-			rotationY = Input.GetAxis("Mouse Y") * (5f/Time.timeScale);
+			rotationY += Input.GetAxis("Mouse Y") * (5f/Time.timeScale);
 			rotationY = Mathf.Clamp(rotationY, -viewRange, viewRange);
-			GetComponentInChildren<Camera>().transform.Rotate(-rotationY, 0, 0);
+			GetComponentInChildren<Camera>().transform.localRotation = Quaternion.AngleAxis(-rotationY, Vector3.right);
 
 			//Boolean part
 			//if they press any key, go into next typewriter, which is look around text

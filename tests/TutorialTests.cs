@@ -73,7 +73,24 @@ public class TutorialTests : EngineTest
 		Until(2, 6);
 		Assert.True(B.Get("SecondQuest").activeSelf);
 		p.Do("mousedown 1");
+		// Looking up stops straight up, and looking down again comes back level (the view flipped over).
+		Transform eyes = B.Get("PlayerCam").transform;
+		p.Do("axis \"Mouse Y\" 18");
+		p.Do("axis \"Mouse Y\" 18");
+		Assert.Equal(1f, eyes.forward.y, 2);
+		p.Do("axis \"Mouse Y\" -18");
+		p.Do("axis \"Mouse Y\" 0");
+		Assert.Equal(0f, eyes.forward.y, 2);
 		p.Do("mouseup 1");
+		// Paused, W and the right button leave the player and the view as they were (both became NaN).
+		Vector3 at = B.Get("Player").transform.position;
+		p.Do("key P");
+		p.Do("mousedown 1");
+		p.Do("hold W");
+		p.Do("release W");
+		p.Do("mouseup 1");
+		p.Do("key P");
+		Assert.True(B.Get("Player").transform.position == at && eyes.forward.y == 0f);
 		// The customer step opens the cafe and sends one customer in; the player points at them on
 		// their way to a computer.
 		Until(3, 10);
