@@ -355,13 +355,7 @@ public class FadeGameObjects : MonoBehaviour
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
-					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
-					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
-					mat.SetInt("_ZWrite", 0);
-					mat.DisableKeyword("_ALPHATEST_ON");
-					mat.EnableKeyword("_ALPHABLEND_ON");
-					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-					mat.renderQueue = 3000;
+					SetFadeBlending(mat);
 				}
 			}
 		}
@@ -373,19 +367,25 @@ public class FadeGameObjects : MonoBehaviour
 				if(mat.HasProperty("_Mode"))
 				{
 					mat.SetFloat("_Mode", 2f);
-					mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
-					mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
-					mat.SetInt("_ZWrite", 0);
-					mat.DisableKeyword("_ALPHATEST_ON");
-					mat.EnableKeyword("_ALPHABLEND_ON");
-					mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-					mat.renderQueue = 3000;
+					SetFadeBlending(mat);
 				}
 			}
 		}
 		
 		//to set the opacity back to the full
 		SetOpacity (1f);
+	}
+
+	// The blending, depth write, keywords and queue that fade mode (2) needs.
+	void SetFadeBlending(Material mat)
+	{
+		mat.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+		mat.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
+		mat.SetInt("_ZWrite", 0);
+		mat.DisableKeyword("_ALPHATEST_ON");
+		mat.EnableKeyword("_ALPHABLEND_ON");
+		mat.DisableKeyword("_ALPHAPREMULTIPLY_ON");
+		mat.renderQueue = 3000;
 	}
 
 	//second call to turn on and off whether the object will toggle the collider
