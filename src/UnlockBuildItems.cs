@@ -122,7 +122,7 @@ public class UnlockBuildItems : MonoBehaviour
         {
             // None (0) means both tiers are unlocked; returning stops the chain from repeating the
             // Best unlock forever.
-            if((int)daystofurniture == 0)
+            if(daystofurniture == DaysToFurnituresUnlock.None)
             {
                 return;
             }
@@ -224,7 +224,7 @@ public class UnlockBuildItems : MonoBehaviour
         {
             // None (0) means all three CCTV levels are unlocked; without this return, the final
             // branch would call UnlockCCTV(3) every frame.
-            if((int)daystocctv == 0)
+            if(daystocctv == DaysToCCTVExpansion.None)
             {
                 return;
             }
@@ -260,7 +260,7 @@ public class UnlockBuildItems : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows one "expansion available" notice per stage once its day is reached; thresholds repeat
+    /// Shows one "expansion available" notice per stage once its day is reached; thresholds are
     /// the DaysToExpansion values, for example day 48 for Lvl2. Checked in descending order, only
     /// the stage currunlock names can fire.
     /// </summary>
@@ -268,7 +268,7 @@ public class UnlockBuildItems : MonoBehaviour
     {
         // With cheats on no notices show and currunlock never advances.
         if (Cheats.unlocked) return;
-        if (FinancialInformation.FinancialInfo.DayCount >= 84 && currunlock == DaysToExpansion.Lvl3 )
+        if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Lvl3 && currunlock == DaysToExpansion.Lvl3 )
         {
             if (!unlocksmake[5])
             {
@@ -277,7 +277,7 @@ public class UnlockBuildItems : MonoBehaviour
                 currunlock = DaysToExpansion.None;
             }
         }
-        else if (FinancialInformation.FinancialInfo.DayCount >= 48 && currunlock == DaysToExpansion.Lvl2)
+        else if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Lvl2 && currunlock == DaysToExpansion.Lvl2)
         {
             if (!unlocksmake[4])
             {
@@ -286,7 +286,7 @@ public class UnlockBuildItems : MonoBehaviour
                 currunlock = DaysToExpansion.Lvl3;
             }
         }
-        else if (FinancialInformation.FinancialInfo.DayCount >= 38 && currunlock == DaysToExpansion.Land4)
+        else if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Land4 && currunlock == DaysToExpansion.Land4)
         {
             if (!unlocksmake[3])
             {
@@ -295,7 +295,7 @@ public class UnlockBuildItems : MonoBehaviour
                 currunlock = DaysToExpansion.Lvl2;
             }
         }
-        else if (FinancialInformation.FinancialInfo.DayCount >= 28 && currunlock == DaysToExpansion.Land3)
+        else if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Land3 && currunlock == DaysToExpansion.Land3)
         {
             if (!unlocksmake[2])
             {
@@ -304,7 +304,7 @@ public class UnlockBuildItems : MonoBehaviour
                 currunlock = DaysToExpansion.Land4;
             }
         }
-        else if (FinancialInformation.FinancialInfo.DayCount >= 15 && currunlock == DaysToExpansion.Land2)
+        else if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Land2 && currunlock == DaysToExpansion.Land2)
         {
             if (!unlocksmake[1])
             {
@@ -313,7 +313,7 @@ public class UnlockBuildItems : MonoBehaviour
                 currunlock = DaysToExpansion.Land3;
             }
         }
-        else if (FinancialInformation.FinancialInfo.DayCount >= 10 && currunlock == DaysToExpansion.Land1 && !unlocksmake[0])
+        else if (FinancialInformation.FinancialInfo.DayCount >= (int)DaysToExpansion.Land1 && currunlock == DaysToExpansion.Land1 && !unlocksmake[0])
         {
             GameObject.Find("UnlockedScreen").GetComponent<UnlockedItemUI>().NewUnlockItem("New Cafe Expansion Available\n(Under Build Mode)");
             unlocksmake[0] = true;
@@ -325,7 +325,7 @@ public class UnlockBuildItems : MonoBehaviour
     {
         LockExpansionNotification();
         // && binds tighter than ||, so cheats bypass both the day check and the None check.
-        if (FinancialInformation.FinancialInfo.DayCount >= (int)daystounlock && (int)daystounlock != 0 || Cheats.unlocked)
+        if (FinancialInformation.FinancialInfo.DayCount >= (int)daystounlock && daystounlock != DaysToExpansion.None || Cheats.unlocked)
         {
             // The land button and the level button are handled one at a time; the level button
             // applies once the land button is inactive.
@@ -405,7 +405,7 @@ public class UnlockBuildItems : MonoBehaviour
 
             // Once every expansion is bought (daystounlock is 0), the level button is shown, but
             // in its locked look.
-            if((int)daystounlock==0 && !LvlBtn.activeSelf)
+            if(daystounlock == DaysToExpansion.None && !LvlBtn.activeSelf)
             {
                 if (LvlBtn.GetComponent<Button>().interactable)
                 {
@@ -484,19 +484,17 @@ public class UnlockBuildItems : MonoBehaviour
 
     public void AvgFurnitureInfo()
     {
-        // 3 and 5 repeat the DaysToFurnituresUnlock Avg and Best values and must be kept in step
-        // with them.
-        if (FinancialInformation.FinancialInfo.DayCount < 3 && !Cheats.unlocked)
+        if (FinancialInformation.FinancialInfo.DayCount < (int)DaysToFurnituresUnlock.Avg && !Cheats.unlocked)
         {
-            gameObject.GetComponent<HelpController>().ShowInfo("Unlock in another " + ((int)3 - FinancialInformation.FinancialInfo.DayCount).ToString() + " Days.");
+            gameObject.GetComponent<HelpController>().ShowInfo("Unlock in another " + ((int)DaysToFurnituresUnlock.Avg - FinancialInformation.FinancialInfo.DayCount).ToString() + " Days.");
         }
     }
 
     public void BestFurnitureInfo()
     {
-        if (FinancialInformation.FinancialInfo.DayCount < 5 && !Cheats.unlocked)
+        if (FinancialInformation.FinancialInfo.DayCount < (int)DaysToFurnituresUnlock.Best && !Cheats.unlocked)
         {
-            gameObject.GetComponent<HelpController>().ShowInfo("Unlock in another " + ((int)5 - FinancialInformation.FinancialInfo.DayCount).ToString() + " Days.");
+            gameObject.GetComponent<HelpController>().ShowInfo("Unlock in another " + ((int)DaysToFurnituresUnlock.Best - FinancialInformation.FinancialInfo.DayCount).ToString() + " Days.");
         }
     }
 
