@@ -180,11 +180,11 @@ public class StoreExpansion : MonoBehaviour
 
                     // The marker's y is 5 per storey above level 1, matching the 5-unit camera
                     // step. For CurrentLevel 3 that is y = 10.
-                    GameObject tmp = (GameObject)Instantiate(goArray[i].GetComponentInParent<Details>().notAvailablePrefab, 
+                    GameObject marker = Instantiate(goArray[i].GetComponentInParent<Details>().notAvailablePrefab, 
                         new Vector3(goArray[i].transform.position.x, 5*(CurrentLevel-1), goArray[i].transform.position.z), Quaternion.identity);
 
-                    tmp.transform.localEulerAngles = goArray[i].transform.localEulerAngles;
-                    showErrorObj.Add(tmp);
+                    marker.transform.localEulerAngles = goArray[i].transform.localEulerAngles;
+                    showErrorObj.Add(marker);
 
                     collided = true;
                 }
