@@ -226,9 +226,9 @@ public class Build1SpaceObject : MonoBehaviour
                 unavailable = true;
                 ChangeSprite(false);
             }
-            Ray ray_ = new Ray(new Vector3(selectObj.transform.position.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -12, 0));
-            RaycastHit hit_;
-            if (!Physics.Raycast(ray_, out hit_, Mathf.Infinity, floorMasks))
+            Ray floorRay = new Ray(new Vector3(selectObj.transform.position.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -12, 0));
+            RaycastHit floorHit;
+            if (!Physics.Raycast(floorRay, out floorHit, Mathf.Infinity, floorMasks))
             {
                 costBox.transform.GetChild(1).GetComponentInChildren<Text>().text = "Object is not in correct area";
                 costBox.transform.GetChild(1).gameObject.SetActive(true);

@@ -239,26 +239,26 @@ public class Build2SpacesObject : MonoBehaviour
             Ray ray_middle = new Ray(new Vector3(selectObj.transform.position.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -12, 0));
             RaycastHit hit_middle;
 
-            Vector3 rot = new Vector3(0, 0, 0);
+            Vector3 cellOffset = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
             if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
                 // A 1.5 offset is one grid cell, so this ray tests the centre of the second cell.
-                rot = new Vector3(1.5f, 0);
+                cellOffset = new Vector3(1.5f, 0);
             }
             else if (currAngle.y > 45f && currAngle.y < 135f)
             {
-                rot = new Vector3(0, 0, -1.5f);
+                cellOffset = new Vector3(0, 0, -1.5f);
             }
             else if (currAngle.y > 135f && currAngle.y < 225f)
             {
-                rot = new Vector3(-1.5f, 0);
+                cellOffset = new Vector3(-1.5f, 0);
             }
             else
             {
-                rot = new Vector3(0, 0, 1.5f);
+                cellOffset = new Vector3(0, 0, 1.5f);
             }
-            Ray ray_rotated = new Ray(new Vector3(selectObj.transform.position.x + rot.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + rot.z), new Vector3(0, -12, 0));
+            Ray ray_rotated = new Ray(new Vector3(selectObj.transform.position.x + cellOffset.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + cellOffset.z), new Vector3(0, -12, 0));
 
             // The first branch runs only when neither cell is over an object; the three later
             // branches all mark the spot as blocked, whichever cell is hit.
@@ -309,47 +309,47 @@ public class Build2SpacesObject : MonoBehaviour
             // The wall rays have direction length 5, but the distance is infinite, so the
             // direction length does not limit how far they reach.
             Ray wall_middle_ray = new Ray(new Vector3(selectObj.transform.position.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -5f, 0));
-            RaycastHit wall_middle_ray_;
-            Vector3 rot_ = new Vector3(0, 0, 0);
+            RaycastHit wallHit;
+            Vector3 wallOffset = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
             if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
                 // The wall test uses half a cell, 0.75, so it checks the seam between the two
                 // cells, not the far cell.
-                rot_ = new Vector3(0.75f, 0);
+                wallOffset = new Vector3(0.75f, 0);
             }
             else if (currAngle.y > 45f && currAngle.y < 135f)
             {
-                rot_ = new Vector3(0, 0, -0.75f);
+                wallOffset = new Vector3(0, 0, -0.75f);
             }
             else if (currAngle.y > 135f && currAngle.y < 225f)
             {
-                rot_ = new Vector3(-0.75f, 0);
+                wallOffset = new Vector3(-0.75f, 0);
             }
             else
             {
-                rot_ = new Vector3(0, 0, 0.75f);
+                wallOffset = new Vector3(0, 0, 0.75f);
             }
-            Ray ray_wall_rotated = new Ray(new Vector3(selectObj.transform.position.x + rot_.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + rot_.z), new Vector3(0, -5f, 0));
+            Ray ray_wall_rotated = new Ray(new Vector3(selectObj.transform.position.x + wallOffset.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + wallOffset.z), new Vector3(0, -5f, 0));
             // A wall under either point blocks the spot; only the first branch clears
             // isCollidedWithWall.
-            if (!Physics.Raycast(wall_middle_ray, out wall_middle_ray_, Mathf.Infinity, wallMask) && !Physics.Raycast(ray_wall_rotated, out wall_middle_ray_, Mathf.Infinity, wallMask))
+            if (!Physics.Raycast(wall_middle_ray, out wallHit, Mathf.Infinity, wallMask) && !Physics.Raycast(ray_wall_rotated, out wallHit, Mathf.Infinity, wallMask))
             {
                 isCollidedWithWall = false;
             }
-            else if (!Physics.Raycast(wall_middle_ray, out wall_middle_ray_, Mathf.Infinity, wallMask) && Physics.Raycast(ray_wall_rotated, out wall_middle_ray_, Mathf.Infinity, wallMask))
+            else if (!Physics.Raycast(wall_middle_ray, out wallHit, Mathf.Infinity, wallMask) && Physics.Raycast(ray_wall_rotated, out wallHit, Mathf.Infinity, wallMask))
             {
                 costBox.transform.GetChild(1).GetComponentInChildren<Text>().text = "Object is collided with wall";
                 costBox.transform.GetChild(1).gameObject.SetActive(true);
                 isCollidedWithWall = true;
             }
-            else if (Physics.Raycast(wall_middle_ray, out wall_middle_ray_, Mathf.Infinity, wallMask) && !Physics.Raycast(ray_wall_rotated, out wall_middle_ray_, Mathf.Infinity, wallMask))
+            else if (Physics.Raycast(wall_middle_ray, out wallHit, Mathf.Infinity, wallMask) && !Physics.Raycast(ray_wall_rotated, out wallHit, Mathf.Infinity, wallMask))
             {
                 costBox.transform.GetChild(1).GetComponentInChildren<Text>().text = "Object is collided with wall";
                 costBox.transform.GetChild(1).gameObject.SetActive(true);
                 isCollidedWithWall = true;
             }
-            else if (Physics.Raycast(wall_middle_ray, out wall_middle_ray_, Mathf.Infinity, wallMask) && Physics.Raycast(ray_wall_rotated, out wall_middle_ray_, Mathf.Infinity, wallMask))
+            else if (Physics.Raycast(wall_middle_ray, out wallHit, Mathf.Infinity, wallMask) && Physics.Raycast(ray_wall_rotated, out wallHit, Mathf.Infinity, wallMask))
             {
                 costBox.transform.GetChild(1).GetComponentInChildren<Text>().text = "Object is collided with wall";
                 costBox.transform.GetChild(1).gameObject.SetActive(true);
@@ -358,25 +358,25 @@ public class Build2SpacesObject : MonoBehaviour
 
             Ray ray = new Ray(new Vector3(selectObj.transform.position.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z), new Vector3(0, -5, 0)); //middle
             RaycastHit hit, hit2;
-            Vector3 _ = new Vector3(0, 0, 0);
+            Vector3 floorOffset = new Vector3(0, 0, 0);
             // for when the selectObj gets rotated, there a group of conditions that determines what direction the second raycast is shooting
             if ((currAngle.y > -45f && currAngle.y < 45f) || currAngle.y > 315f)
             {
-                _ = new Vector3(1.5f, 0);
+                floorOffset = new Vector3(1.5f, 0);
             }
             else if (currAngle.y > 45f && currAngle.y < 135f)
             {
-                _ = new Vector3(0, 0, -1.5f);
+                floorOffset = new Vector3(0, 0, -1.5f);
             }
             else if (currAngle.y > 135f && currAngle.y < 225f)
             {
-                _ = new Vector3(-1.5f, 0);
+                floorOffset = new Vector3(-1.5f, 0);
             }
             else
             {
-                _ = new Vector3(0, 0, 1.5f);
+                floorOffset = new Vector3(0, 0, 1.5f);
             }
-            Ray ray_ = new Ray(new Vector3(selectObj.transform.position.x + _.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + _.z), new Vector3(0, -5, 0));
+            Ray ray2 = new Ray(new Vector3(selectObj.transform.position.x + floorOffset.x, 10f + 5f * (StoreExpansion.CurrentLevel - 1), selectObj.transform.position.z + floorOffset.z), new Vector3(0, -5, 0));
             // hit and hit2 are read only in the third branch, which is reached only after both
             // rays hit, so both are set there.
             if (!Physics.Raycast(ray, out hit, Mathf.Infinity, floorMasks))
@@ -385,7 +385,7 @@ public class Build2SpacesObject : MonoBehaviour
                 costBox.transform.GetChild(1).gameObject.SetActive(true);
                 notCollidedWithFloor = true;
             }
-            else if (!Physics.Raycast(ray_, out hit2, Mathf.Infinity, floorMasks))
+            else if (!Physics.Raycast(ray2, out hit2, Mathf.Infinity, floorMasks))
             {
                 costBox.transform.GetChild(1).GetComponentInChildren<Text>().text = "Object is not in correct area";
                 costBox.transform.GetChild(1).gameObject.SetActive(true);
