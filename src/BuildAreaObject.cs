@@ -52,16 +52,16 @@ public class BuildAreaObject : MonoBehaviour
         toggleToReset.SetAllTogglesOff();
 
         Vector3 mPosition = Build2DCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Build2DCam.transform.position.y));
-        Vector3 tempVector = new Vector3(mPosition.x, 0, mPosition.z);
+        Vector3 gridPosition = new Vector3(mPosition.x, 0, mPosition.z);
 
         // Snaps to a 1.5-unit grid by truncating toward zero, so -2.0 gives -1.5 rather than -3.0
         // and the cell at the origin covers the range from -1.5 to 1.5.
-        tempVector.x = (int)(mPosition.x / 1.5f) * 1.5f;
-        tempVector.z = (int)(mPosition.z / 1.5f) * 1.5f;
+        gridPosition.x = (int)(mPosition.x / 1.5f) * 1.5f;
+        gridPosition.z = (int)(mPosition.z / 1.5f) * 1.5f;
 
 
         // Each store level is 5 units higher, so level 1 sits at y = 0 and level 3 sits at y = 10.
-        selectObj = Instantiate(area.GetComponent<Details>().selectPrefab, new Vector3(tempVector.x, 5 * (StoreExpansion.CurrentLevel - 1), tempVector.z), Quaternion.identity);
+        selectObj = Instantiate(area.GetComponent<Details>().selectPrefab, new Vector3(gridPosition.x, 5 * (StoreExpansion.CurrentLevel - 1), gridPosition.z), Quaternion.identity);
         // The cursor tile is tracked in allFloors so that DeleteObject and ResetAllPrefab also
         // cover it before a drag begins.
         allFloors.Add(selectObj);
@@ -178,18 +178,18 @@ public class BuildAreaObject : MonoBehaviour
             costBox.GetComponentInChildren<Text>().text = "Cost: $0";
 
             Vector3 mPosition = Build2DCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Build2DCam.transform.position.y));
-            Vector3 tempVector = new Vector3(mPosition.x, 0, mPosition.z);
+            Vector3 gridPosition = new Vector3(mPosition.x, 0, mPosition.z);
 
-            tempVector.x = (int)(mPosition.x / 1.5f) * 1.5f;
-            tempVector.z = (int)(mPosition.z / 1.5f) * 1.5f;
+            gridPosition.x = (int)(mPosition.x / 1.5f) * 1.5f;
+            gridPosition.z = (int)(mPosition.z / 1.5f) * 1.5f;
 
 
             costBox.transform.position = new Vector3(Input.mousePosition.x, Input.mousePosition.y + 50);
             // The ray is built at the cell under the mouse, where the tile moves next, so this
             // frame's check applies to this frame's cell. It starts 1 unit above the current
             // level and points down.
-            Ray ray = new Ray(new Vector3(tempVector.x, 1 + 5 * (StoreExpansion.CurrentLevel - 1), tempVector.z), new Vector3(0, -2, 0));
-            selectObj.transform.position = new Vector3(tempVector.x, 5 * (StoreExpansion.CurrentLevel - 1), tempVector.z);
+            Ray ray = new Ray(new Vector3(gridPosition.x, 1 + 5 * (StoreExpansion.CurrentLevel - 1), gridPosition.z), new Vector3(0, -2, 0));
+            selectObj.transform.position = new Vector3(gridPosition.x, 5 * (StoreExpansion.CurrentLevel - 1), gridPosition.z);
 
             RaycastHit rayHit;
 
@@ -240,13 +240,13 @@ public class BuildAreaObject : MonoBehaviour
         else if (selectObj != null)
         {
             Vector3 mPosition = Build2DCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Build2DCam.transform.position.y));
-            Vector3 tempVector = new Vector3(mPosition.x, 0, mPosition.z);
+            Vector3 gridPosition = new Vector3(mPosition.x, 0, mPosition.z);
 
-            tempVector.x = (int)(mPosition.x / 1.5f) * 1.5f;
-            tempVector.z = (int)(mPosition.z / 1.5f) * 1.5f;
+            gridPosition.x = (int)(mPosition.x / 1.5f) * 1.5f;
+            gridPosition.z = (int)(mPosition.z / 1.5f) * 1.5f;
             // y is set to 0 so that this position matches floorEndPos only when x and z match, and
             // the level height does not matter.
-            currentFloorPos = new Vector3(tempVector.x, 0, tempVector.z);
+            currentFloorPos = new Vector3(gridPosition.x, 0, gridPosition.z);
 
             costBox.transform.position = new Vector3(Input.mousePosition.x, Input.mousePosition.y + 50);
 
