@@ -69,109 +69,109 @@ public class SavingObjects : MonoBehaviour {
 
 	public void PoorComSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "PoorCom", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		ToBeSaved save1 = new ToBeSaved ();
+		ToBeSaved state = new ToBeSaved ();
 		// Computers also save their condition as a single integer under the name "Computer". This
-		// needs a Computer component on this object or a child, otherwise script1 is null and the
+		// needs a Computer component on this object or a child, otherwise computer is null and the
 		// call throws.
-		Computer script1 = this.GetComponentInChildren<Computer> ();
-		save1.integer.Add (script1.GetCondition());
-		save1.scriptName = "Computer";
-		wall.tbSaved.Add (save1);
-		Serialization.goList.Add(wall);
+		Computer computer = this.GetComponentInChildren<Computer> ();
+		state.integer.Add (computer.GetCondition());
+		state.scriptName = "Computer";
+		record.tbSaved.Add (state);
+		Serialization.goList.Add(record);
 	}
 
 	public void AvgComSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "AvgCom", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		ToBeSaved save1 = new ToBeSaved ();
-		Computer script1 = this.GetComponentInChildren<Computer> ();
-		save1.integer.Add (script1.GetCondition());
-		save1.scriptName = "Computer";
-		wall.tbSaved.Add (save1);
-		Serialization.goList.Add(wall);
+		ToBeSaved state = new ToBeSaved ();
+		Computer computer = this.GetComponentInChildren<Computer> ();
+		state.integer.Add (computer.GetCondition());
+		state.scriptName = "Computer";
+		record.tbSaved.Add (state);
+		Serialization.goList.Add(record);
 	}
 
 	public void BestComSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "BestCom", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		ToBeSaved save1 = new ToBeSaved ();
-		Computer script1 = this.GetComponentInChildren<Computer> ();
-		save1.integer.Add (script1.GetCondition());
-		save1.scriptName = "Computer";
-		wall.tbSaved.Add (save1);
-		Serialization.goList.Add(wall);
+		ToBeSaved state = new ToBeSaved ();
+		Computer computer = this.GetComponentInChildren<Computer> ();
+		state.integer.Add (computer.GetCondition());
+		state.scriptName = "Computer";
+		record.tbSaved.Add (state);
+		Serialization.goList.Add(record);
 	}
 
 	public void PoorDiningSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "PoorDining", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void AvgDiningSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "AvgDining", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void BestDiningSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "BestDining", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void CubicleSave()
 	{
 		// A cubicle is saved as the "WholeCubicle" prefab, not by its type name.
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "WholeCubicle", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void DiningFloorSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "DiningFloor", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void GamingFloorSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "GamingFloor", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void RestroomFloorSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "RestroomFloor" ,  gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 
 	public void WorkersFloorSave()
 	{
-		myObj wall = new myObj(gameObject.transform.parent.transform.parent.transform.name
+		myObj record = new myObj(gameObject.transform.parent.transform.parent.transform.name
 			, gameObject.transform.parent.transform.name
 			, "WorkersFloor", gameObject.transform.position, gameObject.transform.localEulerAngles);
-		Serialization.goList.Add(wall);
+		Serialization.goList.Add(record);
 	}
 		
 
