@@ -475,14 +475,14 @@ public class BuildWallObject : MonoBehaviour
             // with any check failed places nothing.
             if (Input.GetMouseButtonUp(0) && !hoveringOverDelete && !EditMode.hovering && !unavailable)
             {
-                foreach (GameObject k in allWalls)
+                foreach (GameObject wall in allWalls)
                 {
                     // Final walls are parented to the Details object that supplied the prefabs,
                     // and each takes the position and rotation of its preview piece.
-                    createObj = Instantiate(info.createPrefab, new Vector3(k.transform.position.x, 5 * (StoreExpansion.CurrentLevel - 1), k.transform.position.z), Quaternion.identity);
-                    createObj.transform.localEulerAngles = k.transform.localEulerAngles;
+                    createObj = Instantiate(info.createPrefab, new Vector3(wall.transform.position.x, 5 * (StoreExpansion.CurrentLevel - 1), wall.transform.position.z), Quaternion.identity);
+                    createObj.transform.localEulerAngles = wall.transform.localEulerAngles;
                     createObj.transform.parent = info.gameObject.transform;
-                    Destroy(k);
+                    Destroy(wall);
                 }
                 // The charge is worked out before the list is cleared further down. Reordering
                 // these lines would bill zero.

@@ -104,7 +104,7 @@ public class CurrentMode : MonoBehaviour
     }
     public void ExitBuildMode()
     {
-        bool spaceIsNotEmpty = false;
+        bool anyUnreachable = false;
         // Old unreachable markers are cleared before checking again so they do not pile up.
         foreach (GameObject createdIndicator in showErrorObj)
         {
@@ -129,14 +129,14 @@ public class CurrentMode : MonoBehaviour
                     GameObject obj = Instantiate(go.GetComponentInParent<Details>().notAvailablePrefab, new Vector3(go.transform.position.x, 5.0f * (StoreExpansion.CurrentLevel-1), go.transform.position.z), Quaternion.identity);
                     obj.transform.localEulerAngles = new Vector3(go.transform.localEulerAngles.x, go.transform.localEulerAngles.y, go.transform.localEulerAngles.z);
                     showErrorObj.Add(obj);
-                    spaceIsNotEmpty = true;
+                    anyUnreachable = true;
                 }
             }
         }
 
         // Leaving build mode is cancelled while any item is unreachable; the player stays in build
         // mode with the markers shown.
-        if(spaceIsNotEmpty == true)
+        if(anyUnreachable == true)
         {
             return;
         }
