@@ -52,22 +52,22 @@ public class UnlockedItemUI : MonoBehaviour
     {
         m_sound.Play();
         // Clone with the same parent, so it sits in the same UI layout as the template.
-        GameObject temp = Instantiate(this.gameObject,transform.position, Quaternion.identity, this.transform.parent);
-        temp.GetComponent<UnlockedItemUI>().unlockedtext.GetComponent<Text>().text = txt;
-        temp.GetComponent<Image>().enabled = true;
-        temp.GetComponent<Image>().color = Color.clear;
-        temp.GetComponent<UnlockedItemUI>().unlockedUI.transform.localScale = Vector3.zero;
+        GameObject popup = Instantiate(this.gameObject,transform.position, Quaternion.identity, this.transform.parent);
+        popup.GetComponent<UnlockedItemUI>().unlockedtext.GetComponent<Text>().text = txt;
+        popup.GetComponent<Image>().enabled = true;
+        popup.GetComponent<Image>().color = Color.clear;
+        popup.GetComponent<UnlockedItemUI>().unlockedUI.transform.localScale = Vector3.zero;
 
         //enable unlocked item tb
-        if (!temp.GetComponent<UnlockedItemUI>().unlockedUI.activeSelf)
-            temp.GetComponent<UnlockedItemUI>().unlockedUI.SetActive(true);
+        if (!popup.GetComponent<UnlockedItemUI>().unlockedUI.activeSelf)
+            popup.GetComponent<UnlockedItemUI>().unlockedUI.SetActive(true);
 
         // Saves the cheat time scale before the game is frozen with timeScale 0.
-        temp.GetComponent<UnlockedItemUI>().currTimeScale = Cheats.Timetoggle;
+        popup.GetComponent<UnlockedItemUI>().currTimeScale = Cheats.Timetoggle;
         Time.timeScale = 0;
-        temp.GetComponent<UnlockedItemUI>().currtime = 0;
-        temp.GetComponent<UnlockedItemUI>().unlocked = true;
-        temp.GetComponent<UnlockedItemUI>().created = true;
+        popup.GetComponent<UnlockedItemUI>().currtime = 0;
+        popup.GetComponent<UnlockedItemUI>().unlocked = true;
+        popup.GetComponent<UnlockedItemUI>().created = true;
     }
     /// <summary>
     /// Game time is frozen, so the step is per frame, not deltaTime. With 0.03, about 34 frames
