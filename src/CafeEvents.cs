@@ -472,7 +472,7 @@ public class CafeEvents : MonoBehaviour
             EventJustEndTime = 0f;
             GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.Events, 1f);
             NPCNotification.GetComponent<NPCNotificationController>().UpdateEventInfo();
-            CafeAchievements.AchievementList[8].Current ++;
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.Events].Current ++;
         }
     }
     
@@ -669,7 +669,7 @@ public class CafeEvents : MonoBehaviour
                 FamousScale = 0.5f;
                 Famous = true;
                 GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.SpecialEvent, 1);
-                CafeAchievements.AchievementList[9].Current++;
+                CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.SpecialEvents].Current++;
 
                 FamousParticleTime = 0f;
                 FamousParticleTimeEnd = 30f;
@@ -1194,7 +1194,7 @@ public class CafeEvents : MonoBehaviour
             OrderAmt = MaxFoodStock - FoodStock;
 
             if (!ShopStats.tutorial)
-                CafeAchievements.AchievementList[11].Current += OrderAmt;
+                CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.FoodOrdered].Current += OrderAmt;
 
             DeliveryTime = 0f;
             // Delivery takes 3 to 5 seconds.

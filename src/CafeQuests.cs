@@ -196,7 +196,7 @@ public class CafeQuests : MonoBehaviour {
 
 					QuestsProgressionInfo [i].transform.Find ("LoadingBar").gameObject.SetActive (false);
 
-					CafeAchievements.AchievementList [14].Current++;
+					CafeAchievements.AchievementList [(int)CafeAchievements.TypeOfAchievement.QuestComplete].Current++;
 				}
 			} else if (QuestList [i].Rejected) {
 

@@ -667,7 +667,7 @@ public class ShopStats : MonoBehaviour
 
         GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.Money, (float)(System.Math.Round(amount, 2) + System.Math.Round(tips, 2)));
         if (!tutorial)
-            CafeAchievements.AchievementList[1].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.MoneyAccumulated].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
         OverallInfo.Money += System.Math.Round(amount, 2) + System.Math.Round(tips, 2);
     }
 
