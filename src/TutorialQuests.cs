@@ -321,13 +321,13 @@ public class TutorialQuests : MonoBehaviour
             else if (AcceptBtns[i].gameObject == btn && CafeTutorialQuest.ListofQuests[i].Accepted && CafeTutorialQuest.ListofQuests[i].ObjectiveReached)
             {
                 //reset quest for cafequests
-                if ((int)CafeTutorialQuest.ListofQuests[i].Quest == 0)
+                if (CafeTutorialQuest.ListofQuests[i].Quest == TypeOfQuest.HungryCustomers)
                 {
                     CafeTutorialQuest.ListofQuests[i].Accepted = false;
                     CafeTutorialQuest.ListofQuests[i].Objective = 0;
                     // Food is measured in percent. Update sets Objective to this value when stock
                     // is full.
-                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 100; //100%
+                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = (float)ObjectiveOfQuest.ReplenishFood; //100%
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.ReplenishFood;
                     CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.ReplenishFood;
@@ -337,7 +337,7 @@ public class TutorialQuests : MonoBehaviour
                 {
                     CafeTutorialQuest.ListofQuests[i].Accepted = false;
                     CafeTutorialQuest.ListofQuests[i].Objective = 0;
-                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 3;
+                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = (float)ObjectiveOfQuest.HireWorkers;
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.HireWorkers;
                     CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.HireWorkers;
@@ -346,7 +346,7 @@ public class TutorialQuests : MonoBehaviour
                 {
                     CafeTutorialQuest.ListofQuests[i].Accepted = false;
                     CafeTutorialQuest.ListofQuests[i].Objective = 0;
-                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = 5;
+                    CafeTutorialQuest.ListofQuests[i].ObjectiveComplete = (float)ObjectiveOfQuest.FixComputers;
                     CafeTutorialQuest.ListofQuests[i].ObjectiveReached = false;
                     CafeTutorialQuest.ListofQuests[i].Quest = TypeOfQuest.FixComputers;
                     CafeTutorialQuest.ListofQuests[i].RewardAmt = (float)RewardAmount.FixComputers;
