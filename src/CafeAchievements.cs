@@ -249,7 +249,7 @@ public class CafeAchievements : MonoBehaviour
     {
         // The tier is capped, so goals met after Diamond keep paying rewards but the trophy stays
         // at Diamond.
-        if((int)AchievementList[index].Award < (int)Trophy.Diamond)
+        if(AchievementList[index].Award < Trophy.Diamond)
             AchievementList[index].Award++;
 
         switch (AchievementList[index].Award)

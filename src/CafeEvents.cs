@@ -518,7 +518,7 @@ public class CafeEvents : MonoBehaviour
             }
             // The indicator gets brighter as FamousTotal fills. For example, 4 of 10 gives a grey
             // of 0.4.
-            float n = ((float)CafeEvents.FamousTotal)/((float)CafeEvents.FamousRequiredTotal);
+            float n = (float)FamousTotal / FamousRequiredTotal;
             SpecialEventUI.GetComponent<RawImage>().color = new Color(n,n,n, 1);
             if (!SpecialEventUI.activeSelf)
             {
@@ -547,7 +547,7 @@ public class CafeEvents : MonoBehaviour
 
             // While Famous is active, the icon and overlay get new random colours every frame. The
             // overlay alpha stays between 128 and 255.
-            SpecialEventUI.GetComponent<RawImage>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)255);
+            SpecialEventUI.GetComponent<RawImage>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), 255);
 
             SpecialEventUIEffect.GetComponent<Image>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(128, 256));
 

@@ -16,7 +16,7 @@ public class FoodStockUpdate : MonoBehaviour
 
     void UpdateInnerBar()
     {
-        float temp = (float)CafeEvents.FoodStock / (float)CafeEvents.MaxFoodStock;
+        float temp = (float)CafeEvents.FoodStock / CafeEvents.MaxFoodStock;
         // The bar grows at 0.2 per real second toward the stock ratio, but it drops to a lower
         // ratio at once; a negative ratio is clamped to 0.
         if (transform.localScale.x < temp) transform.localScale +=

@@ -224,7 +224,7 @@ public class GameController : MonoBehaviour
         }
 
         LoseCounter = -1;
-        return LoseCounter < 0 ? true : false;
+        return LoseCounter < 0;
     }
 
     void TogglePauseGame()

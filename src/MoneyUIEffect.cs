@@ -26,7 +26,7 @@ public class MoneyUIEffect : MonoBehaviour
         var temp = GetComponent<Text>().color;
         // Alpha falls by 1/TimeEnd per second, so the text fades out over TimeEnd; costs last 3
         // seconds, or 2.5 if Start runs after this call.
-        temp.a -= Up ? Time.deltaTime / TimeEnd : Time.deltaTime / TimeEnd;
+        temp.a -= Time.deltaTime / TimeEnd;
         GetComponent<Text>().color = temp;
         if (TimeNow > TimeEnd)
         {

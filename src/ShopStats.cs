@@ -228,7 +228,7 @@ public class ShopStats : MonoBehaviour
             // An hour of 24 wraps to 0. Reaching the Close hour marks the shop as not open, and
             // every other hour marks it open.
             Hrs = timeupdate == 24 ? 0 : timeupdate;
-            OpenShop = timeupdate == (int)CafeTime.Close ? false : true;
+            OpenShop = timeupdate != (int)CafeTime.Close;
         }
 
         /// <summary>
