@@ -538,15 +538,13 @@ public class CafeQuests : MonoBehaviour {
 				// Range(110, 201) gives a target between 1.10 and 2.00 times current money, with
 				// progress starting at current money. For example, 2000 cash and a roll of 150
 				// gives 2000/3000.
-				float objMoney = (float)Math.Round (ShopStats.OverallInfo.Money * ((UnityEngine.Random.Range(110, 201))/100f) , 0);
-				QuestList [index].ObjectiveComplete = objMoney;
+				QuestList [index].ObjectiveComplete = (float)Math.Round (ShopStats.OverallInfo.Money * ((UnityEngine.Random.Range(110, 201))/100f) , 0);
 			} else {
 				QuestList [index].Objective = 0;
 				// Here progress starts at 0 and the target is 10% to 99% of current money. If
 				// money is 0 the target is 0, and the quest completes on the first Update after it
 				// is accepted.
-				float objMoney2 = (float)ShopStats.OverallInfo.Money * ((UnityEngine.Random.Range(10, 100))/100f);
-				QuestList [index].ObjectiveComplete = objMoney2;
+				QuestList [index].ObjectiveComplete = (float)ShopStats.OverallInfo.Money * ((UnityEngine.Random.Range(10, 100))/100f);
 			}
 			break;
 

@@ -73,13 +73,12 @@ public class Cheats : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Comma)) {
 			unlocked = true;
 			unlockTime = true;
-			bool t = false;
 			// A single false is chained through all four locks, unlocking every event helper at
 			// once.
 			CafeEvents.LockedIT =
 				CafeEvents.LockedPestControl =
 				CafeEvents.LockedPlumber =
-				CafeEvents.LockedPolice = t;
+				CafeEvents.LockedPolice = false;
 		}
 		// Runs every frame after unlocking, but ExpansionAllowed becomes true, so the expansion
 		// target is scaled only once per lock.

@@ -99,8 +99,7 @@ public class FinancialInfoPerDay : MonoBehaviour
     }
     public void FirstExp()
     {
-        string ret = "Expenses: " + FinancialInformation.FinancialInfo.Week[0].Expenses.ToString("C");
-        Information.text = ret;
+        Information.text = "Expenses: " + FinancialInformation.FinancialInfo.Week[0].Expenses.ToString("C");
     }
 
     public void Second()

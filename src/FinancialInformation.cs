@@ -55,9 +55,7 @@ public class FinancialInformation : MonoBehaviour
         private int FindTotalItemType(string item)
         {
             // Counts the active objects in the scene carrying this tag.
-            int totaltech = GameObject.FindGameObjectsWithTag(item).Length;
-
-            return totaltech;
+            return GameObject.FindGameObjectsWithTag(item).Length;
         }
         /// <summary>
         /// DayCount is raised after storing, so while below 3 it is also the next free slot.
@@ -275,7 +273,6 @@ public class FinancialInformation : MonoBehaviour
             RectTransform IncomeRect = Income.GetComponent<RectTransform>();
             Vector3 localScale = Vector3.zero;
             Money.GetComponent<RectTransform>().localScale = localScale;
-            localScale = localScale; //Assign to the other as well
             Expenses.GetComponent<RectTransform>().localScale = localScale;
             IncomeRect.localScale = localScale;
 

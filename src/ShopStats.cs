@@ -789,8 +789,7 @@ public class ShopStats : MonoBehaviour
         }
 
         // This is 12-hour display. Hour 12 stays 12 with PM, and hour 0 shows as 00 AM.
-        string temp = (StatsofGame.GetCurrentHrs() > 12 ? StatsofGame.GetCurrentHrs() - 12 : StatsofGame.GetCurrentHrs()).ToString("00") + " : " + ((int)Mins).ToString("00") + (StatsofGame.GetCurrentHrs() <= 11 ? " AM " : " PM");
-        ShopTime.text = temp.ToString();
+        ShopTime.text = (StatsofGame.GetCurrentHrs() > 12 ? StatsofGame.GetCurrentHrs() - 12 : StatsofGame.GetCurrentHrs()).ToString("00") + " : " + ((int)Mins).ToString("00") + (StatsofGame.GetCurrentHrs() <= 11 ? " AM " : " PM");
 
         
         if(TimeToCloseUI)
@@ -808,8 +807,7 @@ public class ShopStats : MonoBehaviour
                 // This is the fraction of opening hours that have passed. For example, at 14:30 it
                 // gives (14 - 10) / 8 = 0.5, plus 0.5 * 0.1 = 0.55.
                 float TimeHrs = (StatsofGame.GetCurrentHrs() - (int)CafeTime.Open) / (float)( (int)CafeTime.Close - (int)CafeTime.Open);
-                Vector3 tempscale = new Vector3(TimeHrs + ((Mins / 60.0f) * 0.1f), 1, 1);
-                TimeToCloseUI.transform.localScale = tempscale;
+                TimeToCloseUI.transform.localScale = new Vector3(TimeHrs + ((Mins / 60.0f) * 0.1f), 1, 1);
             }
        }
     }
