@@ -290,10 +290,10 @@ public class CafeEvents : MonoBehaviour
                 {
                     if (eventnow == Events.RodentsInfestion)
                     {
-                        GameObject[] Pests = GameObject.FindGameObjectsWithTag("Pest");
-                        for (int i = 0; i < Pests.Length; i++)
+                        GameObject[] pests = GameObject.FindGameObjectsWithTag("Pest");
+                        for (int i = 0; i < pests.Length; i++)
                         {
-                            Destroy(Pests[i].gameObject);
+                            Destroy(pests[i].gameObject);
                         }
                     }
                     // The event's own flags go too, so the next such event sets itself up afresh;
@@ -518,8 +518,8 @@ public class CafeEvents : MonoBehaviour
             }
             // The indicator gets brighter as FamousTotal fills. For example, 4 of 10 gives a grey
             // of 0.4.
-            float n = (float)FamousTotal / FamousRequiredTotal;
-            SpecialEventUI.GetComponent<RawImage>().color = new Color(n,n,n, 1);
+            float grey = (float)FamousTotal / FamousRequiredTotal;
+            SpecialEventUI.GetComponent<RawImage>().color = new Color(grey,grey,grey, 1);
             if (!SpecialEventUI.activeSelf)
             {
                 SpecialEventUI.SetActive(true);
@@ -950,11 +950,11 @@ public class CafeEvents : MonoBehaviour
                     GameObject go = selection[toSelect];
 
                     //Instantiate the Rodent
-                    GameObject temp = Instantiate(Pests,go.transform.position,Quaternion.identity, PestsList.transform);
+                    GameObject pest = Instantiate(Pests,go.transform.position,Quaternion.identity, PestsList.transform);
                     // The pest is lowered by 0.25 units below the dining set's position.
-                    temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y - 0.25f, temp.transform.position.z);
+                    pest.transform.position = new Vector3(pest.transform.position.x, pest.transform.position.y - 0.25f, pest.transform.position.z);
 
-                    temp.transform.GetChild(0).GetComponent<PestAI>().SaveLvl(selection[toSelect]);
+                    pest.transform.GetChild(0).GetComponent<PestAI>().SaveLvl(selection[toSelect]);
                     RodentInfestion = true;
                     RodentInfestionTime = 0f;
                     RodentInfestionTimeEnd = 15f;
@@ -1032,10 +1032,10 @@ public class CafeEvents : MonoBehaviour
         GameObject[] list3 = GameObject.FindGameObjectsWithTag("BestComSet");
 
         //It will corrupt a random amount of computers
-        int noOfToClogged = Random.Range(1, list1.Length + list2.Length + list3.Length);
+        int noOfToHack = Random.Range(1, list1.Length + list2.Length + list3.Length);
         int i = 0;
         
-        while (i < noOfToClogged)
+        while (i < noOfToHack)
         {
             int listSelect = Random.Range(0, 3);
             int j = 0;
@@ -1299,13 +1299,13 @@ public class CafeEvents : MonoBehaviour
                     FoodStockBtnEffect = true;
                 }
 
-                float temp = (FoodStockBtnEffect) ? Time.deltaTime : -Time.deltaTime;
+                float step = (FoodStockBtnEffect) ? Time.deltaTime : -Time.deltaTime;
 
                 // Dividing by timeScale keeps the button pulse at real-time speed when the game is
                 // sped up or slowed down, and holds it while paused.
-                temp = Time.timeScale > 0 ? temp / Time.timeScale : 0;
+                step = Time.timeScale > 0 ? step / Time.timeScale : 0;
 
-                    ExpandFoodStockBtn.GetComponent<Image>().color += new Color(temp, temp, temp, 0);
+                    ExpandFoodStockBtn.GetComponent<Image>().color += new Color(step, step, step, 0);
             }
 
         }
