@@ -22,8 +22,8 @@ public class Clock : MonoBehaviour {
     /// </summary>
     void UpdateLarrow()
     {
-        float anglesToSecIn1rd = ((float)ShopStats.Mins / 60) * 360;
-        larrow.GetComponent<RectTransform>().localEulerAngles = new Vector3(0,0,-(int)anglesToSecIn1rd);
+        float anglesToMinsIn1rd = ((float)ShopStats.Mins / 60) * 360;
+        larrow.GetComponent<RectTransform>().localEulerAngles = new Vector3(0,0,-(int)anglesToMinsIn1rd);
     }
 
     void UpdateSarrow()

@@ -89,8 +89,8 @@ public class EventFeedbackUI : MonoBehaviour
 
                 if (sys.main.startColor.color != Color.white)
                 {
-                    var main1 = sys.main;
-                    main1.startColor = Color.white;
+                    var main = sys.main;
+                    main.startColor = Color.white;
                     sys.Clear();
                 }
 

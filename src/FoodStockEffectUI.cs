@@ -12,13 +12,13 @@ public class FoodStockEffectUI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        float temp = target.transform.position.x - transform.position.x;
-        temp *= temp;
-        float temp1 = target.transform.position.y - transform.position.y;
-        temp1 *= temp1;
+        float x = target.transform.position.x - transform.position.x;
+        x *= x;
+        float y = target.transform.position.y - transform.position.y;
+        y *= y;
         // The starting 2D distance is the denominator for the fade; if the icon starts at the
         // target this is zero.
-        initdis = Mathf.Sqrt(temp + temp1);
+        initdis = Mathf.Sqrt(x + y);
         // Speed is in world units per second of unscaled time.
         speed = 80;
     }
@@ -36,11 +36,11 @@ public class FoodStockEffectUI : MonoBehaviour
 
     void UpdateOpacity()
     {
-        float temp = target.transform.position.x - transform.position.x;
-        temp *= temp;
-        float temp1 = target.transform.position.y - transform.position.y;
-        temp1 *= temp1;
-        float dis = Mathf.Sqrt(temp + temp1);
+        float x = target.transform.position.x - transform.position.x;
+        x *= x;
+        float y = target.transform.position.y - transform.position.y;
+        y *= y;
+        float dis = Mathf.Sqrt(x + y);
         GetComponent<Image>().color = new Color(GetComponent<Image>().color.r,
                                                 GetComponent<Image>().color.g,
                                                 GetComponent<Image>().color.b,

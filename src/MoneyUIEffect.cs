@@ -23,11 +23,11 @@ public class MoneyUIEffect : MonoBehaviour
 
         GetComponent<RectTransform>().transform.position += Up ? new Vector3(0, Time.deltaTime * Speed, 0) :
                                                                             new Vector3(0, -Time.deltaTime * Speed, 0);
-        var temp = GetComponent<Text>().color;
+        var color = GetComponent<Text>().color;
         // Alpha falls by 1/TimeEnd per second, so the text fades out over TimeEnd; costs last 3
         // seconds, or 2.5 if Start runs after this call.
-        temp.a -= Time.deltaTime / TimeEnd;
-        GetComponent<Text>().color = temp;
+        color.a -= Time.deltaTime / TimeEnd;
+        GetComponent<Text>().color = color;
         if (TimeNow > TimeEnd)
         {
             Destroy(gameObject);

@@ -15,13 +15,13 @@ public class SeasonController : MonoBehaviour {
 
     RawImage[] Seasons;
 
-    float val;
+    float fadeSpeed;
     // Use this for initialization
     void Start () {
         // Index i is cast to ShopStats.Month, so the array must be ordered Spring, Summer, Autumn,
         // Winter.
         Seasons = new RawImage[] {Spring,Summer,Autumn,Winter};
-        val = 1;
+        fadeSpeed = 1;
     }
 	
 	// Update is called once per frame
@@ -40,9 +40,9 @@ public class SeasonController : MonoBehaviour {
                 if (Seasons[i].GetComponent<RawImage>().color.a < 1)
                 {
                     Color update = Seasons[i].GetComponent<RawImage>().color;
-                    // With val at 1 the fade takes about one second, e.g. 60 frames of 1/60 s each
+                    // With fadeSpeed at 1 the fade takes about one second, e.g. 60 frames of 1/60 s each
                     // add 1.0 alpha.
-                    update.a += Time.deltaTime*val;
+                    update.a += Time.deltaTime*fadeSpeed;
                     Seasons[i].GetComponent<RawImage>().color = update;
                 }
             }

@@ -26,70 +26,70 @@ public class StarsEffect : MonoBehaviour {
         {
             return;
         }
-        RectTransform g1 = GetComponent<RectTransform>();
+        RectTransform rect = GetComponent<RectTransform>();
         RectTransform star = Star.GetComponent<RectTransform>();
-        if (g1.localPosition.x < star.localPosition.x)
+        if (rect.localPosition.x < star.localPosition.x)
         {
             // Snaps to the target once within 1 unit, or one step when a step is longer, so the
             // exact equality check below can succeed instead of overshooting back and forth.
-            if (star.localPosition.x - g1.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
+            if (star.localPosition.x - rect.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
             {
-                g1.localPosition = new Vector3(star.localPosition.x, g1.localPosition.y, g1.localPosition.z);
+                rect.localPosition = new Vector3(star.localPosition.x, rect.localPosition.y, rect.localPosition.z);
             }
             else
             {
                 // Each axis moves at the full speed on its own, so a diagonal path runs about 1.41
                 // times faster than a straight one.
-                g1.localPosition += new Vector3(Time.deltaTime * speed, 0, 0);
+                rect.localPosition += new Vector3(Time.deltaTime * speed, 0, 0);
             }
         }
-        else if (g1.localPosition.x > star.localPosition.x)
+        else if (rect.localPosition.x > star.localPosition.x)
         {
-            if (g1.localPosition.x - star.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
+            if (rect.localPosition.x - star.localPosition.x <= Mathf.Max(1, Time.deltaTime * speed))
             {
-                g1.localPosition = new Vector3(star.localPosition.x, g1.localPosition.y, g1.localPosition.z);
+                rect.localPosition = new Vector3(star.localPosition.x, rect.localPosition.y, rect.localPosition.z);
             }
             else
             {
-                g1.localPosition -= new Vector3(Time.deltaTime * speed, 0, 0);
+                rect.localPosition -= new Vector3(Time.deltaTime * speed, 0, 0);
             }
         }
 
-        if (g1.localPosition.y < star.localPosition.y)
+        if (rect.localPosition.y < star.localPosition.y)
         {
-            if (star.localPosition.y - g1.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
+            if (star.localPosition.y - rect.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
             {
-                g1.localPosition = new Vector3(g1.localPosition.x, star.localPosition.y, g1.localPosition.z);
+                rect.localPosition = new Vector3(rect.localPosition.x, star.localPosition.y, rect.localPosition.z);
             }
             else
             {
-                g1.localPosition += new Vector3(0, Time.deltaTime * speed, 0);
+                rect.localPosition += new Vector3(0, Time.deltaTime * speed, 0);
             }
         }
-        else if (g1.localPosition.y > star.localPosition.y)
+        else if (rect.localPosition.y > star.localPosition.y)
         {
-            if (g1.localPosition.y - star.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
+            if (rect.localPosition.y - star.localPosition.y <= Mathf.Max(1, Time.deltaTime * speed))
             {
-                g1.localPosition = new Vector3(g1.localPosition.x, star.localPosition.y, g1.localPosition.z);
+                rect.localPosition = new Vector3(rect.localPosition.x, star.localPosition.y, rect.localPosition.z);
             }
             else
             {
-                g1.localPosition -= new Vector3(0, Time.deltaTime * speed, 0);
+                rect.localPosition -= new Vector3(0, Time.deltaTime * speed, 0);
             }
         }
         // Alpha drops by 1 per second, so after 1 second the star is invisible even if it has not
         // yet arrived.
-        g1.GetComponent<RawImage>().color -= new Color(0, 0, 0, Time.deltaTime);
+        rect.GetComponent<RawImage>().color -= new Color(0, 0, 0, Time.deltaTime);
 
         // Exact float comparison works only because the snaps above copy the target's coordinates.
-        if (g1.localPosition.x == star.localPosition.x)
+        if (rect.localPosition.x == star.localPosition.x)
         {
-            if (g1.localPosition.y == star.localPosition.y)
+            if (rect.localPosition.y == star.localPosition.y)
             {
                 Destroy(this.gameObject);
             }
         }
-        transform.GetComponent<RectTransform>().localPosition = g1.localPosition;
+        transform.GetComponent<RectTransform>().localPosition = rect.localPosition;
         star.GetComponent<RectTransform>().localPosition = star.localPosition;
     }
 
