@@ -394,10 +394,10 @@ public class FinancialInformation : MonoBehaviour
     /// Restores the old page's button and hides its page, then greys out and shows the new one; the
     /// order relies on Current still naming the old page at the first call.
     /// </summary>
-    public void UpdateBtn(StatsPageNo num)
+    public void UpdateBtn(StatsPageNo page)
     {
         BtnEnable(GetPageLink());
-        Current = num;
+        Current = page;
         DisableBtnAndShowInfo(GetPageLink());
     }
 }

@@ -618,11 +618,11 @@ public class ShopStats : MonoBehaviour
             MoneyController.MoneyStartNegativeEffect();
 
 
-            Text temp = Instantiate(MoneyTextEffect);
-            temp.transform.SetParent(TextSpawnArea.transform);
-            temp.transform.position = MoneyTextEffect.transform.position;
-            temp.gameObject.SetActive(true);
-            temp.GetComponent<MoneyUIEffect>().UpdateMinusText(System.Math.Round(amount, 2));
+            Text moneyText = Instantiate(MoneyTextEffect);
+            moneyText.transform.SetParent(TextSpawnArea.transform);
+            moneyText.transform.position = MoneyTextEffect.transform.position;
+            moneyText.gameObject.SetActive(true);
+            moneyText.GetComponent<MoneyUIEffect>().UpdateMinusText(System.Math.Round(amount, 2));
 
         }
         if (others)
@@ -648,11 +648,11 @@ public class ShopStats : MonoBehaviour
                 MoneyController.togglecol = true;
             }
 
-            Text temp = Instantiate(MoneyTextEffect);
-            temp.transform.SetParent(TextSpawnArea.transform);
-            temp.transform.position = MoneyTextEffect.transform.position;
-            temp.gameObject.SetActive(true);
-            temp.GetComponent<MoneyUIEffect>().UpdateAddText(System.Math.Round(amount, 2));
+            Text moneyText = Instantiate(MoneyTextEffect);
+            moneyText.transform.SetParent(TextSpawnArea.transform);
+            moneyText.transform.position = MoneyTextEffect.transform.position;
+            moneyText.gameObject.SetActive(true);
+            moneyText.GetComponent<MoneyUIEffect>().UpdateAddText(System.Math.Round(amount, 2));
             MoneyController.MoneyEarn += Random.Range(3, 6);
 
             OverallInfo.DailyStats.Earn += System.Math.Round(amount, 2);
@@ -961,12 +961,12 @@ public class ShopStats : MonoBehaviour
     /// </summary>
     Computer[] UpdateList(Computer[] comps)
     {
-        Computer[] temp = new Computer[comps.Length - 1];
-        for (int i = 0; i < temp.Length; i++)
+        Computer[] rest = new Computer[comps.Length - 1];
+        for (int i = 0; i < rest.Length; i++)
         {
-            temp[i] = comps[i + 1];
+            rest[i] = comps[i + 1];
         }
-        return temp;
+        return rest;
     }
 
     /// <summary>
