@@ -22,7 +22,7 @@ public class Clock : MonoBehaviour {
     /// </summary>
     void UpdateLarrow()
     {
-        float anglesToMinsIn1rd = ((float)ShopStats.Mins / 60) * 360;
+        float anglesToMinsIn1rd = (ShopStats.Mins / 60) * 360;
         larrow.GetComponent<RectTransform>().localEulerAngles = new Vector3(0,0,-(int)anglesToMinsIn1rd);
     }
 

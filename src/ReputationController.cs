@@ -211,7 +211,7 @@ public class ReputationController : MonoBehaviour {
 					return;
 				}
 
-				RawImage cloneint = Instantiate (Stars) as RawImage;
+				RawImage cloneint = Instantiate (Stars);
 
 				cloneint.GetComponent<RectTransform> ().transform.SetParent (GameObject.FindGameObjectWithTag ("ReputationStarUI").GetComponent<RectTransform>());
 				cloneint.GetComponent<RectTransform> ().transform.localPosition = new Vector3 (100, -100, 0);
