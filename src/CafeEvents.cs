@@ -290,10 +290,10 @@ public class CafeEvents : MonoBehaviour
                 {
                     if (eventnow == Events.RodentsInfestion)
                     {
-                        GameObject[] Pests = GameObject.FindGameObjectsWithTag("Pest");
-                        for (int i = 0; i < Pests.Length; i++)
+                        GameObject[] pests = GameObject.FindGameObjectsWithTag("Pest");
+                        for (int i = 0; i < pests.Length; i++)
                         {
-                            Destroy(Pests[i].gameObject);
+                            Destroy(pests[i].gameObject);
                         }
                     }
                     // The event's own flags go too, so the next such event sets itself up afresh;
@@ -472,7 +472,7 @@ public class CafeEvents : MonoBehaviour
             EventJustEndTime = 0f;
             GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.Events, 1f);
             NPCNotification.GetComponent<NPCNotificationController>().UpdateEventInfo();
-            CafeAchievements.AchievementList[8].Current ++;
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.Events].Current ++;
         }
     }
     
@@ -518,8 +518,8 @@ public class CafeEvents : MonoBehaviour
             }
             // The indicator gets brighter as FamousTotal fills. For example, 4 of 10 gives a grey
             // of 0.4.
-            float n = ((float)CafeEvents.FamousTotal)/((float)CafeEvents.FamousRequiredTotal);
-            SpecialEventUI.GetComponent<RawImage>().color = new Color(n,n,n, 1);
+            float grey = (float)FamousTotal / FamousRequiredTotal;
+            SpecialEventUI.GetComponent<RawImage>().color = new Color(grey,grey,grey, 1);
             if (!SpecialEventUI.activeSelf)
             {
                 SpecialEventUI.SetActive(true);
@@ -547,7 +547,7 @@ public class CafeEvents : MonoBehaviour
 
             // While Famous is active, the icon and overlay get new random colours every frame. The
             // overlay alpha stays between 128 and 255.
-            SpecialEventUI.GetComponent<RawImage>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)255);
+            SpecialEventUI.GetComponent<RawImage>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), 255);
 
             SpecialEventUIEffect.GetComponent<Image>().color = new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(128, 256));
 
@@ -669,7 +669,7 @@ public class CafeEvents : MonoBehaviour
                 FamousScale = 0.5f;
                 Famous = true;
                 GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.SpecialEvent, 1);
-                CafeAchievements.AchievementList[9].Current++;
+                CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.SpecialEvents].Current++;
 
                 FamousParticleTime = 0f;
                 FamousParticleTimeEnd = 30f;
@@ -950,11 +950,11 @@ public class CafeEvents : MonoBehaviour
                     GameObject go = selection[toSelect];
 
                     //Instantiate the Rodent
-                    GameObject temp = Instantiate(Pests,go.transform.position,Quaternion.identity, PestsList.transform);
+                    GameObject pest = Instantiate(Pests,go.transform.position,Quaternion.identity, PestsList.transform);
                     // The pest is lowered by 0.25 units below the dining set's position.
-                    temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y - 0.25f, temp.transform.position.z);
+                    pest.transform.position = new Vector3(pest.transform.position.x, pest.transform.position.y - 0.25f, pest.transform.position.z);
 
-                    temp.transform.GetChild(0).GetComponent<PestAI>().SaveLvl(selection[toSelect]);
+                    pest.transform.GetChild(0).GetComponent<PestAI>().SaveLvl(selection[toSelect]);
                     RodentInfestion = true;
                     RodentInfestionTime = 0f;
                     RodentInfestionTimeEnd = 15f;
@@ -1032,10 +1032,10 @@ public class CafeEvents : MonoBehaviour
         GameObject[] list3 = GameObject.FindGameObjectsWithTag("BestComSet");
 
         //It will corrupt a random amount of computers
-        int noOfToClogged = Random.Range(1, list1.Length + list2.Length + list3.Length);
+        int noOfToHack = Random.Range(1, list1.Length + list2.Length + list3.Length);
         int i = 0;
         
-        while (i < noOfToClogged)
+        while (i < noOfToHack)
         {
             int listSelect = Random.Range(0, 3);
             int j = 0;
@@ -1194,7 +1194,7 @@ public class CafeEvents : MonoBehaviour
             OrderAmt = MaxFoodStock - FoodStock;
 
             if (!ShopStats.tutorial)
-                CafeAchievements.AchievementList[11].Current += OrderAmt;
+                CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.FoodOrdered].Current += OrderAmt;
 
             DeliveryTime = 0f;
             // Delivery takes 3 to 5 seconds.
@@ -1299,13 +1299,13 @@ public class CafeEvents : MonoBehaviour
                     FoodStockBtnEffect = true;
                 }
 
-                float temp = (FoodStockBtnEffect) ? Time.deltaTime : -Time.deltaTime;
+                float step = (FoodStockBtnEffect) ? Time.deltaTime : -Time.deltaTime;
 
                 // Dividing by timeScale keeps the button pulse at real-time speed when the game is
                 // sped up or slowed down, and holds it while paused.
-                temp = Time.timeScale > 0 ? temp / Time.timeScale : 0;
+                step = Time.timeScale > 0 ? step / Time.timeScale : 0;
 
-                    ExpandFoodStockBtn.GetComponent<Image>().color += new Color(temp, temp, temp, 0);
+                    ExpandFoodStockBtn.GetComponent<Image>().color += new Color(step, step, step, 0);
             }
 
         }

@@ -228,7 +228,7 @@ public class ShopStats : MonoBehaviour
             // An hour of 24 wraps to 0. Reaching the Close hour marks the shop as not open, and
             // every other hour marks it open.
             Hrs = timeupdate == 24 ? 0 : timeupdate;
-            OpenShop = timeupdate == (int)CafeTime.Close ? false : true;
+            OpenShop = timeupdate != (int)CafeTime.Close;
         }
 
         /// <summary>
@@ -618,11 +618,11 @@ public class ShopStats : MonoBehaviour
             MoneyController.MoneyStartNegativeEffect();
 
 
-            Text temp = Instantiate(MoneyTextEffect);
-            temp.transform.SetParent(TextSpawnArea.transform);
-            temp.transform.position = MoneyTextEffect.transform.position;
-            temp.gameObject.SetActive(true);
-            temp.GetComponent<MoneyUIEffect>().UpdateMinusText(System.Math.Round(amount, 2));
+            Text moneyText = Instantiate(MoneyTextEffect);
+            moneyText.transform.SetParent(TextSpawnArea.transform);
+            moneyText.transform.position = MoneyTextEffect.transform.position;
+            moneyText.gameObject.SetActive(true);
+            moneyText.GetComponent<MoneyUIEffect>().UpdateMinusText(System.Math.Round(amount, 2));
 
         }
         if (others)
@@ -648,11 +648,11 @@ public class ShopStats : MonoBehaviour
                 MoneyController.togglecol = true;
             }
 
-            Text temp = Instantiate(MoneyTextEffect);
-            temp.transform.SetParent(TextSpawnArea.transform);
-            temp.transform.position = MoneyTextEffect.transform.position;
-            temp.gameObject.SetActive(true);
-            temp.GetComponent<MoneyUIEffect>().UpdateAddText(System.Math.Round(amount, 2));
+            Text moneyText = Instantiate(MoneyTextEffect);
+            moneyText.transform.SetParent(TextSpawnArea.transform);
+            moneyText.transform.position = MoneyTextEffect.transform.position;
+            moneyText.gameObject.SetActive(true);
+            moneyText.GetComponent<MoneyUIEffect>().UpdateAddText(System.Math.Round(amount, 2));
             MoneyController.MoneyEarn += Random.Range(3, 6);
 
             OverallInfo.DailyStats.Earn += System.Math.Round(amount, 2);
@@ -667,7 +667,7 @@ public class ShopStats : MonoBehaviour
 
         GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.Money, (float)(System.Math.Round(amount, 2) + System.Math.Round(tips, 2)));
         if (!tutorial)
-            CafeAchievements.AchievementList[1].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.MoneyAccumulated].Current += (float)System.Math.Round(amount, 2) + (float)System.Math.Round(tips, 2);
         OverallInfo.Money += System.Math.Round(amount, 2) + System.Math.Round(tips, 2);
     }
 
@@ -789,8 +789,7 @@ public class ShopStats : MonoBehaviour
         }
 
         // This is 12-hour display. Hour 12 stays 12 with PM, and hour 0 shows as 00 AM.
-        string temp = (StatsofGame.GetCurrentHrs() > 12 ? StatsofGame.GetCurrentHrs() - 12 : StatsofGame.GetCurrentHrs()).ToString("00") + " : " + ((int)Mins).ToString("00") + (StatsofGame.GetCurrentHrs() <= 11 ? " AM " : " PM");
-        ShopTime.text = temp.ToString();
+        ShopTime.text = (StatsofGame.GetCurrentHrs() > 12 ? StatsofGame.GetCurrentHrs() - 12 : StatsofGame.GetCurrentHrs()).ToString("00") + " : " + ((int)Mins).ToString("00") + (StatsofGame.GetCurrentHrs() <= 11 ? " AM " : " PM");
 
         
         if(TimeToCloseUI)
@@ -808,8 +807,7 @@ public class ShopStats : MonoBehaviour
                 // This is the fraction of opening hours that have passed. For example, at 14:30 it
                 // gives (14 - 10) / 8 = 0.5, plus 0.5 * 0.1 = 0.55.
                 float TimeHrs = (StatsofGame.GetCurrentHrs() - (int)CafeTime.Open) / (float)( (int)CafeTime.Close - (int)CafeTime.Open);
-                Vector3 tempscale = new Vector3(TimeHrs + ((Mins / 60.0f) * 0.1f), 1, 1);
-                TimeToCloseUI.transform.localScale = tempscale;
+                TimeToCloseUI.transform.localScale = new Vector3(TimeHrs + ((Mins / 60.0f) * 0.1f), 1, 1);
             }
        }
     }
@@ -963,12 +961,12 @@ public class ShopStats : MonoBehaviour
     /// </summary>
     Computer[] UpdateList(Computer[] comps)
     {
-        Computer[] temp = new Computer[comps.Length - 1];
-        for (int i = 0; i < temp.Length; i++)
+        Computer[] rest = new Computer[comps.Length - 1];
+        for (int i = 0; i < rest.Length; i++)
         {
-            temp[i] = comps[i + 1];
+            rest[i] = comps[i + 1];
         }
-        return temp;
+        return rest;
     }
 
     /// <summary>
