@@ -121,9 +121,9 @@ public class FadeGameObjects : MonoBehaviour
 	}
 
 	//Using top code, we can now fade using the bool conditon. WE have to check if it has argb in the first place, using hasproperty function to check if the property is there
-	private void Fade(Fading fadingOut)
+	private void Fade(Fading fading)
 	{
-		switch (fadingOut)
+		switch (fading)
 		{
             // if the fadein is true, means its started fading in, we fade in at the fading speed per second
 		case Fading.FadeIn:

@@ -164,16 +164,16 @@ public class FadeLogo : MonoBehaviour {
 		string name = GetLogoName (logo);
 
 		//Array of all the selectable image which is on the canvas
-		Image[] temp = GetComponentsInChildren<Image> ();
+		Image[] images = GetComponentsInChildren<Image> ();
 
         //check the whole array
-		for(int i = 0; i < temp.Length; i++)
+		for(int i = 0; i < images.Length; i++)
 		{
 			// The last child whose name matches wins. If none match, m_image keeps its previous
 			// value.
-			if( temp[i].gameObject.name == name)
+			if( images[i].gameObject.name == name)
 			{
-				m_image = temp[i];
+				m_image = images[i];
 			}
 		}
 	}
