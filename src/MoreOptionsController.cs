@@ -404,8 +404,7 @@ public class MoreOptionsController : MonoBehaviour {
 						if (Achievementbtneffect) {
 							colorChange *= -1f;
 						}
-						Image UIImage = Btn.GetComponent<Image> ();
-						UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+						Btn.GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 					} else if (!OptionsList.activeSelf) {
 						if (GetComponent<Image> ().color.r >= 1f) {
 							Listbtneffect = true;
@@ -417,8 +416,7 @@ public class MoreOptionsController : MonoBehaviour {
 						if (Listbtneffect) {
 							colorChange *= -1f;
 						}
-						Image UIImage = GetComponent<Image> ();
-						UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+						GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 					}
 				}
 			}
@@ -446,8 +444,7 @@ public class MoreOptionsController : MonoBehaviour {
 				if (Listbtneffect) {
 					colorChange *= -1f;
 				}
-				Image UIImage = GetComponent<Image> ();
-				UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+				GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 				
 			} else if (OptionsList.activeSelf && Options [0].transform.localScale == Vector3.zero) {
 				GameObject Btn = OptionsList.transform.Find ("CallBtn").gameObject;
@@ -460,8 +457,7 @@ public class MoreOptionsController : MonoBehaviour {
 				if (Callbtneffect) {
 					colorChange *= -1f;
 				}
-				Image UIImage = Btn.GetComponent<Image> ();
-				UIImage.color += new Color (0f, -colorChange, -colorChange, 0f);
+				Btn.GetComponent<Image> ().color += new Color (0f, -colorChange, -colorChange, 0f);
 				GetComponent<Image> ().color = Color.white;
 			}
 		}
