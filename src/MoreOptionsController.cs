@@ -360,8 +360,7 @@ public class MoreOptionsController : MonoBehaviour {
 		CafeEvents.MaxFoodStock += CafeEvents.SizeOfExpansion;
 		CafeEvents.CostOfExpansion *= 2;
 		CafeEvents.ExpansionAllowed = false;
-		// Slot 12 of the achievement list counts expansions.
-		CafeAchievements.AchievementList [12].Current++;
+		CafeAchievements.AchievementList [(int)CafeAchievements.TypeOfAchievement.FoodStockExpanded].Current++;
 	}
 
 	public void CancelFoodStockSize(GameObject obj){
