@@ -360,8 +360,7 @@ public class MoreOptionsController : MonoBehaviour {
 		CafeEvents.MaxFoodStock += CafeEvents.SizeOfExpansion;
 		CafeEvents.CostOfExpansion *= 2;
 		CafeEvents.ExpansionAllowed = false;
-		// Slot 12 of the achievement list counts expansions.
-		CafeAchievements.AchievementList [12].Current++;
+		CafeAchievements.AchievementList [(int)CafeAchievements.TypeOfAchievement.FoodStockExpanded].Current++;
 	}
 
 	public void CancelFoodStockSize(GameObject obj){
@@ -404,8 +403,7 @@ public class MoreOptionsController : MonoBehaviour {
 						if (Achievementbtneffect) {
 							colorChange *= -1f;
 						}
-						Image UIImage = Btn.GetComponent<Image> ();
-						UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+						Btn.GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 					} else if (!OptionsList.activeSelf) {
 						if (GetComponent<Image> ().color.r >= 1f) {
 							Listbtneffect = true;
@@ -417,8 +415,7 @@ public class MoreOptionsController : MonoBehaviour {
 						if (Listbtneffect) {
 							colorChange *= -1f;
 						}
-						Image UIImage = GetComponent<Image> ();
-						UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+						GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 					}
 				}
 			}
@@ -446,8 +443,7 @@ public class MoreOptionsController : MonoBehaviour {
 				if (Listbtneffect) {
 					colorChange *= -1f;
 				}
-				Image UIImage = GetComponent<Image> ();
-				UIImage.color += new Color (colorChange, colorChange, colorChange, 0f);
+				GetComponent<Image> ().color += new Color (colorChange, colorChange, colorChange, 0f);
 				
 			} else if (OptionsList.activeSelf && Options [0].transform.localScale == Vector3.zero) {
 				GameObject Btn = OptionsList.transform.Find ("CallBtn").gameObject;
@@ -460,8 +456,7 @@ public class MoreOptionsController : MonoBehaviour {
 				if (Callbtneffect) {
 					colorChange *= -1f;
 				}
-				Image UIImage = Btn.GetComponent<Image> ();
-				UIImage.color += new Color (0f, -colorChange, -colorChange, 0f);
+				Btn.GetComponent<Image> ().color += new Color (0f, -colorChange, -colorChange, 0f);
 				GetComponent<Image> ().color = Color.white;
 			}
 		}
