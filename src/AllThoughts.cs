@@ -39,15 +39,15 @@ public class AllThoughts : MonoBehaviour {
     /// </summary>
     public static string GetAThought(ThoughtType type, int index = 0, bool random = false, int start = 0, int end = 0)
     {
-        switch ((int)type)
+        switch (type)
         {
-            case (int)ThoughtType.Game:
+            case ThoughtType.Game:
                 return GetThought(Gaming, index, random, start, end);
-            case (int)ThoughtType.Toilet:
+            case ThoughtType.Toilet:
                 return GetThought(Toilet, index, random, start, end);
-            case (int)ThoughtType.Bladder:
+            case ThoughtType.Bladder:
                 return GetThought(Bladder, index, random, start, end);
-            case (int)ThoughtType.Hunger:
+            case ThoughtType.Hunger:
                 return GetThought(Hunger, index, random, start, end);
         }
 

@@ -95,9 +95,9 @@ public class CustomerStoreyChecker : MonoBehaviour {
         var prev = otherlvl - range;
         var next = otherlvl + range;
 
-        switch ((int)type)
+        switch (type)
         {
-            case (int)FindType.Dining:
+            case FindType.Dining:
 
                 // range rises once for each side that is searched, so at a middle storey range can
                 // jump by two in one pass. The loop still ends because range is at least 1 here
@@ -211,7 +211,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
                     }
                 }
                 break;
-            case (int)FindType.Toilet:
+            case FindType.Toilet:
 
                 while (range < (int)Lvl.End)
                 {

@@ -39,9 +39,8 @@ public class DiningTableFood : MonoBehaviour {
     /// </summary>
     public void UpdateFood(GameObject cus)
     {
-        // Both casts to double keep the division from truncating; a StatsDefault of zero would
-        // give infinity or NaN.
-        double hung = (double)((double)cus.GetComponent<CustomerInformation>().Info.NeedsStats[0] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault)*100;
+        // A StatsDefault of zero would give infinity or NaN.
+        double hung = cus.GetComponent<CustomerInformation>().Info.NeedsStats[0] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault*100;
         // objnow is false for cake and true for ice cream, as set by ShowFood.
         if (!objnow) {
             // Only one branch fires per call, so lower tiers are hidden only if UpdateFood ran

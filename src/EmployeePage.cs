@@ -65,28 +65,28 @@ public class EmployeePage : MonoBehaviour
 			for(int i = 0; i < EmployeesStats.EmployeeList.List.Length; i++){
 				totalcosts += EmployeesStats.EmployeeList.List[i].Employee.GetComponent<EmployeeInfo>().GetSalaryTotal();
 			}
-			Info.text = "Total Workers: " + EmployeesStats.TotalEmployees.ToString() + ", Total Salary: " + ((double)totalcosts).ToString("C");
+			Info.text = "Total Workers: " + EmployeesStats.TotalEmployees.ToString() + ", Total Salary: " + totalcosts.ToString("C");
 		}
 		else if(list.value == 1){
 			double totalcosts =0;
 			for(int i = 0; i < EmployeesStats.EmployeeList.List.Length; i++){
 				if(EmployeesStats.EmployeeList.List[i].Salary == ShopStats.WorkersSalary.Technician) totalcosts += EmployeesStats.EmployeeList.List[i].Employee.GetComponent<EmployeeInfo>().GetSalaryTotal();
 			}
-			Info.text = "Total Technicians: " + EmployeesStats.TechnicianTotal.ToString() + ", Total Salary: " + ((double)totalcosts).ToString("C");
+			Info.text = "Total Technicians: " + EmployeesStats.TechnicianTotal.ToString() + ", Total Salary: " + totalcosts.ToString("C");
 		}
 		else if(list.value == 2){
 			double totalcosts =0;
 			for(int i = 0; i < EmployeesStats.EmployeeList.List.Length; i++){
 				if(EmployeesStats.EmployeeList.List[i].Salary == ShopStats.WorkersSalary.Cleaner) totalcosts += EmployeesStats.EmployeeList.List[i].Employee.GetComponent<EmployeeInfo>().GetSalaryTotal();
 			}
-			Info.text = "Total Cleaners: " + EmployeesStats.CleanerTotal.ToString() + ", Total Salary: " + ((double)totalcosts).ToString("C");
+			Info.text = "Total Cleaners: " + EmployeesStats.CleanerTotal.ToString() + ", Total Salary: " + totalcosts.ToString("C");
 		}
 		else if(list.value == 3){
 			double totalcosts =0;
 			for(int i = 0; i < EmployeesStats.EmployeeList.List.Length; i++){
 				if(EmployeesStats.EmployeeList.List[i].Salary == ShopStats.WorkersSalary.Waiter) totalcosts += EmployeesStats.EmployeeList.List[i].Employee.GetComponent<EmployeeInfo>().GetSalaryTotal();
 			}
-			Info.text = "Total Waiters: " + EmployeesStats.WaiterTotal.ToString() + ", Total Salary: " + ((double)totalcosts).ToString("C");
+			Info.text = "Total Waiters: " + EmployeesStats.WaiterTotal.ToString() + ", Total Salary: " + totalcosts.ToString("C");
 		}
 	}
 	

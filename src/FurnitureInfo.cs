@@ -56,9 +56,6 @@ public class FurnitureInfo : MonoBehaviour {
         Best = 500
     }
 
-    /// <summary>
-    /// The integer values are compared directly elsewhere; 0 is used as a shortcut for Gaming.
-    /// </summary>
     public enum FurnitureType
     {
         Gaming = 0,
@@ -289,7 +286,7 @@ public class FurnitureInfo : MonoBehaviour {
                 WaitingTime = WaitingEndTime/2;
                 break;
             case CustomerFactory.CustomerType.Adult:
-                WaitingTime = (float)2 / (float)3 * WaitingEndTime;
+                WaitingTime = 2f / 3f * WaitingEndTime;
                 break;
             default:
                 break;
@@ -505,7 +502,7 @@ public class FurnitureInfo : MonoBehaviour {
 
     private void UpdateGamingStatus()
     {
-        if ((int)type == 0)
+        if (type == FurnitureType.Gaming)
             customer.GetComponent<CustomerInformation>().Info.playtime -= Time.deltaTime;
     }
 
@@ -515,7 +512,7 @@ public class FurnitureInfo : MonoBehaviour {
     void DecreaseStats()
     {
         // Non-computer furniture lowers needs only while the customer is in the Gaming action.
-        if ((int)type != 0)
+        if (type != FurnitureType.Gaming)
             if (customer.GetComponent<CustomerInformation>().Info.Action != CustomerFactory.StatesOfAction.Gaming)
                 return;
         if (dec) {
@@ -715,7 +712,7 @@ public class FurnitureInfo : MonoBehaviour {
     void UpdateAnimationOfComputer()
     {
         // Only computers with a screen assigned are animated.
-        if ((int)type != 0 || !ComputerScreen)   //Do this only for computer stuffs
+        if (type != FurnitureType.Gaming || !ComputerScreen)   //Do this only for computer stuffs
             return;
         if(!customer)
         {
