@@ -225,7 +225,7 @@ public class CustomerFactory : MonoBehaviour {
 
             // Any value set here is replaced two lines below when NeedsStats is rebuilt.
             if (Action == StatesOfAction.QEat)
-                NeedsStats[0] = UnityEngine.Random.Range((int)StatsDefault / 3f, (int)StatsDefault);
+                NeedsStats[(int)NeedsType.Hunger] = UnityEngine.Random.Range((int)StatsDefault / 3f, (int)StatsDefault);
 
             // Example: Teen default 150 with a roll of 80 gives a need of 120.
             NeedsStats = UpdateNewNeeds((int)StatsDefault);

@@ -204,7 +204,7 @@ public class CustomerInformation : MonoBehaviour {
         }
 
         int shown = com.IsSpoiled() ? (int)CustomerFeedbackUI.TypeOfFeedback.ComBroke : -1;
-        if (Percent(0) < (int)CustomerFactory.CustomerHungerState.Low)
+        if (Percent((int)CustomerFactory.NeedsType.Hunger) < (int)CustomerFactory.CustomerHungerState.Low)
         {
             GetComponent<CustomerHunger>().FindSeat();
             if (Info.Action != CustomerFactory.StatesOfAction.Gaming)
@@ -213,14 +213,14 @@ public class CustomerInformation : MonoBehaviour {
                 NoFeedback();
                 return;
             }
-            if (Info.NeedsStats[0] <= 0)
+            if (Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] <= 0)
             {
                 GiveUp(ShopStats.EachDay.CusStats.Hungry);
                 return;
             }
             shown = (int)CustomerFeedbackUI.TypeOfFeedback.NoFood;
         }
-        if (Percent(1) < (int)CustomerFactory.CustomerBladderState.Low)
+        if (Percent((int)CustomerFactory.NeedsType.Bladder) < (int)CustomerFactory.CustomerBladderState.Low)
         {
             GetComponent<CustomerToliet>().FindToliet();
             if (Info.Action != CustomerFactory.StatesOfAction.Gaming)
@@ -228,7 +228,7 @@ public class CustomerInformation : MonoBehaviour {
                 NoFeedback();
                 return;
             }
-            if (Info.NeedsStats[1] <= 0)
+            if (Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] <= 0)
             {
                 GiveUp(ShopStats.EachDay.CusStats.Urgent);
                 return;
@@ -294,7 +294,7 @@ public class CustomerInformation : MonoBehaviour {
     void Toilet()
     {
         Info.toilettime += Time.deltaTime;
-        if (Percent(1) < (int)CustomerFactory.CustomerBladderState.High)
+        if (Percent((int)CustomerFactory.NeedsType.Bladder) < (int)CustomerFactory.CustomerBladderState.High)
             return;
         Release(Info.Destination);
         if (CafeTutorialQuest.ListofQuests[1].Quest == TutorialQuests.TypeOfQuest.UrgentCustomers && CafeTutorialQuest.ListofQuests[1].Accepted
@@ -442,9 +442,9 @@ public class CustomerInformation : MonoBehaviour {
         {
             Info.dectimer = 0;
             GetComponent<RubbishGenerator>().UpdateTrashEffectsOnHappiness();
-            if (Percent(0) < (int)CustomerFactory.CustomerHungerState.Low)
+            if (Percent((int)CustomerFactory.NeedsType.Hunger) < (int)CustomerFactory.CustomerHungerState.Low)
                 Info.Happiness -= HappinessStep;
-            if (Percent(1) < (int)CustomerFactory.CustomerBladderState.Low)
+            if (Percent((int)CustomerFactory.NeedsType.Bladder) < (int)CustomerFactory.CustomerBladderState.Low)
                 Info.Happiness -= HappinessStep;
             if (waiting || broken)
                 Info.Happiness -= HappinessStep;

@@ -40,7 +40,7 @@ public class DiningTableFood : MonoBehaviour {
     public void UpdateFood(GameObject cus)
     {
         // A StatsDefault of zero would give infinity or NaN.
-        double hung = cus.GetComponent<CustomerInformation>().Info.NeedsStats[0] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault*100;
+        double hung = cus.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault*100;
         // objnow is false for cake and true for ice cream, as set by ShowFood.
         if (!objnow) {
             // Only one branch fires per call, so lower tiers are hidden only if UpdateFood ran
@@ -123,7 +123,7 @@ public class DiningTableFood : MonoBehaviour {
         // tutorial objective.
         GameObject.Find("ShopInfo").GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.CustomerToServe, 1);
         if(!ShopStats.tutorial)
-            CafeAchievements.AchievementList[7].Current++;
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.FoodServed].Current++;
 
         if (CafeTutorialQuest.ListofQuests[0].Quest == TutorialQuests.TypeOfQuest.HungryCustomers && CafeTutorialQuest.ListofQuests[0].Accepted)
             if(CafeTutorialQuest.ListofQuests[0].Objective < CafeTutorialQuest.ListofQuests[0].ObjectiveComplete)

@@ -211,8 +211,8 @@ public class FurnitureInfo : MonoBehaviour {
                 away = false;
                 wait = false;
            }
-            // An event value of 0 clears this piece's event flag.
-            if ((int)CafeEvents.eventnow == 0)
+            // No event running clears this piece's event flag.
+            if (CafeEvents.eventnow == CafeEvents.Events.None)
                 EventOn = false;
 
             StopDecrease();
@@ -398,7 +398,7 @@ public class FurnitureInfo : MonoBehaviour {
             {
                 customer.GetComponent<CustomerInformation>().IncreaseStat((int)CustomerFactory.NeedsType.Hunger, (int)increase);
                 // Eating also takes 0.05 from the bladder stat on each tick.
-                customer.GetComponent<CustomerInformation>().Info.NeedsStats[1] -= .05f;
+                customer.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] -= .05f;
                 GetComponent<DiningTableFood>().UpdateFood(customer);
 
             }

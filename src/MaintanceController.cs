@@ -119,7 +119,7 @@ public class MaintanceController : MonoBehaviour {
     /// </summary>
     public void ReplaceMaxPC()
     {
-        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Poor, maxcomp[0]);
+        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Poor, maxcomp[(int)ShopStats.ReplaceCompType.Poor]);
         UpdateMaxPCPrice();
         CancelUpdateReplaceAllCost();
     }
@@ -132,7 +132,7 @@ public class MaintanceController : MonoBehaviour {
     }
     public void ReplaceMaxAC()
     {
-        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Average, maxcomp[1]);
+        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Average, maxcomp[(int)ShopStats.ReplaceCompType.Average]);
         UpdateMaxACPrice();
         CancelUpdateReplaceAllCost();
     }
@@ -145,7 +145,7 @@ public class MaintanceController : MonoBehaviour {
     }
     public void ReplaceMaxBC()
     {
-        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Best, maxcomp[2]);
+        GetComponent<ShopStats>().ReplaceList(ShopStats.ReplaceCompType.Best, maxcomp[(int)ShopStats.ReplaceCompType.Best]);
         UpdateMaxBCPrice();
         CancelUpdateReplaceAllCost();
     }

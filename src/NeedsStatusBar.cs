@@ -81,11 +81,11 @@ public class NeedsStatusBar : MonoBehaviour {
 		if (!this.GetComponent<CustomerInformation> ().Leave ())
 		{
 			// for health status, we only account the health
-			double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[0] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
+			double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
 			d1 = h1;
 
 			// for bladder, we only account the bladder
-			double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[1] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault) ;
+			double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault) ;
 			d2 = h2;
 
 
@@ -219,7 +219,7 @@ public class NeedsStatusBar : MonoBehaviour {
             // we would like to check the needs', happiness to overall display on UI
 
             // for health status, we only account the health
-            double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[0] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
+            double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
 
             line = this.GetComponent<CustomerInformation>().Info.Type.ToString() + "\n";
 
@@ -228,7 +228,7 @@ public class NeedsStatusBar : MonoBehaviour {
             d1 = h1;
 
             // for bladder, we only account the bladder
-            double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[1] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
+            double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
             d2 = h2;
             // the sanitary bar shows the shop's rubbish, as the per-frame update does
             d3 = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
@@ -313,7 +313,7 @@ public class NeedsStatusBar : MonoBehaviour {
 			else if (this.GetComponent<CustomerInformation> ().Info.Action == CustomerFactory.StatesOfAction.QToilet) 
 			{
 				// if bladder is more than 25
-				if (this.GetComponent<CustomerInformation> ().Info.NeedsStats [1] > 25)
+				if (this.GetComponent<CustomerInformation> ().Info.NeedsStats [(int)CustomerFactory.NeedsType.Bladder] > 25)
 				{
 					return AllThoughts.GetAThought (AllThoughts.ThoughtType.Bladder, 0, true, 0, 3);
 				}
