@@ -65,12 +65,12 @@ public class CustomerNeedsScript : MonoBehaviour {
     /// returns without drawing.
     /// </summary>
     public void ShowInfo(string text, CustomerFactory.CustomerType type, double hunger, double urgent, double trash, string comment, bool showstats = true, GameObject cus = null) {
-        // Reads inverted: it is false on the call that takes a new visitor, which is when the
+        // False only on the call that takes a new visitor, which is when the
         // panel is moved.
-        bool first = true;
+        bool held = true;
         if (!Customer) {
             Customer = cus;
-            first = false;
+            held = false;
         } else {
             if (showstattime < showstattimeend && Customer != cus) return;
             if(showstattime >= showstattimeend && Customer != cus) {
@@ -79,7 +79,7 @@ public class CustomerNeedsScript : MonoBehaviour {
             }
         }
 
-        if (pos != Input.mousePosition && !first) {
+        if (pos != Input.mousePosition && !held) {
             // Flips the panel left of the cursor past three quarters of the screen, and up when it
             // would fall below the bottom.
             if (Input.mousePosition.x + area.GetComponent<RectTransform>().sizeDelta.x < Screen.width * 3f / 4f)

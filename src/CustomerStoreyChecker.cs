@@ -86,14 +86,14 @@ public class CustomerStoreyChecker : MonoBehaviour {
     /// </summary>
     public GameObject FindSameStoreyEquipment(FindType type, Lvl storey)
     {
-        var otherlvl = (int)storey;
+        var ownlvl = (int)storey;
         var range = 0;
         var checklist = new bool[(int)Lvl.End];
 
         // The search widens one storey at a time: with storey Two, range 0 checks Two, then range
         // 1 checks One and Three.
-        var prev = otherlvl - range;
-        var next = otherlvl + range;
+        var prev = ownlvl - range;
+        var next = ownlvl + range;
 
         switch (type)
         {
@@ -104,14 +104,14 @@ public class CustomerStoreyChecker : MonoBehaviour {
                 // and each pass adds to it or stops at the bound.
                 while (range < ((int)Lvl.End))
                 {
-                    prev = otherlvl - range;
-                    next = otherlvl + range;
+                    prev = ownlvl - range;
+                    next = ownlvl + range;
                     //same storey
                     if (range == 0)
                     {
-                        var poor = ObjLvllist[otherlvl].PoorDining.ToArray();
-                        var avg = ObjLvllist[otherlvl].AvgDining.ToArray();
-                        var best = ObjLvllist[otherlvl].BestDining.ToArray();
+                        var poor = ObjLvllist[ownlvl].PoorDining.ToArray();
+                        var avg = ObjLvllist[ownlvl].AvgDining.ToArray();
+                        var best = ObjLvllist[ownlvl].BestDining.ToArray();
 
                         for (var index = 0; index < best.Length; index++)
                         {
@@ -139,7 +139,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
                         // checklist records which storeys were searched; nothing reads it back
                         // here.
-                        checklist[otherlvl] = true;
+                        checklist[ownlvl] = true;
                         range++;
                     }
                     else
@@ -215,12 +215,12 @@ public class CustomerStoreyChecker : MonoBehaviour {
 
                 while (range < (int)Lvl.End)
                 {
-                    prev = otherlvl - range;
-                    next = otherlvl + range;
+                    prev = ownlvl - range;
+                    next = ownlvl + range;
                     //same storey
                     if (range == 0)
                     {
-                        var objlist = ObjLvllist[otherlvl].Toilets.ToArray();
+                        var objlist = ObjLvllist[ownlvl].Toilets.ToArray();
 
                         for (var index = 0; index < objlist.Length; index++)
                         {
@@ -233,7 +233,7 @@ public class CustomerStoreyChecker : MonoBehaviour {
                             }
                         }
 
-                        checklist[otherlvl] = true;
+                        checklist[ownlvl] = true;
                         range++;
                     }
                     else

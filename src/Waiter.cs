@@ -80,11 +80,11 @@ public class Waiter : Worker {
                 if (best.Length == 0) {
                     return;
                 }
-                Serving bestTrash = best[Random.Range(0, best.Length)].GetComponent<Serving> ();
-                if (!bestTrash.IsServing () && bestTrash.IsWaiting ()) { 
+                Serving bestSet = best[Random.Range(0, best.Length)].GetComponent<Serving> ();
+                if (!bestSet.IsServing () && bestSet.IsWaiting ()) { 
                     // AddFirst puts the pick at the front; with an empty queue this is the same as
                     // AddLast.
-                    m_q.AddFirst (bestTrash);
+                    m_q.AddFirst (bestSet);
                 }
                 break;
             case 1:
@@ -92,9 +92,9 @@ public class Waiter : Worker {
                 if (avg.Length == 0) {
                     return;
                 }
-                Serving avgTrash = avg[Random.Range(0, avg.Length)].GetComponent<Serving> ();
-                if (!avgTrash.IsServing () && avgTrash.IsWaiting ()) { 
-                    m_q.AddFirst (avgTrash);
+                Serving avgSet = avg[Random.Range(0, avg.Length)].GetComponent<Serving> ();
+                if (!avgSet.IsServing () && avgSet.IsWaiting ()) { 
+                    m_q.AddFirst (avgSet);
                 }
                 break;
             case 2:
@@ -102,9 +102,9 @@ public class Waiter : Worker {
                 if (poor.Length == 0) {
                     return;
                 }
-                Serving poorTrash = poor[Random.Range(0, poor.Length)].GetComponent<Serving> ();
-                if (!poorTrash.IsServing () && poorTrash.IsWaiting ()) { 
-                    m_q.AddFirst (poorTrash);
+                Serving poorSet = poor[Random.Range(0, poor.Length)].GetComponent<Serving> ();
+                if (!poorSet.IsServing () && poorSet.IsWaiting ()) { 
+                    m_q.AddFirst (poorSet);
                 }
                 break; 
         }
