@@ -382,17 +382,17 @@ public class CustomerFactory : MonoBehaviour {
             return;
         GameObject customer = null;
         // Random type of Customer.
-        CustomerType tmp = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
+        CustomerType customerType = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
 
 
         // Create Customer GameObject.
         customer = Instantiate(Adult);
         totalcustomers++;
         if (type == 1)
-            tmp = CustomerType.Adult;
+            customerType = CustomerType.Adult;
 
         // Create Customer Body.
-        switch (tmp) {
+        switch (customerType) {
             case CustomerType.Adult:
                 CreateAdultCustomer(customer);
                 break;
@@ -407,7 +407,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(customerType);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.
@@ -443,17 +443,17 @@ public class CustomerFactory : MonoBehaviour {
     public void SendInCustomers(int type = 0) {
         GameObject customer = null;
         // Random type of Customer.
-        CustomerType tmp = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
+        CustomerType customerType = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
 
 
         // Create Customer GameObject.
         customer = Instantiate(Adult);
         totalcustomers++;
         if (type == 1)
-            tmp = CustomerType.Adult;
+            customerType = CustomerType.Adult;
 
         // Create Customer Body.
-        switch (tmp) {
+        switch (customerType) {
             case CustomerType.Adult:
                 CreateAdultCustomer(customer);
                 break;
@@ -468,7 +468,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(customerType);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.

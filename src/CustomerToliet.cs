@@ -62,8 +62,8 @@ public class CustomerToliet : MonoBehaviour {
         {
             // The toilet search starts from the storey of the first computer saved, not the
             // customer's own storey.
-            var obj = GetComponent<CustomerStoreyChecker>().FindSameStoreyEquipment(CustomerStoreyChecker.FindType.Toilet,GetComponent<CustomerStoreyChecker>().GetCompLvl());
-            if (obj)
+            var toilet = GetComponent<CustomerStoreyChecker>().FindSameStoreyEquipment(CustomerStoreyChecker.FindType.Toilet,GetComponent<CustomerStoreyChecker>().GetCompLvl());
+            if (toilet)
             {
                 if (GetComponent<CustomerInformation>().Info.Destination.GetComponent<Computer>())
                 {
@@ -76,9 +76,9 @@ public class CustomerToliet : MonoBehaviour {
                 GetComponent<CustomerInformation>().Info.Destination.GetComponent<FurnitureInfo>().StopDecrease();
                 // The toilet is claimed and set to Waiting straight away, so other searches that
                 // need Normal will skip it.
-                obj.GetComponent<FurnitureInfo>().customer = this.gameObject;
-                obj.GetComponent<FurnitureInfo>().state = FurnitureInfo.State.Waiting;
-                GetComponent<CustomerInformation>().Info.Destination = obj;
+                toilet.GetComponent<FurnitureInfo>().customer = this.gameObject;
+                toilet.GetComponent<FurnitureInfo>().state = FurnitureInfo.State.Waiting;
+                GetComponent<CustomerInformation>().Info.Destination = toilet;
                 GetComponent<CustomerInformation>().Info.Action = CustomerFactory.StatesOfAction.QToilet;
                 GetComponent<CustomerInformation>().UpdateAnimation();
             }

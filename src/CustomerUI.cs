@@ -27,17 +27,17 @@ public class CustomerUI : MonoBehaviour
                                             GameObject.FindGameObjectsWithTag("BestComSet").Length).ToString();
         // With no computer sets the divisor is zero, so float division gives infinity or NaN
         // instead of throwing an exception.
-        var temp = (float)CustomerFactory.totalcustomers / (float)
+        var occupancy = (float)CustomerFactory.totalcustomers / (float)
                                         (GameObject.FindGameObjectsWithTag("PoorComSet").Length +
                                             GameObject.FindGameObjectsWithTag("AvgComSet").Length +
                                             GameObject.FindGameObjectsWithTag("BestComSet").Length);
         // Above 80% of seats used the text is red, above 50% it is yellow, and otherwise it is
         // white; for example 9/10 is red and 6/10 is yellow.
-        if (temp > 0.8f)
+        if (occupancy > 0.8f)
         {
             txt.color = Color.red;
         }
-        else if (temp > 0.5f)
+        else if (occupancy > 0.5f)
         {
             txt.color = Color.yellow;
         }
@@ -49,16 +49,16 @@ public class CustomerUI : MonoBehaviour
 
     void UpdateOverallFeedback()
     {
-        var temp = (float)CustomerFactory.totalcustomers / (float)
+        var occupancy = (float)CustomerFactory.totalcustomers / (float)
                                         (GameObject.FindGameObjectsWithTag("PoorComSet").Length +
                                             GameObject.FindGameObjectsWithTag("AvgComSet").Length +
                                             GameObject.FindGameObjectsWithTag("BestComSet").Length);
-        if (temp > 0.8f)
+        if (occupancy > 0.8f)
         {
             // Looks up a sibling named "CustomerInfo" under the text's parent to tint its image.
             txt.gameObject.transform.parent.transform.Find("CustomerInfo").GetComponent<RawImage>().color = Color.red;
         }
-        else if (temp > 0.5f)
+        else if (occupancy > 0.5f)
         {
             txt.gameObject.transform.parent.transform.Find("CustomerInfo").GetComponent<RawImage>().color = Color.yellow;
         }

@@ -22,32 +22,32 @@ public class EmployeeInfo : MonoBehaviour {
 		UpdateObjects ();
 	}
 	void CreateEmployee(){
-		EmployeesStats.TypeOfEmployee temp = new EmployeesStats.TypeOfEmployee ();
-		temp.EmployeeName = NamesGenerator.GenerateName ();
-		temp.Employee = gameObject;
+		EmployeesStats.TypeOfEmployee employee = new EmployeesStats.TypeOfEmployee ();
+		employee.EmployeeName = NamesGenerator.GenerateName ();
+		employee.Employee = gameObject;
 		// The global count is incremented first, so IDs start at 1 and are unique across all
 		// types.
 		EmployeesStats.TotalEmployees ++;
-		temp.EmployeeID = EmployeesStats.TotalEmployees;
-		temp.Salary = Salary;
+		employee.EmployeeID = EmployeesStats.TotalEmployees;
+		employee.Salary = Salary;
 
 		// Types other than these three keep the default EmployeeTypeID.
 		switch (Salary) {
 		case ShopStats.WorkersSalary.Technician:
 			EmployeesStats.TechnicianTotal ++;
-			temp.EmployeeTypeID = EmployeesStats.TechnicianTotal;
+			employee.EmployeeTypeID = EmployeesStats.TechnicianTotal;
 			break;
 		case ShopStats.WorkersSalary.Cleaner:
 			EmployeesStats.CleanerTotal ++;
-			temp.EmployeeTypeID = EmployeesStats.CleanerTotal;
+			employee.EmployeeTypeID = EmployeesStats.CleanerTotal;
 			break;
 		case ShopStats.WorkersSalary.Waiter:
 			EmployeesStats.WaiterTotal ++;
-			temp.EmployeeTypeID = EmployeesStats.WaiterTotal;
+			employee.EmployeeTypeID = EmployeesStats.WaiterTotal;
 			break;
 		}
 
-		EmployeesStats.UpdateList (temp);
+		EmployeesStats.UpdateList (employee);
 	}
 
 	public double GetSalaryTotal(){

@@ -679,27 +679,27 @@ public class FurnitureInfo : MonoBehaviour {
         
         EquipmentStats.TotalEquipment++;    ///Increments the total amount of equipment (furniture to be exact) of the game
 
-        EquipmentStats.TypeOfEquipment a = new EquipmentStats.TypeOfEquipment();
-        a.Cost = Cost;
+        EquipmentStats.TypeOfEquipment equipment = new EquipmentStats.TypeOfEquipment();
+        equipment.Cost = Cost;
         // Assigns the new running total, so the first piece ever registered gets ID 1.
-        a.EquipmentID = FurnitureID = EquipmentStats.TotalEquipment;    ///This will help for identitfication in short - first instance = 1, so on and so forth. Mainly just for identitification purposes.
-        a.EquipmentName = this.gameObject.tag;
+        equipment.EquipmentID = FurnitureID = EquipmentStats.TotalEquipment;    ///This will help for identitfication in short - first instance = 1, so on and so forth. Mainly just for identitification purposes.
+        equipment.EquipmentName = this.gameObject.tag;
         switch (EType) {
             case FurnitureType.Gaming:
                 EquipmentStats.TotalComputers++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalComputers;    ///Increments the total amount of computers in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalComputers;    ///Increments the total amount of computers in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.Computers);
             break;
             case FurnitureType.Dining:
                 EquipmentStats.TotalDiningTables++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalDiningTables; ///Increments the total amount of dining tables in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalDiningTables; ///Increments the total amount of dining tables in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.DiningTables);
             break;
             case FurnitureType.Washroom:
                 EquipmentStats.TotalToliet++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalToliet;   ///Increments the total amount of toilets in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalToliet;   ///Increments the total amount of toilets in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.Toilets);
             break;

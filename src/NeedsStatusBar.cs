@@ -27,7 +27,7 @@ public class NeedsStatusBar : MonoBehaviour {
 	private float timeshow;
 	private float timeend;
 
-	private string temp;
+	private string thought;
 
 	public Material infomat;
 
@@ -74,23 +74,21 @@ public class NeedsStatusBar : MonoBehaviour {
 	{
 		string line = string.Empty;
 
-		double d1 = 0;
-		double d2 = 0;
-		double d3 = 0;
+		double hunger = 0;
+		double bladder = 0;
+		double sanitary = 0;
 
 		if (!this.GetComponent<CustomerInformation> ().Leave ())
 		{
 			// for health status, we only account the health
-			double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
-			d1 = h1;
+			hunger = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
 
 			// for bladder, we only account the bladder
-			double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault) ;
-			d2 = h2;
+			bladder = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault) ;
 
 
             // the sanitary changes depending on how filhthy each furniture is
-            d3 = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
+            sanitary = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
 
 			// we do not clear the thoughts until it reaches 0
 			for (int i = 0; i < 6; i++)
@@ -99,21 +97,21 @@ public class NeedsStatusBar : MonoBehaviour {
 			}
 
 			// When the timer runs out, a new thought is picked and the timer restarts at 5.
-			// Otherwise the cached thought in temp is reused, so it does not flicker between
+			// Otherwise the cached thought is reused, so it does not flicker between
 			// random picks.
 			if (timeshow <= 0) 
 			{
-				temp = this.GetComment();
-				line += "\n" + temp;
+				thought = this.GetComment();
+				line += "\n" + thought;
 				timeshow = timeend;
 			}
 			else 
 			{
-				line += "\n" + temp;
+				line += "\n" + thought;
 				timeshow -= Time.deltaTime;
 			}
 
-            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3 , temp, true, this.gameObject);
+            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, hunger, bladder, sanitary , thought, true, this.gameObject);
         }
         else
         {
@@ -137,7 +135,7 @@ public class NeedsStatusBar : MonoBehaviour {
                 line += "\nI do not really like it here";
             }
 
-            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3, string.Empty, false, this.gameObject);
+            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, hunger, bladder, sanitary, string.Empty, false, this.gameObject);
         }
 	}
 
@@ -206,9 +204,9 @@ public class NeedsStatusBar : MonoBehaviour {
         // to get the data such as customer type, image and details of needs
         // this needs to be updated in onmousehover() too because we need to also calculate the time
 
-        double d1 = 0;
-        double d2 = 0;
-        double d3 = 0;
+        double hunger = 0;
+        double bladder = 0;
+        double sanitary = 0;
 
         string line = string.Empty;
 
@@ -219,24 +217,21 @@ public class NeedsStatusBar : MonoBehaviour {
             // we would like to check the needs', happiness to overall display on UI
 
             // for health status, we only account the health
-            double h1 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
+            hunger = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
 
             line = this.GetComponent<CustomerInformation>().Info.Type.ToString() + "\n";
 
             line += "Needs' Satisfaction\n";
 
-            d1 = h1;
-
             // for bladder, we only account the bladder
-            double h2 = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
-            d2 = h2;
+            bladder = this.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] / (int)(this.GetComponent<CustomerInformation>().Info.StatsDefault);
             // the sanitary bar shows the shop's rubbish, as the per-frame update does
-            d3 = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
+            sanitary = (100f - RubbishGenerator.GetPercentageAffecting()) / 100f;
 
             string comment = GetComment();
             line += "\n" + comment;
 
-            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3, comment, true, null);
+            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, hunger, bladder, sanitary, comment, true, null);
         }
 
 
@@ -261,7 +256,7 @@ public class NeedsStatusBar : MonoBehaviour {
                 line += "\nI do not really like it here";
             }
 
-            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, d1, d2, d3, string.Empty, false, null);
+            HelpUI.GetComponent<CustomerNeedsScript>().ShowInfo(line, this.GetComponent<CustomerInformation>().Info.Type, hunger, bladder, sanitary, string.Empty, false, null);
         }
 	}
 
