@@ -225,7 +225,7 @@ public class CustomerFactory : MonoBehaviour {
 
             // Any value set here is replaced two lines below when NeedsStats is rebuilt.
             if (Action == StatesOfAction.QEat)
-                NeedsStats[0] = UnityEngine.Random.Range((int)StatsDefault / 3f, (float)(int)StatsDefault);
+                NeedsStats[(int)NeedsType.Hunger] = UnityEngine.Random.Range((int)StatsDefault / 3f, (int)StatsDefault);
 
             // Example: Teen default 150 with a roll of 80 gives a need of 120.
             NeedsStats = UpdateNewNeeds((int)StatsDefault);
@@ -382,17 +382,17 @@ public class CustomerFactory : MonoBehaviour {
             return;
         GameObject customer = null;
         // Random type of Customer.
-        CustomerType tmp = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
+        CustomerType customerType = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
 
 
         // Create Customer GameObject.
-        customer = ((GameObject)Instantiate(Adult));
+        customer = Instantiate(Adult);
         totalcustomers++;
         if (type == 1)
-            tmp = CustomerType.Adult;
+            customerType = CustomerType.Adult;
 
         // Create Customer Body.
-        switch (tmp) {
+        switch (customerType) {
             case CustomerType.Adult:
                 CreateAdultCustomer(customer);
                 break;
@@ -407,7 +407,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(customerType);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.
@@ -443,17 +443,17 @@ public class CustomerFactory : MonoBehaviour {
     public void SendInCustomers(int type = 0) {
         GameObject customer = null;
         // Random type of Customer.
-        CustomerType tmp = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
+        CustomerType customerType = (CustomerType)(int)UnityEngine.Random.Range(0.0f, 3.0f);
 
 
         // Create Customer GameObject.
-        customer = ((GameObject)Instantiate(Adult));
+        customer = Instantiate(Adult);
         totalcustomers++;
         if (type == 1)
-            tmp = CustomerType.Adult;
+            customerType = CustomerType.Adult;
 
         // Create Customer Body.
-        switch (tmp) {
+        switch (customerType) {
             case CustomerType.Adult:
                 CreateAdultCustomer(customer);
                 break;
@@ -468,7 +468,7 @@ public class CustomerFactory : MonoBehaviour {
 
 
         // Create customer object and customer states.
-        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(tmp);
+        customer.GetComponent<CustomerInformation>().Info = new CustomerStats(customerType);
         customer.GetComponent<CustomerInformation>().newcus = true;
 
         // Get random exit, add customer to array, give specifications and positions.

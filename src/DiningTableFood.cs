@@ -39,9 +39,8 @@ public class DiningTableFood : MonoBehaviour {
     /// </summary>
     public void UpdateFood(GameObject cus)
     {
-        // Both casts to double keep the division from truncating; a StatsDefault of zero would
-        // give infinity or NaN.
-        double hung = (double)((double)cus.GetComponent<CustomerInformation>().Info.NeedsStats[0] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault)*100;
+        // A StatsDefault of zero would give infinity or NaN.
+        double hung = cus.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Hunger] /(int)cus.GetComponent<CustomerInformation>().Info.StatsDefault*100;
         // objnow is false for cake and true for ice cream, as set by ShowFood.
         if (!objnow) {
             // Only one branch fires per call, so lower tiers are hidden only if UpdateFood ran
@@ -124,7 +123,7 @@ public class DiningTableFood : MonoBehaviour {
         // tutorial objective.
         GameObject.Find("ShopInfo").GetComponent<CafeQuests>().UpdateCurrentQuest(CafeQuests.TypeOfQuest.CustomerToServe, 1);
         if(!ShopStats.tutorial)
-            CafeAchievements.AchievementList[7].Current++;
+            CafeAchievements.AchievementList[(int)CafeAchievements.TypeOfAchievement.FoodServed].Current++;
 
         if (CafeTutorialQuest.ListofQuests[0].Quest == TutorialQuests.TypeOfQuest.HungryCustomers && CafeTutorialQuest.ListofQuests[0].Accepted)
             if(CafeTutorialQuest.ListofQuests[0].Objective < CafeTutorialQuest.ListofQuests[0].ObjectiveComplete)

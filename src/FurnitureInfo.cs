@@ -56,9 +56,6 @@ public class FurnitureInfo : MonoBehaviour {
         Best = 500
     }
 
-    /// <summary>
-    /// The integer values are compared directly elsewhere; 0 is used as a shortcut for Gaming.
-    /// </summary>
     public enum FurnitureType
     {
         Gaming = 0,
@@ -214,8 +211,8 @@ public class FurnitureInfo : MonoBehaviour {
                 away = false;
                 wait = false;
            }
-            // An event value of 0 clears this piece's event flag.
-            if ((int)CafeEvents.eventnow == 0)
+            // No event running clears this piece's event flag.
+            if (CafeEvents.eventnow == CafeEvents.Events.None)
                 EventOn = false;
 
             StopDecrease();
@@ -289,7 +286,7 @@ public class FurnitureInfo : MonoBehaviour {
                 WaitingTime = WaitingEndTime/2;
                 break;
             case CustomerFactory.CustomerType.Adult:
-                WaitingTime = (float)2 / (float)3 * WaitingEndTime;
+                WaitingTime = 2f / 3f * WaitingEndTime;
                 break;
             default:
                 break;
@@ -401,7 +398,7 @@ public class FurnitureInfo : MonoBehaviour {
             {
                 customer.GetComponent<CustomerInformation>().IncreaseStat((int)CustomerFactory.NeedsType.Hunger, (int)increase);
                 // Eating also takes 0.05 from the bladder stat on each tick.
-                customer.GetComponent<CustomerInformation>().Info.NeedsStats[1] -= .05f;
+                customer.GetComponent<CustomerInformation>().Info.NeedsStats[(int)CustomerFactory.NeedsType.Bladder] -= .05f;
                 GetComponent<DiningTableFood>().UpdateFood(customer);
 
             }
@@ -505,7 +502,7 @@ public class FurnitureInfo : MonoBehaviour {
 
     private void UpdateGamingStatus()
     {
-        if ((int)type == 0)
+        if (type == FurnitureType.Gaming)
             customer.GetComponent<CustomerInformation>().Info.playtime -= Time.deltaTime;
     }
 
@@ -515,7 +512,7 @@ public class FurnitureInfo : MonoBehaviour {
     void DecreaseStats()
     {
         // Non-computer furniture lowers needs only while the customer is in the Gaming action.
-        if ((int)type != 0)
+        if (type != FurnitureType.Gaming)
             if (customer.GetComponent<CustomerInformation>().Info.Action != CustomerFactory.StatesOfAction.Gaming)
                 return;
         if (dec) {
@@ -682,27 +679,27 @@ public class FurnitureInfo : MonoBehaviour {
         
         EquipmentStats.TotalEquipment++;    ///Increments the total amount of equipment (furniture to be exact) of the game
 
-        EquipmentStats.TypeOfEquipment a = new EquipmentStats.TypeOfEquipment();
-        a.Cost = Cost;
+        EquipmentStats.TypeOfEquipment equipment = new EquipmentStats.TypeOfEquipment();
+        equipment.Cost = Cost;
         // Assigns the new running total, so the first piece ever registered gets ID 1.
-        a.EquipmentID = FurnitureID = EquipmentStats.TotalEquipment;    ///This will help for identitfication in short - first instance = 1, so on and so forth. Mainly just for identitification purposes.
-        a.EquipmentName = this.gameObject.tag;
+        equipment.EquipmentID = FurnitureID = EquipmentStats.TotalEquipment;    ///This will help for identitfication in short - first instance = 1, so on and so forth. Mainly just for identitification purposes.
+        equipment.EquipmentName = this.gameObject.tag;
         switch (EType) {
             case FurnitureType.Gaming:
                 EquipmentStats.TotalComputers++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalComputers;    ///Increments the total amount of computers in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalComputers;    ///Increments the total amount of computers in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.Computers);
             break;
             case FurnitureType.Dining:
                 EquipmentStats.TotalDiningTables++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalDiningTables; ///Increments the total amount of dining tables in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalDiningTables; ///Increments the total amount of dining tables in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.DiningTables);
             break;
             case FurnitureType.Washroom:
                 EquipmentStats.TotalToliet++;
-                a.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalToliet;   ///Increments the total amount of toilets in the game
+                equipment.EquipmentTypeID = FurnitureTypeID = EquipmentStats.TotalToliet;   ///Increments the total amount of toilets in the game
 
                 EquipmentStats.AddEquipment(EType, Cost, this.gameObject, EquipmentStats.Equipments.Toilets);
             break;
@@ -715,7 +712,7 @@ public class FurnitureInfo : MonoBehaviour {
     void UpdateAnimationOfComputer()
     {
         // Only computers with a screen assigned are animated.
-        if ((int)type != 0 || !ComputerScreen)   //Do this only for computer stuffs
+        if (type != FurnitureType.Gaming || !ComputerScreen)   //Do this only for computer stuffs
             return;
         if(!customer)
         {
