@@ -65,8 +65,7 @@ public class CustomerNeedsScript : MonoBehaviour {
     /// returns without drawing.
     /// </summary>
     public void ShowInfo(string text, CustomerFactory.CustomerType type, double hunger, double urgent, double trash, string comment, bool showstats = true, GameObject cus = null) {
-        // False only on the call that takes a new visitor, which is when the
-        // panel is moved.
+        // False only on the call that takes a new visitor, which is when the panel is moved.
         bool held = true;
         if (!Customer) {
             Customer = cus;
